@@ -1,0 +1,20 @@
+using Android.Content;
+using Taltedex.Android.Core.Sideload;
+
+namespace Taltedex.Android.Independent.Sideload
+{
+    class IndependentSideloadHandler : SideloadHandler
+    {
+        /// <summary>
+        /// Manifest read by the update check for installs from outside the store.
+        /// </summary>
+        protected override string SideloadManifestUrl => "https://files.example/SideloadManifest.xml?dl=1";
+
+        /// <summary>
+        /// Adds nothing beyond the manifest location; all checking stays in the base.
+        /// </summary>
+        internal IndependentSideloadHandler(Context context) : base(context)
+        {
+        }
+    }
+}
