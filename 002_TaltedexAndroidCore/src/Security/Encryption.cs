@@ -9,7 +9,7 @@ namespace Taltedex.Android.Core.Security
         /// An empty key throws at the modulo unless the content is empty too. Example: content of 5
         /// bytes, key of 2 bytes, key indices 0,1,0,1,0.
         /// </summary>
-        public static byte[] PerformXorOperation(byte[] content, byte[] key)
+        public static byte[] PerformXorOperation(this byte[] content, byte[] key)
         {
             int contentLength = content.Length;
             int keyLength = key.Length;
