@@ -4,7 +4,7 @@ namespace Android.Host
 	public static partial class Device
 	{
 		/// <summary>The app's data folder (Android's /data/data/&lt;package&gt;); files, cache and databases live under it.</summary>
-		public static string DataDirectory { get; set; } = Path.Combine (Path.GetTempPath (), "taltedex-device");
+		public static string DataDirectory { get; set; } = System.IO.Path.Combine (System.IO.Path.GetTempPath (), "taltedex-device");
 
 		/// <summary>The package name of the app the device runs, from its manifest.</summary>
 		public static string PackageName { get; set; } = "net.ixledex.taltedex";
