@@ -1,0 +1,11 @@
+// Stand-in for Android.Content.PM.LaunchMode: how an activity is launched, as the [Activity] attribute declares it.
+namespace Android.Content.PM
+{
+	public enum LaunchMode
+	{
+		Multiple = 0,
+		SingleTop = 1,
+		SingleTask = 2,
+		SingleInstance = 3,
+	}
+}
