@@ -35,7 +35,7 @@ namespace Taltedex.Android.Core.BreakSchedules
 
             // The Everyday value is matched whole, so a set holding all seven days gets a single
             // phrase instead of a list of seven.
-            if (days == BreakSchedule.Days.Everyday)
+            if (days == Storage.BreakSchedule.Days.Everyday)
             {
                 daysText = Context.GetString(Resource.String.BreakScheduleDescriptionEveryday);
             }
@@ -45,25 +45,25 @@ namespace Taltedex.Android.Core.BreakSchedules
                 // flags were set in, so the summary always reads in week order.
                 var daysList = new List<string>();
 
-                if (days.HasFlag(BreakSchedule.Days.Sun))
+                if (days.HasFlag(Storage.BreakSchedule.Days.Sun))
                     daysList.Add(Context.GetString(Resource.String.BreakScheduleSundays));
 
-                if (days.HasFlag(BreakSchedule.Days.Mon))
+                if (days.HasFlag(Storage.BreakSchedule.Days.Mon))
                     daysList.Add(Context.GetString(Resource.String.BreakScheduleMondays));
 
-                if (days.HasFlag(BreakSchedule.Days.Tue))
+                if (days.HasFlag(Storage.BreakSchedule.Days.Tue))
                     daysList.Add(Context.GetString(Resource.String.BreakScheduleTuesdays));
 
-                if (days.HasFlag(BreakSchedule.Days.Wed))
+                if (days.HasFlag(Storage.BreakSchedule.Days.Wed))
                     daysList.Add(Context.GetString(Resource.String.BreakScheduleWednesdays));
 
-                if (days.HasFlag(BreakSchedule.Days.Thu))
+                if (days.HasFlag(Storage.BreakSchedule.Days.Thu))
                     daysList.Add(Context.GetString(Resource.String.BreakScheduleThursdays));
 
-                if (days.HasFlag(BreakSchedule.Days.Fri))
+                if (days.HasFlag(Storage.BreakSchedule.Days.Fri))
                     daysList.Add(Context.GetString(Resource.String.BreakScheduleFridays));
 
-                if (days.HasFlag(BreakSchedule.Days.Sat))
+                if (days.HasFlag(Storage.BreakSchedule.Days.Sat))
                     daysList.Add(Context.GetString(Resource.String.BreakScheduleSaturdays));
 
                 int count = daysList.Count;

@@ -22,21 +22,21 @@ namespace Taltedex.Android.Core.BreakSchedules
         private Button PositiveButton => ((AlertDialog)Dialog).GetButton((int)DialogButtonType.Positive);
 
         internal delegate void BreakScheduleEditCancel();
-        internal delegate void BreakScheduleEditComplete(BreakSchedule.Days days, Time from, Time to);
+        internal delegate void BreakScheduleEditComplete(Storage.BreakSchedule.Days days, Time from, Time to);
 
         internal event BreakScheduleEditCancel? OnBreakScheduleEditCancel;
         internal event BreakScheduleEditComplete? OnBreakScheduleEditComplete;
 
-        private BreakSchedule.Days days;
+        private Storage.BreakSchedule.Days days;
         private Time? from;
         private Time? to;
 
         public EditBreakScheduleDialog() : base()
         {
-            days = BreakSchedule.Days.None;
+            days = Storage.BreakSchedule.Days.None;
         }
 
-        internal EditBreakScheduleDialog(BreakSchedule.Days days, Time from, Time to) : base()
+        internal EditBreakScheduleDialog(Storage.BreakSchedule.Days days, Time from, Time to) : base()
         {
             this.days = days;
             this.from = from;
@@ -110,7 +110,7 @@ namespace Taltedex.Android.Core.BreakSchedules
             {
                 // OK can only be enabled once the dialog is shown, since the button does not exist
                 // before then; at least one day must be chosen.
-                PositiveButton.Enabled = days != BreakSchedule.Days.None;
+                PositiveButton.Enabled = days != Storage.BreakSchedule.Days.None;
             };
 
             return dialog;
@@ -122,7 +122,7 @@ namespace Taltedex.Android.Core.BreakSchedules
         /// </summary>
         private void OnRestoreInstanceState(Bundle bundle)
         {
-            days = (BreakSchedule.Days)bundle.GetInt("days");
+            days = (Storage.BreakSchedule.Days)bundle.GetInt("days");
 
             // A time picker left open across recreation is a new instance with no subscribers, so
             // it is found by tag and hooked up again, or a pick would be lost.
@@ -148,13 +148,13 @@ namespace Taltedex.Android.Core.BreakSchedules
 
         private void PopulateWeekViews()
         {
-            sunView.Checked = days.HasFlag(BreakSchedule.Days.Sun);
-            monView.Checked = days.HasFlag(BreakSchedule.Days.Mon);
-            tueView.Checked = days.HasFlag(BreakSchedule.Days.Tue);
-            wedView.Checked = days.HasFlag(BreakSchedule.Days.Wed);
-            thuView.Checked = days.HasFlag(BreakSchedule.Days.Thu);
-            friView.Checked = days.HasFlag(BreakSchedule.Days.Fri);
-            satView.Checked = days.HasFlag(BreakSchedule.Days.Sat);
+            sunView.Checked = days.HasFlag(Storage.BreakSchedule.Days.Sun);
+            monView.Checked = days.HasFlag(Storage.BreakSchedule.Days.Mon);
+            tueView.Checked = days.HasFlag(Storage.BreakSchedule.Days.Tue);
+            wedView.Checked = days.HasFlag(Storage.BreakSchedule.Days.Wed);
+            thuView.Checked = days.HasFlag(Storage.BreakSchedule.Days.Thu);
+            friView.Checked = days.HasFlag(Storage.BreakSchedule.Days.Fri);
+            satView.Checked = days.HasFlag(Storage.BreakSchedule.Days.Sat);
         }
 
         private void OnCancelClick(object sender, DialogClickEventArgs e)
@@ -176,14 +176,14 @@ namespace Taltedex.Android.Core.BreakSchedules
 
             // Each toggle is tied to exactly one day flag, and an unknown sender throws rather
             // than silently changing nothing.
-            BreakSchedule.Days day;
-            if (view == sunView) day = BreakSchedule.Days.Sun;
-            else if (view == monView) day = BreakSchedule.Days.Mon;
-            else if (view == tueView) day = BreakSchedule.Days.Tue;
-            else if (view == wedView) day = BreakSchedule.Days.Wed;
-            else if (view == thuView) day = BreakSchedule.Days.Thu;
-            else if (view == friView) day = BreakSchedule.Days.Fri;
-            else if (view == satView) day = BreakSchedule.Days.Sat;
+            Storage.BreakSchedule.Days day;
+            if (view == sunView) day = Storage.BreakSchedule.Days.Sun;
+            else if (view == monView) day = Storage.BreakSchedule.Days.Mon;
+            else if (view == tueView) day = Storage.BreakSchedule.Days.Tue;
+            else if (view == wedView) day = Storage.BreakSchedule.Days.Wed;
+            else if (view == thuView) day = Storage.BreakSchedule.Days.Thu;
+            else if (view == friView) day = Storage.BreakSchedule.Days.Fri;
+            else if (view == satView) day = Storage.BreakSchedule.Days.Sat;
             else throw new InvalidOperationException("Toggle button is not mapped to a day of the week.");
 
             if (isChecked)
@@ -196,7 +196,7 @@ namespace Taltedex.Android.Core.BreakSchedules
                 days &= ~day;
             }
 
-            PositiveButton.Enabled = days != BreakSchedule.Days.None;
+            PositiveButton.Enabled = days != Storage.BreakSchedule.Days.None;
         }
 
         private void OnFromViewClick(object sender, EventArgs e)

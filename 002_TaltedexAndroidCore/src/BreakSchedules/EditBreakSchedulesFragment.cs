@@ -121,7 +121,7 @@ namespace Taltedex.Android.Core.BreakSchedules
             editBreakScheduleIndex = null;
         }
 
-        private void OnEditScheduleComplete(BreakSchedule.Days days, Time from, Time to)
+        private void OnEditScheduleComplete(Storage.BreakSchedule.Days days, Time from, Time to)
         {
             // With no index the result is a new entry; with an index the existing entry is changed
             // in place and only that row is redrawn.

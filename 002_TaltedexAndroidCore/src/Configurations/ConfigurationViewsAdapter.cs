@@ -18,12 +18,12 @@ namespace Taltedex.Android.Core.Configurations {
             var configurationView = new ConfigurationView(Activity);
             // A 4 dp top and bottom margin leaves 8 dp between neighbouring rows.
             configurationView.LayoutParameters = new RecyclerView.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent) {
-                TopMargin = (int)Miscellaneous.DpToPx(Activity, 4),
-                BottomMargin = (int)Miscellaneous.DpToPx(Activity, 4)
+                TopMargin = (int)Core.Miscellaneous.DpToPx(Activity, 4),
+                BottomMargin = (int)Core.Miscellaneous.DpToPx(Activity, 4)
             };
             // An opaque background gives the elevation shadow a surface to cast from.
             configurationView.SetBackgroundColor(Color.White);
-            ViewCompat.SetElevation(configurationView, Miscellaneous.DpToPx(Activity, 4));
+            ViewCompat.SetElevation(configurationView, Core.Miscellaneous.DpToPx(Activity, 4));
 
             return new EntityViewHolder<Configuration>(configurationView);
         }

@@ -646,7 +646,7 @@ namespace Taltedex.Android.Core.Configurations
 			var intent = new Intent(this, typeof(GlobalPreferencesActivity));
 			// The extra key is spelled "preemtiveAction", the same as at line 889. The receiving
 			// screen must read this exact spelling.
-			intent.PutExtra("preemtiveAction", (int)GlobalPreferencesFragment.PreemptiveAction.EditEmailAccount);
+			intent.PutExtra("preemtiveAction", (int)GlobalPreferencesActivity.PreemtiveAction.ProxyEmailAccount);
 			StartActivityForResult(intent, SelectEmailServiceProviderRequestCode);
 		}
 
@@ -938,7 +938,7 @@ namespace Taltedex.Android.Core.Configurations
 		{
 			//Launch the app settings for a preemptive action in the unlock premium item.
 			var intent = new Intent(this, typeof(GlobalPreferencesActivity));
-			intent.PutExtra("preemtiveAction", (int)GlobalPreferencesFragment.PreemptiveAction.UnlockPremium);
+			intent.PutExtra("preemtiveAction", (int)GlobalPreferencesActivity.PreemtiveAction.PremiumUpgrade);
 			StartActivityForResult(intent, QuotaDialogPremiumRequestCode);
 		}
 

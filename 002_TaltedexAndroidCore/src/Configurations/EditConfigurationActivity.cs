@@ -335,7 +335,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
     void PopulateFragments()
     {
         long id = configurationId!.Value;
-        Configuration configuration = repository.GetConfiguration(id);
+        Storage.Configuration configuration = repository.GetConfiguration(id);
         nameFragment.LoadResult(configuration.Name);
         EditConfigurationActionsFragment.Result actionsResult = new EditConfigurationActionsFragment.Result();
         actionsResult.FromStorage(configuration.Targets);
@@ -414,7 +414,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         breaksFragment.LoadResult(breakSchedules);
     }
 
-    void InitializeFromContacts(Configuration configuration)
+    void InitializeFromContacts(Storage.Configuration configuration)
     {
         Storage.Contact[] storageContacts = configuration.FromContacts;
         int contactsCount = storageContacts.Length;
@@ -429,7 +429,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         fromContactsFragment.LoadResult(contacts);
     }
 
-    void InitializeToContacts(Configuration configuration)
+    void InitializeToContacts(Storage.Configuration configuration)
     {
         Storage.Contact[] storageContacts = configuration.ToContacts;
         int contactsCount = storageContacts.Length;
@@ -1365,7 +1365,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
             onExitChecklistItemsIndex = null;
             if (isDirty)
             {
-                Configuration configuration = AssembleConfiguration();
+                Storage.Configuration configuration = AssembleConfiguration();
                 repository.SaveConfiguration(configuration);
                 // A new configuration gets its id from the save. Storing it here lets Finish
                 // report the id back to the caller.
@@ -1506,7 +1506,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
     void OnEmailServiceProviderNeededConfirmPositive()
     {
         Intent intent = new Intent(this, typeof(Preferences.GlobalPreferencesActivity));
-        intent.PutExtra("preemtiveAction", (int)PreemptiveActions.SelectEmailServiceProvider);
+        intent.PutExtra("preemtiveAction", (int)GlobalPreferencesActivity.PreemtiveAction.ProxyEmailAccount);
         // The value is always set by ShowEmailServiceProviderNeededDialog before this dialog can
         // be shown. It is also restored from the bundle after recreation.
         StartActivityForResult(intent, selectEmailServiceProviderRequestCode!.Value);
@@ -1555,7 +1555,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         List<string> neededPermissions = new List<string>();
         if (configurationId.HasValue)
         {
-            Configuration configuration = repository.GetConfiguration(configurationId.Value);
+            Storage.Configuration configuration = repository.GetConfiguration(configurationId.Value);
             string[] incomingSubscriptionsPermissions = GetEnterIncomingSubscriptionsNeededPermissions(configuration);
             neededPermissions.AddRange(incomingSubscriptionsPermissions);
             string[] fromContactsPermissions = GetEnterFromContactsNeededPermissions(configuration);
@@ -1570,7 +1570,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         return neededPermissions.Distinct().ToArray();
     }
 
-    string[] GetEnterIncomingSubscriptionsNeededPermissions(Configuration configuration)
+    string[] GetEnterIncomingSubscriptionsNeededPermissions(Storage.Configuration configuration)
     {
         List<string> neededPermissions = new List<string>();
         if (AndroidX.Core.Content.ContextCompat.CheckSelfPermission(this, global::Android.Manifest.Permission.ReadPhoneState) != Permission.Granted
@@ -1581,7 +1581,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         return neededPermissions.ToArray();
     }
 
-    string[] GetEnterFromContactsNeededPermissions(Configuration configuration)
+    string[] GetEnterFromContactsNeededPermissions(Storage.Configuration configuration)
     {
         List<string> neededPermissions = new List<string>();
         if (AndroidX.Core.Content.ContextCompat.CheckSelfPermission(this, global::Android.Manifest.Permission.ReadContacts) != Permission.Granted
@@ -1592,7 +1592,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         return neededPermissions.ToArray();
     }
 
-    string[] GetEnterToContactsNeededPermissions(Configuration configuration)
+    string[] GetEnterToContactsNeededPermissions(Storage.Configuration configuration)
     {
         List<string> neededPermissions = new List<string>();
         if (AndroidX.Core.Content.ContextCompat.CheckSelfPermission(this, global::Android.Manifest.Permission.ReadContacts) != Permission.Granted
@@ -1603,7 +1603,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         return neededPermissions.ToArray();
     }
 
-    string[] GetEnterOutgoingSubscriptionsNeededPermissions(Configuration configuration)
+    string[] GetEnterOutgoingSubscriptionsNeededPermissions(Storage.Configuration configuration)
     {
         List<string> neededPermissions = new List<string>();
         if (AndroidX.Core.Content.ContextCompat.CheckSelfPermission(this, global::Android.Manifest.Permission.ReadPhoneState) != Permission.Granted
@@ -1871,7 +1871,7 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
     /// Copies every section's current value onto the configuration. Each collection is replaced
     /// with a new array, not merged with the old one.
     /// </summary>
-    void AssembleConfiguration(Configuration configuration)
+    void AssembleConfiguration(Storage.Configuration configuration)
     {
         configuration.Name = nameFragment.FetchResult();
         configuration.Targets = actionsFragment.FetchResult().ToStorage();
@@ -1938,12 +1938,12 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
     /// fragment values are written over it. Fields that these fragments do not set keep their
     /// stored values.
     /// </summary>
-    Configuration AssembleConfiguration()
+    Storage.Configuration AssembleConfiguration()
     {
-        Configuration configuration;
+        Storage.Configuration configuration;
         if (configurationId == null)
         {
-            configuration = new Configuration
+            configuration = new Storage.Configuration
             {
                 IsActive = true
             };

@@ -5,8 +5,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
-using Taltedex.Android.Core.Extensions;
-using Taltedex.Android.Core.Storage.Configuration;
+using static Taltedex.Android.Core.Storage.Configuration;
 
 namespace Taltedex.Android.Core.Configurations
 {

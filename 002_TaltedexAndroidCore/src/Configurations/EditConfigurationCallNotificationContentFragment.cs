@@ -2,8 +2,7 @@ using Android.OS;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using Taltedex.Android.Core.Extensions;
-using Taltedex.Android.Core.Storage.Configuration;
+using static Taltedex.Android.Core.Storage.Configuration;
 
 namespace Taltedex.Android.Core.Configurations
 {

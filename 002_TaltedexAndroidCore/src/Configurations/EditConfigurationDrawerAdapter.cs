@@ -104,7 +104,7 @@ internal class EditConfigurationDrawerAdapter : EntityViewsAdapter<EditConfigura
         var layoutParams = new RecyclerView.LayoutParams(RecyclerView.LayoutParams.MatchParent, RecyclerView.LayoutParams.WrapContent);
 
         view.LayoutParameters = layoutParams;
-        var padding = (int)Miscellaneous.DpToPx(Activity, 4);
+        var padding = (int)Core.Miscellaneous.DpToPx(Activity, 4);
 
         view.SetPadding(padding, padding, padding, padding);
 

@@ -51,7 +51,7 @@ internal abstract class EditConfigurationEntitiesFragment<F, E> : EditConfigurat
 
         // Reuses the child kept across recreation by its tag, so the list is never added twice. A
         // new child is added only when none is found.
-        EntitiesFragment = Miscellaneous.FindFragmentByTag<F>(ChildFragmentManager, EntitiesFragmentTag);
+        EntitiesFragment = Core.Miscellaneous.FindFragmentByTag<F>(ChildFragmentManager, EntitiesFragmentTag);
 
         if (EntitiesFragment is null) {
             EntitiesFragment = OnCreateFragment();

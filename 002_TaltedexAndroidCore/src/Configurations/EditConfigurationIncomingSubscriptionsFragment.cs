@@ -381,7 +381,7 @@ internal class EditConfigurationIncomingSubscriptionsFragment : EditConfiguratio
 
                 // Padding is 4 dp, converted for the screen density. For example, at density 2.0
                 // this gives 8 px.
-                int padding = (int)Miscellaneous.DpToPx(Activity!, 4);
+                int padding = (int)Core.Miscellaneous.DpToPx(Activity!, 4);
                 subscriptionView.SetPadding(padding, padding, padding, padding);
 
                 // Every row must go through this method so that checking it clears "all" and

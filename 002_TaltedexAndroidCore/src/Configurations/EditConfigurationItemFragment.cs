@@ -83,7 +83,7 @@ internal abstract class EditConfigurationItemFragment : Fragment
 
                 if (savedInstanceState != null)
                 {
-                        ConfigurationId = Miscellaneous.GetNullableLong(savedInstanceState, "ConfigurationId");
+                        ConfigurationId = Core.Miscellaneous.GetNullableLong(savedInstanceState, "ConfigurationId");
                         IsComplete = savedInstanceState.GetBoolean("IsComplete");
                 }
         }
@@ -125,7 +125,7 @@ internal abstract class EditConfigurationItemFragment : Fragment
         {
                 base.OnSaveInstanceState(outState);
 
-                Miscellaneous.PutNullableLong(outState, "ConfigurationId", ConfigurationId);
+                Core.Miscellaneous.PutNullableLong(outState, "ConfigurationId", ConfigurationId);
 
                 outState.PutBoolean("IsComplete", IsComplete);
                 outState.PutBoolean("IsNavigationEnabled", IsNavigationEnabled);

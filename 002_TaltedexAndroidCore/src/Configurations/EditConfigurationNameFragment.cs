@@ -89,7 +89,7 @@ internal class EditConfigurationNameFragment : EditConfigurationItemFragment, IT
 
                 if (!errored)
                 {
-                        Configuration? existingConfiguration = Repository.GetInstance().FindConfiguration(name);
+                        Storage.Configuration? existingConfiguration = Repository.GetInstance().FindConfiguration(name);
 
                         // A match with the configuration being edited is allowed, so renaming to
                         // the same name is not a conflict. When ConfigurationId is null, any match

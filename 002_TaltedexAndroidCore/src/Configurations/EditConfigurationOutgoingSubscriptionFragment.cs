@@ -428,7 +428,7 @@ namespace Taltedex.Android.Core.Configurations
 		{
 			subscriptionView.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 			// 4 dp scaled by the display density, e.g. 8 px at density 2.0.
-			var dpPadding = (int)Miscellaneous.DpToPx(Activity, 4);
+			var dpPadding = (int)Core.Miscellaneous.DpToPx(Activity, 4);
 			subscriptionView.SetPadding(dpPadding, dpPadding, dpPadding, dpPadding);
 			subscriptionView.OnCheckedChange += OnSubscriptionCheckedChange;
 

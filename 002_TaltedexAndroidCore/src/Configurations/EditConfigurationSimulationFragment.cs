@@ -89,7 +89,7 @@ namespace Taltedex.Android.Core.Configurations
 
         internal event NavigateToSectionRequested OnNavigateToSectionRequested;
 
-        internal Action<Configuration> AssembleConfiguration { get; set; }
+        internal Action<Storage.Configuration> AssembleConfiguration { get; set; }
 
         protected override int ViewResourceLayout => Resource.Layout.EditConfigurationSimulationFragment;
 

@@ -8,6 +8,7 @@ namespace Taltedex.Android.Core.Configurations
     [Flags]
     enum ConfigurationActionsMode
     {
+        None = 0x0,
         Messages = 0x1,
         Calls = 0x2
     }

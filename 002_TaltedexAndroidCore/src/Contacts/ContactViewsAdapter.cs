@@ -24,13 +24,13 @@ namespace Taltedex.Android.Core.Contacts
             // itself sets none of them.
             ContactView contactView = new ContactView(Activity);
             var layoutParams = new RecyclerView.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
-            layoutParams.TopMargin = (int)Miscellaneous.DpToPx(Activity, 4);
-            layoutParams.BottomMargin = (int)Miscellaneous.DpToPx(Activity, 4);
+            layoutParams.TopMargin = (int)Core.Miscellaneous.DpToPx(Activity, 4);
+            layoutParams.BottomMargin = (int)Core.Miscellaneous.DpToPx(Activity, 4);
             contactView.LayoutParameters = layoutParams;
             contactView.SetBackgroundColor(Color.White);
             // Elevation needs a non-transparent background to cast a shadow, which is why the
             // white background is set first.
-            ViewCompat.SetElevation(contactView, Miscellaneous.DpToPx(Activity, 4));
+            ViewCompat.SetElevation(contactView, Core.Miscellaneous.DpToPx(Activity, 4));
             return new EntityViewHolder<Contact>(contactView);
         }
     }

@@ -29,11 +29,11 @@ namespace Taltedex.Android.Core.Groups
 				ViewGroup.LayoutParams.WrapContent);
 			// 4 dp margins above and below, so two cards are 8 dp apart and the 4 dp elevation
 			// shadow has room.
-			layoutParams.TopMargin = (int)Miscellaneous.DpToPx(Activity!, 4);
-			layoutParams.BottomMargin = (int)Miscellaneous.DpToPx(Activity!, 4);
+			layoutParams.TopMargin = (int)Core.Miscellaneous.DpToPx(Activity!, 4);
+			layoutParams.BottomMargin = (int)Core.Miscellaneous.DpToPx(Activity!, 4);
 			view.LayoutParameters = layoutParams;
 			view.SetBackgroundColor(Color.White);
-			ViewCompat.SetElevation(view, Miscellaneous.DpToPx(Activity!, 4));
+			ViewCompat.SetElevation(view, Core.Miscellaneous.DpToPx(Activity!, 4));
 
 			return new EntityViewHolder<CheckableGroup>(view);
 		}

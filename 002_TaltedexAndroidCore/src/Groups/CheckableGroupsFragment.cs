@@ -103,7 +103,7 @@ namespace Taltedex.Android.Core.Groups
 
 		private void RestoreInstanceState(Bundle bundle)
 		{
-			editGroupIndex = Miscellaneous.GetNullableInt(bundle, "editGroupIndex");
+			editGroupIndex = Core.Miscellaneous.GetNullableInt(bundle, "editGroupIndex");
 			// Read before any view holder is built, so restored cards get the check box visibility
 			// that matches.
 			IsPicking = bundle.GetBoolean("IsPicking");
@@ -113,7 +113,7 @@ namespace Taltedex.Android.Core.Groups
 		{
 			base.OnSaveInstanceState(outState);
 
-			Miscellaneous.PutNullableInt(outState, "editGroupIndex", editGroupIndex);
+			Core.Miscellaneous.PutNullableInt(outState, "editGroupIndex", editGroupIndex);
 			outState.PutBoolean("IsPicking", IsPicking);
 		}
 

@@ -57,7 +57,7 @@ namespace Taltedex.Android.Core.Groups
 
 			errorView = FindViewById<TextView>(Resource.Id.EditGroupError)!;
 			nameView = FindViewById<EditText>(Resource.Id.EditGroupName)!;
-			editContactsFragment = Miscellaneous.FindFragmentById<EditContactsFragment>(SupportFragmentManager, Resource.Id.EditGroupContactsFragment)!;
+			editContactsFragment = Core.Miscellaneous.FindFragmentById<EditContactsFragment>(SupportFragmentManager, Resource.Id.EditGroupContactsFragment)!;
 		}
 
 		protected override void OnPostCreate(Bundle? savedInstanceState)
@@ -97,12 +97,12 @@ namespace Taltedex.Android.Core.Groups
 			var permissionBundle = savedInstanceState.GetBundle("permissionsHelper");
 			permissionsHelper.RestoreInstanceState(permissionBundle!);
 			
-			groupId = Miscellaneous.GetNullableLong(savedInstanceState, GroupIdExtra);
+			groupId = Core.Miscellaneous.GetNullableLong(savedInstanceState, GroupIdExtra);
 			nameView.Text = savedInstanceState.GetString("nameView");
 			isDirty = savedInstanceState.GetBoolean("isDirty");
 			
 			// Dialogs survive recreation but their handlers do not, so they are reattached by tag.
-			var isDirtyConfirmSaveAlert = Miscellaneous.FindFragmentByTag<ConfirmAlertDialogFragment>(SupportFragmentManager, IsDirtyConfirmSaveAlertTag);
+			var isDirtyConfirmSaveAlert = Core.Miscellaneous.FindFragmentByTag<ConfirmAlertDialogFragment>(SupportFragmentManager, IsDirtyConfirmSaveAlertTag);
 
 			if (isDirtyConfirmSaveAlert is not null)
 			{
@@ -110,7 +110,7 @@ namespace Taltedex.Android.Core.Groups
 				isDirtyConfirmSaveAlert.OnNegativeClick += OnIsDirtyConfirmSaveDialogNegativeClick;
 			}
 			
-			var isDirtyConfirmExitAlert = Miscellaneous.FindFragmentByTag<ConfirmAlertDialogFragment>(SupportFragmentManager, IsDirtyConfirmExitAlertTag);
+			var isDirtyConfirmExitAlert = Core.Miscellaneous.FindFragmentByTag<ConfirmAlertDialogFragment>(SupportFragmentManager, IsDirtyConfirmExitAlertTag);
 
 			if (isDirtyConfirmExitAlert is not null)
 			{
@@ -302,7 +302,7 @@ namespace Taltedex.Android.Core.Groups
 			var permissionsBundle = permissionsHelper.OnSaveInstanceState();
 			outState.PutBundle("permissionsHelper", permissionsBundle);
 			
-			Miscellaneous.PutNullableLong(outState, GroupIdExtra, groupId);
+			Core.Miscellaneous.PutNullableLong(outState, GroupIdExtra, groupId);
 			outState.PutString("nameView", nameView.Text);
 			outState.PutBoolean("isDirty", isDirty);
 		}

@@ -28,7 +28,7 @@ namespace Taltedex.Android.Core.Groups
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.GroupsActivity);
 
-            checkableGroupsFragment = Miscellaneous.FindFragmentById<CheckableGroupsFragment>(SupportFragmentManager, Resource.Id.GroupsActivityCheckableGroupsFragment);
+            checkableGroupsFragment = Core.Miscellaneous.FindFragmentById<CheckableGroupsFragment>(SupportFragmentManager, Resource.Id.GroupsActivityCheckableGroupsFragment);
         }
 
         /// <summary>

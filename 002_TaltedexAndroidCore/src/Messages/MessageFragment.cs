@@ -24,7 +24,7 @@ using System.Collections.Generic;
 using System.Linq;
 using static Taltedex.Android.Core.Contacts.Miscellaneous;
 using Object = Java.Lang.Object;
-using Message = Taltedex.Android.Core.Storage.Message;
+using Contact = Taltedex.Android.Core.Storage.Contact;
 using SubscriptionInfo = Android.Telephony.SubscriptionInfo;
 using SubscriptionManager = Android.Telephony.SubscriptionManager;
 
@@ -250,15 +250,15 @@ namespace Taltedex.Android.Core.Messages
 			long id = MessageId.Value;
 			// The message is read before deletion because its attachment files are removed
 			// afterward.
-			Message msg = repository.GetMessage(id);
+			Storage.Message msg = repository.GetMessage(id);
 
 			repository.DeleteMessages(new long[] { id });
 			Core.Storage.Miscellaneous.DeleteAttachmentFiles(msg, Context);
 		}
 
-		private Message[] GetMessages()
+		private Storage.Message[] GetMessages()
 		{
-			Message[] messages;
+			Storage.Message[] messages;
 			if (ConfigurationId == null)
 				messages = repository.GetMessages();
 			else
@@ -268,9 +268,9 @@ namespace Taltedex.Android.Core.Messages
 
 		private void OnNextButtonClick(object sender, EventArgs e)
 		{
-			IEnumerable<Message> messages = GetMessages().OrderByDescending((m) => m.ReceivedAt);
+			IEnumerable<Storage.Message> messages = GetMessages().OrderByDescending((m) => m.ReceivedAt);
 			int index = 0;
-			foreach (Message msg in messages)
+			foreach (Storage.Message msg in messages)
 			{
 				index++;
 				if (msg.Id == MessageId)
@@ -279,18 +279,18 @@ namespace Taltedex.Android.Core.Messages
 			// The index is one past the current message in newest-first order, so this picks the
 			// next older message. If MessageId is not in the list, the index equals the count and
 			// ElementAt throws; RefreshNavigationViews disables the button on the last message.
-			Message nextMessage = messages.ElementAt(index);
+			Storage.Message nextMessage = messages.ElementAt(index);
 
 			MessageId = nextMessage.Id;
 		}
 
 		private void OnPreviousButtonClick(object sender, EventArgs e)
 		{
-			IEnumerable<Message> messages = GetMessages().OrderByDescending((m) => m.ReceivedAt);
+			IEnumerable<Storage.Message> messages = GetMessages().OrderByDescending((m) => m.ReceivedAt);
 			messages = messages.Reverse();
 
 			int index = 0;
-			foreach (Message msg in messages)
+			foreach (Storage.Message msg in messages)
 			{
 				index++;
 				if (msg.Id == MessageId)
@@ -299,7 +299,7 @@ namespace Taltedex.Android.Core.Messages
 			// On the reversed (oldest-first) order, the same one-past index picks the next newer
 			// message. Example: with four messages and the current one newest-first at position 1,
 			// reversed it sits at position 2, so index 3 is chosen.
-			Message previousMessage = messages.ElementAt(index);
+			Storage.Message previousMessage = messages.ElementAt(index);
 
 			MessageId = previousMessage.Id;
 		}
@@ -324,11 +324,11 @@ namespace Taltedex.Android.Core.Messages
 				emptyView.Visibility = ViewStates.Gone;
 				populatedView.Visibility = ViewStates.Visible;
 
-				Message[] messages = GetMessages();
+				Storage.Message[] messages = GetMessages();
 				
 				// SingleOrDefault throws if two messages share this id; a missing message clears
 				// MessageId instead.
-				Message message = messages.SingleOrDefault((m) => m.Id == MessageId);
+				Storage.Message message = messages.SingleOrDefault((m) => m.Id == MessageId);
 				if (message == null)
 				{
 					// Setting MessageId re-enters RefreshViews, which then shows the empty view.
@@ -347,7 +347,7 @@ namespace Taltedex.Android.Core.Messages
 			}
 		}
 
-		private bool CheckPermissions(Message message)
+		private bool CheckPermissions(Storage.Message message)
 		{
 			string[] neededPermissions = GetNeededPermissions(message);
 			if (neededPermissions.Length == 0)
@@ -359,7 +359,7 @@ namespace Taltedex.Android.Core.Messages
 			return permissionsHelper.RequestPermissions(PermissionsRequestCode, neededPermissions);
 		}
 
-		private string[] GetNeededPermissions(Message message)
+		private string[] GetNeededPermissions(Storage.Message message)
 		{
 			List<string> neededPermissions = new List<string>();
 
@@ -432,7 +432,7 @@ namespace Taltedex.Android.Core.Messages
 				{
 					// The message is read again by id because it may have changed while the
 					// permission dialog was open.
-					Message message = repository.GetMessage(MessageId.Value);
+					Storage.Message message = repository.GetMessage(MessageId.Value);
 					PopulateViews(message);
 				}
 
@@ -445,7 +445,7 @@ namespace Taltedex.Android.Core.Messages
 				Activity.Finish();
 		}
 
-		private void RefreshNavigationViews(Message[] messages)
+		private void RefreshNavigationViews(Storage.Message[] messages)
 		{
 			// With no messages both directions are disabled, so the navigation handlers never see
 			// an empty list.
@@ -464,7 +464,7 @@ namespace Taltedex.Android.Core.Messages
 			previousButton.Enabled = messages.First().Id != MessageId;
 		}
 
-		private void PopulateViews(Message message)
+		private void PopulateViews(Storage.Message message)
 		{
 			// Configuration.
 
@@ -567,9 +567,9 @@ namespace Taltedex.Android.Core.Messages
 			}
 		}
 
-		private Message.Attachment FindAttachment(Message.Attachment[] attachments, Attachment uiAttachment)
+		private Storage.Message.Attachment FindAttachment(Storage.Message.Attachment[] attachments, Attachment uiAttachment)
 		{
-			foreach (Message.Attachment att in attachments)
+			foreach (Storage.Message.Attachment att in attachments)
 			{
 				if (att.Location == uiAttachment.Location)
 					return att;
@@ -578,7 +578,7 @@ namespace Taltedex.Android.Core.Messages
 			return null;
 		}
 
-		private void PopulateAttachmentUi(Attachment uiAttachment, Message.Attachment storageAttachment)
+		private void PopulateAttachmentUi(Attachment uiAttachment, Storage.Message.Attachment storageAttachment)
 		{
 			uiAttachment.ContentType = storageAttachment.ContentType;
 			uiAttachment.FileName = storageAttachment.FileName;
@@ -616,7 +616,7 @@ namespace Taltedex.Android.Core.Messages
 				PopulateMmsRecipientUi(uiRecipient, wrapper.Message, wrapper.MmsRecipient);
 		}
 
-		private void PopulateSmsRecipientUi(MessageRecipient uiRecipient, Message message, Message.SmsRecipient storageRecipient)
+		private void PopulateSmsRecipientUi(MessageRecipient uiRecipient, Storage.Message message, Storage.Message.SmsRecipient storageRecipient)
 		{
 			uiRecipient.ContactId = storageRecipient.Contact.ContactId;
 			if (uiRecipient.ContactId != null)
@@ -625,7 +625,7 @@ namespace Taltedex.Android.Core.Messages
 
 			uiRecipient.IsMms = false;
 
-			Message.SmsRecipient.Part[] parts = storageRecipient.Parts;
+			Storage.Message.SmsRecipient.Part[] parts = storageRecipient.Parts;
 			// An SMS recipient counts as sent only once every part has a send time; the shown time
 			// is the latest part's.
 			bool sent = parts.All((p) => p.SentAt != null);
@@ -633,7 +633,7 @@ namespace Taltedex.Android.Core.Messages
 			if (sent)
 			{
 				// Only reached when every part has a SentAt, so the ordering never sees nulls.
-				Message.SmsRecipient.Part queuedAtPart = parts.OrderByDescending((p) => p.SentAt).First();
+				Storage.Message.SmsRecipient.Part queuedAtPart = parts.OrderByDescending((p) => p.SentAt).First();
 				uiRecipient.SentAt = queuedAtPart.SentAt;
 			}
 			else
@@ -644,7 +644,7 @@ namespace Taltedex.Android.Core.Messages
 			Observe(uiRecipient, message, storageRecipient);
 		}
 
-		private void PopulateEmailRecipientUi(MessageRecipient uiRecipient, Message message, Message.EmailRecipient storageRecipient)
+		private void PopulateEmailRecipientUi(MessageRecipient uiRecipient, Storage.Message message, Storage.Message.EmailRecipient storageRecipient)
 		{
 			uiRecipient.ContactId = storageRecipient.Contact.ContactId;
 			if (uiRecipient.ContactId != null)
@@ -658,7 +658,7 @@ namespace Taltedex.Android.Core.Messages
 			Observe(uiRecipient, message, storageRecipient);
 		}
 
-		private void PopulateMmsRecipientUi(MessageRecipient uiRecipient, Message message, Message.MmsRecipient storageRecipient)
+		private void PopulateMmsRecipientUi(MessageRecipient uiRecipient, Storage.Message message, Storage.Message.MmsRecipient storageRecipient)
 		{
 			uiRecipient.ContactId = storageRecipient.Contact.ContactId;
 			if (uiRecipient.ContactId != null)
@@ -676,27 +676,27 @@ namespace Taltedex.Android.Core.Messages
 
 		private class StorageRecipientWrapper
 		{
-			internal Message Message { get; private set; }
-			internal Message.SmsRecipient SmsRecipient { get; private set; }
-			internal Message.EmailRecipient EmailRecipient { get; private set; }
-			internal Message.MmsRecipient MmsRecipient { get; private set; }
+			internal Storage.Message Message { get; private set; }
+			internal Storage.Message.SmsRecipient SmsRecipient { get; private set; }
+			internal Storage.Message.EmailRecipient EmailRecipient { get; private set; }
+			internal Storage.Message.MmsRecipient MmsRecipient { get; private set; }
 
-			private StorageRecipientWrapper(Message message)
+			private StorageRecipientWrapper(Storage.Message message)
 			{
 				Message = message;
 			}
 
-			internal StorageRecipientWrapper(Message message, Message.SmsRecipient recipient) : this(message)
+			internal StorageRecipientWrapper(Storage.Message message, Storage.Message.SmsRecipient recipient) : this(message)
 			{
 				SmsRecipient = recipient;
 			}
 
-			internal StorageRecipientWrapper(Message message, Message.EmailRecipient recipient) : this(message)
+			internal StorageRecipientWrapper(Storage.Message message, Storage.Message.EmailRecipient recipient) : this(message)
 			{
 				EmailRecipient = recipient;
 			}
 
-			internal StorageRecipientWrapper(Message message, Message.MmsRecipient recipient) : this(message)
+			internal StorageRecipientWrapper(Storage.Message message, Storage.Message.MmsRecipient recipient) : this(message)
 			{
 				MmsRecipient = recipient;
 			}
@@ -745,7 +745,7 @@ namespace Taltedex.Android.Core.Messages
 			}
 		}
 
-		private void Observe(MessageRecipient uiRecipient, Message message, Message.SmsRecipient recipient)
+		private void Observe(MessageRecipient uiRecipient, Storage.Message message, Storage.Message.SmsRecipient recipient)
 		{
 			// One LiveData per UI recipient, looked up by reference, so repeated population does
 			// not create a second WorkManager query.
@@ -767,7 +767,7 @@ namespace Taltedex.Android.Core.Messages
 			}
 		}
 
-		private void Observe(MessageRecipient uiRecipient, Message message, Message.MmsRecipient recipient)
+		private void Observe(MessageRecipient uiRecipient, Storage.Message message, Storage.Message.MmsRecipient recipient)
 		{
 			MessageRecipientStatusLiveData data = messageRecipientStatusLiveData.SingleOrDefault((ld) => ld.Recipient == uiRecipient);
 			if (data == null)
@@ -785,7 +785,7 @@ namespace Taltedex.Android.Core.Messages
 			}
 		}
 
-		private void Observe(MessageRecipient uiRecipient, Message message, Message.EmailRecipient recipient)
+		private void Observe(MessageRecipient uiRecipient, Storage.Message message, Storage.Message.EmailRecipient recipient)
 		{
 			MessageRecipientStatusLiveData data = messageRecipientStatusLiveData.SingleOrDefault((ld) => ld.Recipient == uiRecipient);
 			if (data == null)
@@ -834,9 +834,9 @@ namespace Taltedex.Android.Core.Messages
 
 		// Repository
 
-		private void OnRepositoryMessageSaved(Message message)
+		private void OnRepositoryMessageSaved(Storage.Message message)
 		{
-			Message[] messages = null;
+			Storage.Message[] messages = null;
 			// The list is read off the UI thread only when the saved message belongs to the shown
 			// configuration, since only then can navigation change.
 			if (ConfigurationId == null || message.ConfigurationId == ConfigurationId)
@@ -899,7 +899,7 @@ namespace Taltedex.Android.Core.Messages
 			{
 				// Rows exist only while a message is shown, so MessageId is set here.
 				long id = MessageId.Value;
-				Message message = repository.GetMessage(id);
+				Storage.Message message = repository.GetMessage(id);
 
 				long? contactId = entity.ContactId;
 				string resource = entity.ContactResource;
@@ -908,22 +908,22 @@ namespace Taltedex.Android.Core.Messages
 				// The resend kind follows the address: an e-mail address means e-mail; otherwise
 				// IsMms picks MMS or SMS. Single throws if no stored recipient, or more than one,
 				// matches.
-				if (!IsEmail(resource))
+				if (!resource.IsEmail())
 				{
 					if (!mms)
 					{
-						Message.SmsRecipient recipient = message.SmsRecipients.Single((r) => r.Contact.ContactId == contactId && r.Contact.Resource == resource);
+						Storage.Message.SmsRecipient recipient = message.SmsRecipients.Single((r) => r.Contact.ContactId == contactId && r.Contact.Resource == resource);
 						SendSmsWorker.Enqueue(Context, message, recipient);
 					}
 					else
 					{
-						Message.MmsRecipient recipient = message.MmsRecipients.Single((r) => r.Contact.ContactId == contactId && r.Contact.Resource == resource);
+						Storage.Message.MmsRecipient recipient = message.MmsRecipients.Single((r) => r.Contact.ContactId == contactId && r.Contact.Resource == resource);
 						SendMmsWorker.Enqueue(Context, message, recipient);
 					}
 				}
 				else
 				{
-					Message.EmailRecipient recipient = message.EmailRecipients.Single((r) => r.Contact.ContactId == contactId && r.Contact.Resource == resource);
+					Storage.Message.EmailRecipient recipient = message.EmailRecipients.Single((r) => r.Contact.ContactId == contactId && r.Contact.Resource == resource);
 					SendEmailWorker.Enqueue(Context, message, recipient);
 				}
 
@@ -935,7 +935,7 @@ namespace Taltedex.Android.Core.Messages
 		{
 			// Callers must make sure a message is shown; Value throws when MessageId is null.
 			long id = MessageId.Value;
-			Message message = repository.GetMessage(id);
+			Storage.Message message = repository.GetMessage(id);
 			Core.Messaging.Miscellaneous.EnqueueSendPendingRecipients(Context, message);
 		}
 

@@ -27,7 +27,7 @@ public class MessageStatusView : FrameLayout
 
             int resourceId;
 
-            if (Status == MessageStatus.Waiting)
+            if (Status == MessageStatus.Processing)
             {
                 resourceId = Resource.Drawable.Waiting;
             }
@@ -41,7 +41,7 @@ public class MessageStatusView : FrameLayout
             }
             else
             {
-                // Any status other than Waiting, Errored or Sent throws, so a new status value
+                // Any status other than Processing, Errored or Sent throws, so a new status value
                 // needs a case here.
                 throw new InvalidEnumArgumentException("Invalid status");
             }

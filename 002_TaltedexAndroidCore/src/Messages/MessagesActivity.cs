@@ -17,7 +17,6 @@ using static Taltedex.Android.Resource.Id;
 using static Taltedex.Android.Resource.Layout;
 using static Taltedex.Android.Resource.Menu;
 using static Taltedex.Android.Resource.String;
-using Taltedex.Android.Core.Routing;
 using AndroidX.RecyclerView.Widget;
 using Android.Runtime;
 using AndroidX.Fragment.App;

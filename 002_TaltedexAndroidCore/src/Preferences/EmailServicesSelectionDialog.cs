@@ -10,7 +10,6 @@ using AndroidX.RecyclerView.Widget;
 using Taltedex.Android.Core.Recycling;
 using Taltedex.Android.Core.Storage;
 using System;
-using static Android.App.FragmentManager;
 using static Taltedex.Android.Core.Preferences.EmailServicesSelectionDialog;
 
 namespace Taltedex.Android.Core.Preferences

@@ -111,7 +111,7 @@ namespace Taltedex.Android.Core.Preferences
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            PlatformPurchaseHandler platformPurchaseHandler = this.GetPlatformPurchaseHandler();
+            Billing.PurchaseHandler platformPurchaseHandler = this.GetPlatformPurchaseHandler();
             // The purchase handler may be absent, so the result is forwarded only when it exists.
             platformPurchaseHandler?.OnPurchaseActivityResult(requestCode, resultCode, data);
         }
@@ -120,7 +120,7 @@ namespace Taltedex.Android.Core.Preferences
         {
             if (this.preemtiveAction == PreemtiveAction.PremiumUpgrade)
             {
-                PlatformPurchaseHandler platformPurchaseHandler = this.GetPlatformPurchaseHandler();
+                Billing.PurchaseHandler platformPurchaseHandler = this.GetPlatformPurchaseHandler();
                 // Other purchases saved meanwhile do not close the screen.
                 if (platformPurchaseHandler.PremiumProductId == purchase.ProductId)
                 {

@@ -324,7 +324,7 @@ namespace Taltedex.Android.Core.Preferences
         void LaunchSideloadManagementActivity()
         {
             var intent = new Intent(Activity, typeof(Sideload.SideloadManagementActivity));
-            intent.PutExtra("action", (int)Sideload.SideloadManagementActivity.DesiredAction.CheckStatus);
+            intent.PutExtra("action", (int)Sideload.SideloadManagementActivity.Action.CheckDownloadAvailable);
             StartActivity(intent);
         }
         void OnApplicationVersionPreferenceClick(object sender, Preference.PreferenceClickEventArgs e)

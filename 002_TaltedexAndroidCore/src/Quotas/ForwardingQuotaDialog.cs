@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using Taltedex.Android.Core.Billing;
-using Taltedex.Android.Core.Properties;
 using System;
 
 namespace Taltedex.Android.Core.Quotas

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
-using Taltedex.Android.Core.Properties;
 
 namespace Taltedex.Android.Core.Recycling
 {

@@ -1,0 +1,174 @@
+// Stand-in for the phone's screen: the app's main thread, its activity stack, launching, results, back, and the dialogs, menus and action modes on show.
+using System.Reflection;
+using Android.App;
+using Android.Content;
+using Android.Views;
+
+namespace Android.Host
+{
+	public static partial class Device
+	{
+		static readonly List<Activity> activities = new List<Activity> ();
+		static readonly List<Dialog> dialogs = new List<Dialog> ();
+		static readonly Queue<Action> mainThreadSteps = new Queue<Action> ();
+		static bool onMainThread;
+
+		/// <summary>The app's activities, the bottom of the back stack first.</summary>
+		public static IReadOnlyList<Activity> Activities => activities;
+
+		/// <summary>The activity on show: the top of the back stack.</summary>
+		public static Activity? TopActivity => activities.Count == 0 ? null : activities [activities.Count - 1];
+
+		/// <summary>The dialogs on show, the oldest first.</summary>
+		public static IReadOnlyList<Dialog> Dialogs => dialogs;
+
+		/// <summary>
+		/// Another app's screen, for an intent no activity of the app takes (a browser, a share sheet,
+		/// a contact or document picker): the device answers with what that app gives back; null, or
+		/// no answer, is the user going back from it.
+		/// </summary>
+		public static Func<Intent, (Result Code, Intent? Data)?>? OtherApp { get; set; }
+
+		/// <summary>
+		/// Runs a step on the app's main thread (a tap, a launch, back), then each step it posted, in
+		/// order; a step posted while one runs waits for it to end, as Android's message queue does.
+		/// </summary>
+		public static void RunOnMainThread (Action step)
+		{
+			mainThreadSteps.Enqueue (step);
+			if (onMainThread)
+				return;
+			onMainThread = true;
+			try {
+				while (mainThreadSteps.Count > 0)
+					mainThreadSteps.Dequeue () ();
+			} catch {
+				// The app crashed: what it had posted never runs.
+				mainThreadSteps.Clear ();
+				throw;
+			} finally {
+				onMainThread = false;
+			}
+		}
+
+		/// <summary>Starts an activity as the launcher or a notification does: no activity waits for its result.</summary>
+		public static void StartActivity (Intent intent) => RunOnMainThread (() => Launch (intent, null));
+
+		/// <summary>Starts the activity an intent names; onResult gets its result when it finishes.</summary>
+		internal static void StartActivity (Intent intent, Action<Result, Intent?>? onResult) => RunOnMainThread (() => Launch (intent, onResult));
+
+		static void Launch (Intent intent, Action<Result, Intent?>? onResult)
+		{
+			var top = TopActivity;
+			var type = ActivityType (intent);
+			if (type == null) {
+				Print ($"other app: {intent.Action} {intent.Data}");
+				top?.PerformPause ();
+				var answer = OtherApp?.Invoke (intent);
+				onResult?.Invoke (answer?.Code ?? Result.Canceled, answer?.Data);
+				top?.PerformResume ();
+				return;
+			}
+			var attribute = type.GetCustomAttribute<ActivityAttribute> ();
+			if (top != null && top.GetType () == type && attribute?.LaunchMode == global::Android.Content.PM.LaunchMode.SingleTop) {
+				// singleTop: the activity on show takes the intent instead of a new instance.
+				top.PerformPause ();
+				top.PerformNewIntent (intent);
+				top.PerformResume ();
+				return;
+			}
+			if ((intent.Flags & ActivityFlags.ClearTask) != 0) {
+				foreach (var old in activities.ToArray ())
+					Remove (old);
+				top = null;
+			}
+			var activity = (Activity) Activator.CreateInstance (type, nonPublic: true)!;
+			activity.Intent = intent;
+			activity.ResultTarget = onResult;
+			top?.PerformPause ();
+			activities.Add (activity);
+			Print ($"screen {type.Name}");
+			activity.PerformCreate (null);
+			if (!activity.IsFinishing) {
+				activity.PerformStart ();
+				activity.PerformPostCreate (null);
+				activity.PerformResume ();
+			}
+			if (top != null) {
+				top.PerformStop ();
+				// noHistory: the activity leaves the stack as soon as the user leaves it.
+				if (top.GetType ().GetCustomAttribute<ActivityAttribute> ()?.NoHistory == true)
+					top.Finish ();
+			}
+		}
+
+		/// <summary>The activity class an intent names, when it is one of the app's activities.</summary>
+		static Type? ActivityType (Intent intent)
+		{
+			var type = intent.ComponentType;
+			return type != null && typeof (Activity).IsAssignableFrom (type) ? type : null;
+		}
+
+		/// <summary>Takes a finishing activity off the stack; its result goes to whoever started it, before the activity under it shows again.</summary>
+		internal static void Remove (Activity activity)
+		{
+			if (!activities.Contains (activity))
+				return;
+			var wasTop = activity == TopActivity;
+			activity.PerformPause ();
+			activities.Remove (activity);
+			activity.DeliverResult ();
+			if (wasTop && TopActivity is Activity next) {
+				next.PerformStart ();
+				next.PerformResume ();
+			}
+			activity.PerformStop ();
+			activity.PerformDestroy ();
+			Print ($"finished {activity.GetType ().Name}");
+		}
+
+		/// <summary>The back key: it cancels the top dialog when it may be cancelled, else ends an action mode, else goes to the top activity.</summary>
+		public static void Back () => RunOnMainThread (() => {
+			if (dialogs.Count > 0) {
+				dialogs [dialogs.Count - 1].OnBackPressed ();
+				return;
+			}
+			if (TopActivity is AndroidX.AppCompat.App.AppCompatActivity compat && compat.FinishSupportActionMode ())
+				return;
+			TopActivity?.OnBackPressed ();
+		});
+
+		/// <summary>The menu on show: the top activity's action mode menu while one is on, else its options menu.</summary>
+		public static IMenu? Menu => TopActivity is AndroidX.AppCompat.App.AppCompatActivity { SupportActionMode: AndroidX.AppCompat.View.ActionMode mode } ? mode.Menu : TopActivity?.OptionsMenu;
+
+		/// <summary>Taps an item of the menu on show; false when it has no such item on show or nothing handled it.</summary>
+		public static bool SelectMenuItem (int itemId)
+		{
+			var handled = false;
+			RunOnMainThread (() => {
+				var item = Menu?.FindItem (itemId);
+				if (item == null || !item.IsVisible || !item.IsEnabled)
+					return;
+				if (TopActivity is AndroidX.AppCompat.App.AppCompatActivity { SupportActionMode: AndroidX.AppCompat.View.ActionMode mode })
+					handled = mode.ItemClicked (item);
+				else
+					handled = TopActivity!.PerformOptionsItemSelected (item);
+			});
+			return handled;
+		}
+
+		/// <summary>The view tree an activity shows (what it set with SetContentView).</summary>
+		public static View? ContentView (Activity activity) => activity.ContentView;
+
+		/// <summary>The view tree a dialog shows.</summary>
+		public static View? ContentView (Dialog dialog) => dialog.ContentView;
+
+		internal static void DialogShown (Dialog dialog)
+		{
+			dialogs.Add (dialog);
+			Print ($"dialog {dialog.GetType ().Name}");
+		}
+
+		internal static void DialogDismissed (Dialog dialog) => dialogs.Remove (dialog);
+	}
+}
