@@ -1,4 +1,4 @@
-// Stand-in for the phone's screen: the toasts shown and the layout pass that runs global-layout listeners.
+// Stand-in for the phone's screen: the toasts shown, the clipboard and the layout pass that runs global-layout listeners.
 using Android.Views;
 
 namespace Android.Host
@@ -7,6 +7,9 @@ namespace Android.Host
 	{
 		/// <summary>Every toast the app showed, oldest first.</summary>
 		public static List<string> Toasts { get; } = new List<string> ();
+
+		/// <summary>What the app last copied (ClipboardManager.PrimaryClip).</summary>
+		public static global::Android.Content.ClipData? Clipboard { get; set; }
 
 		internal static void ShowToast (string text)
 		{

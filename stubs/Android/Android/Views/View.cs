@@ -69,6 +69,8 @@ namespace Android.Views
 
 		public virtual Drawable? Background { get; set; }
 
+		public virtual float Elevation { get; set; }
+
 		/// <summary>The colour or resource id last set as background; nothing is painted.</summary>
 		public int BackgroundColorOrResource { get; private set; }
 

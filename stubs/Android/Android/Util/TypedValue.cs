@@ -1,0 +1,28 @@
+// Stand-in for Android.Util.TypedValue, ComplexUnitType and DisplayMetrics: converting dimensions by the screen's density.
+using Android.Runtime;
+
+namespace Android.Util
+{
+	[Register ("android/util/TypedValue", DoNotGenerateAcw = true)]
+	public class TypedValue : Java.Lang.Object
+	{
+		public static float ApplyDimension (ComplexUnitType unit, float value, DisplayMetrics? metrics) => unit switch {
+			ComplexUnitType.Px => value,
+			ComplexUnitType.Dip => value * (metrics?.Density ?? 1f),
+			_ => throw new ArgumentOutOfRangeException (nameof (unit), unit, "Only px and dip are converted by the stand-in."),
+		};
+	}
+
+	public enum ComplexUnitType
+	{
+		Px = 0,
+		Dip = 1,
+	}
+
+	[Register ("android/util/DisplayMetrics", DoNotGenerateAcw = true)]
+	public class DisplayMetrics : Java.Lang.Object
+	{
+		/// <summary>Pixels per dp (1 on a 160 dpi screen).</summary>
+		public float Density { get; set; } = 1f;
+	}
+}
