@@ -103,7 +103,7 @@ namespace Taltedex.Android.Core.ActionMode
                     // Activation comes before Select, because OnIsActionModeActiveChange listeners
                     // run first.
                     IsActionModeActive = true;
-                    Select(index);
+                    Select(index, true);
                     return;
                 }
 
