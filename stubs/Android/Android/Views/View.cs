@@ -1,4 +1,4 @@
-// Stand-in for Android.Views.View: keeps its state (id, visibility, enabled, tag, listeners...); nothing is drawn, a click runs its listeners.
+// Stand-in for Android.Views.View: keeps its state (id, visibility, enabled, selection, background, listeners); nothing is drawn, a click runs its listeners.
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -28,7 +28,6 @@ namespace Android.Views
 				_ => ViewStates.Visible,
 			};
 			enabled = attrs.GetAttributeBooleanValue (XmlAttributeSet.AndroidNamespace, "enabled", true);
-			clickable = attrs.GetAttributeBooleanValue (XmlAttributeSet.AndroidNamespace, "clickable", false);
 		}
 
 		public View (Context context, IAttributeSet? attrs, int defStyleAttr) : this (context, attrs) { }
@@ -43,23 +42,12 @@ namespace Android.Views
 
 		ViewStates visibility = ViewStates.Visible;
 		bool enabled = true;
-		bool clickable;
 
 		public virtual ViewStates Visibility { get => visibility; set => visibility = value; }
 
 		public virtual bool Enabled { get => enabled; set => enabled = value; }
 
-		public virtual bool Clickable { get => clickable; set => clickable = value; }
-
-		public virtual bool LongClickable { get; set; }
-
-		public virtual bool Focusable { get; set; }
-
 		public virtual bool Selected { get; set; }
-
-		public virtual bool Activated { get; set; }
-
-		public virtual Java.Lang.Object? Tag { get; set; }
 
 		public IViewParent? Parent { get; internal set; }
 
@@ -71,19 +59,19 @@ namespace Android.Views
 
 		public virtual float Elevation { get; set; }
 
-		/// <summary>The colour or resource id last set as background; nothing is painted.</summary>
-		public int BackgroundColorOrResource { get; private set; }
+		/// <summary>The drawable or colour resource last set as background by id; 0 when none.</summary>
+		public int BackgroundResource { get; private set; }
 
 		public virtual void SetBackgroundColor (Color color)
 		{
 			Background = new ColorDrawable (color);
-			BackgroundColorOrResource = color.ToArgb ();
+			BackgroundResource = 0;
 		}
 
 		public virtual void SetBackgroundResource (int resid)
 		{
 			Background = null;
-			BackgroundColorOrResource = resid;
+			BackgroundResource = resid;
 		}
 
 		public int PaddingLeft { get; private set; }
@@ -110,28 +98,13 @@ namespace Android.Views
 
 		public event EventHandler<LongClickEventArgs>? LongClick;
 
-		public void SetOnClickListener (IOnClickListener? listener)
-		{
-			clickListener = listener;
-			if (listener != null)
-				Clickable = true;
-		}
-
-		IOnClickListener? clickListener;
-
 		/// <summary>Runs the click listeners as Android's performClick does; true when one ran.</summary>
 		public virtual bool PerformClick ()
 		{
-			var handled = false;
-			if (clickListener != null) {
-				clickListener.OnClick (this);
-				handled = true;
-			}
-			if (Click != null) {
-				Click (this, EventArgs.Empty);
-				handled = true;
-			}
-			return handled;
+			if (Click == null)
+				return false;
+			Click (this, EventArgs.Empty);
+			return true;
 		}
 
 		/// <summary>Runs the long-click listeners; true when one handled it.</summary>
@@ -151,11 +124,6 @@ namespace Android.Views
 		internal virtual View? FindViewTraversal (int id) => id == Id && id != NoId ? this : null;
 
 		public override string ToString () => GetType ().Name + (Id != NoId ? "#" + Id : "");
-
-		public interface IOnClickListener : IJavaObject
-		{
-			void OnClick (View? v);
-		}
 
 		public class LongClickEventArgs : EventArgs
 		{

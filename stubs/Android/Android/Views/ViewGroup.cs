@@ -20,8 +20,6 @@ namespace Android.Views
 
 		public View? GetChildAt (int index) => index >= 0 && index < children.Count ? children [index] : null;
 
-		public int IndexOfChild (View? child) => child == null ? -1 : children.IndexOf (child);
-
 		public virtual void AddView (View? child) => AddView (child, -1);
 
 		public virtual void AddView (View? child, int index)
@@ -37,22 +35,11 @@ namespace Android.Views
 			child.Parent = this;
 		}
 
-		public virtual void AddView (View? child, LayoutParams? @params)
-		{
-			if (child != null)
-				child.LayoutParameters = @params;
-			AddView (child, -1);
-		}
-
-		public virtual void AddView (View? child, int width, int height) => AddView (child, new LayoutParams (width, height));
-
 		public virtual void RemoveView (View? view)
 		{
 			if (view != null && children.Remove (view))
 				view.Parent = null;
 		}
-
-		public virtual void RemoveViewAt (int index) => RemoveView (GetChildAt (index));
 
 		public virtual void RemoveAllViews ()
 		{
@@ -93,11 +80,7 @@ namespace Android.Views
 		{
 			public MarginLayoutParams (int width, int height) : base (width, height) { }
 
-			public int LeftMargin { get; set; }
-
 			public int TopMargin { get; set; }
-
-			public int RightMargin { get; set; }
 
 			public int BottomMargin { get; set; }
 		}

@@ -67,12 +67,6 @@ namespace Android.Widget
 				watchers.Add (watcher);
 		}
 
-		public void RemoveTextChangedListener (ITextWatcher? watcher)
-		{
-			if (watcher != null)
-				watchers.Remove (watcher);
-		}
-
 		Color textColor = Color.Black;
 
 		public int CurrentTextColor => textColor.ToArgb ();

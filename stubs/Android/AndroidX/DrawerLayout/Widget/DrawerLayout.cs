@@ -18,8 +18,6 @@ namespace AndroidX.DrawerLayout.Widget
 
 		public void AddDrawerListener (IDrawerListener listener) => listeners.Add (listener);
 
-		public void RemoveDrawerListener (IDrawerListener listener) => listeners.Remove (listener);
-
 		public bool IsDrawerOpen (View drawerView) => openDrawers.Contains (drawerView);
 
 		public void OpenDrawer (View drawerView)

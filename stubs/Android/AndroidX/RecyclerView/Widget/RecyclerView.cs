@@ -19,8 +19,6 @@ namespace AndroidX.RecyclerView.Widget
 
 		public virtual bool HasFixedSize { get; set; }
 
-		public virtual Adapter? GetAdapter () => adapter;
-
 		/// <summary>Shows the adapter's items: one bound holder per item, their views the children.</summary>
 		public virtual void SetAdapter (Adapter? adapter)
 		{
