@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Miscellaneous classes
 /// </summary>
-namespace Taltedex.Android.Core
+namespace Taltedex.Android.Core.Groups
 {
     internal static class Miscellaneous
     {
@@ -12,7 +12,7 @@ namespace Taltedex.Android.Core
         /// Returns the name unchanged if it is free, otherwise the first free "name (n)" starting
         /// with n = 2; for example "Work" with "Work" and "Work (2)" taken gives "Work (3)".
         /// </summary>
-        internal static string ConflictFreeName(this string name, List<Group> others)
+        internal static string ConflictFreeName(this string name, List<Storage.Group> others)
         {
             return ConflictFreeName(0, name, others);
         }
@@ -21,12 +21,12 @@ namespace Taltedex.Android.Core
         /// Recursion depth grows with the number of taken suffixes, and each level rescans the
         /// whole list.
         /// </summary>
-        private static string ConflictFreeName(int iterations, string name, List<Group> others)
+        private static string ConflictFreeName(int iterations, string name, List<Storage.Group> others)
         {
             iterations++;
             string testName = iterations >= 2 ? $"{name} ({iterations})" : name;
             bool found = false;
-            foreach (Group other in others)
+            foreach (Storage.Group other in others)
                 if (other.Name == testName)
                 {
                     found = true;

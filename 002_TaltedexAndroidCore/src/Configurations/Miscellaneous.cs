@@ -1,4 +1,3 @@
-using Taltedex.Android.Core.Alerts;
 using Taltedex.Android.Core.Storage;
 using System;
 using System.Collections.Generic;

@@ -10,6 +10,7 @@ using System.IO;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using Configuration = Taltedex.Android.Core.Storage.Configuration;
 using Contact = Taltedex.Android.Core.Storage.Contact;
 using Group = Taltedex.Android.Core.Storage.Group;
 

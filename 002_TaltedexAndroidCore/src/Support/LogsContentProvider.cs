@@ -11,7 +11,6 @@ using Android.Database;
 using AndroidX.Preference;
 
 using Java.IO;
-using Java.Text;
 using Java.Util;
 using Java.Nio.Charset;
 
@@ -29,6 +28,7 @@ namespace Taltedex.Android.Core.Support
         internal const String Authority = "net.ixledex.taltedex.logs";
         const String LogsFolder = "Logs";
         internal const String DefaultFileName = "Logs.txt";
+        internal const String LogsFileName = DefaultFileName;
         internal static readonly string DefaultUri = "content://net.ixledex.taltedex.logs/" + DefaultFileName;
         internal const String MimeType = "text/plain";
         // When the file is over 1 MB, the next write starts it afresh, so it stays around 1 MB

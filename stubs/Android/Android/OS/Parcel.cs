@@ -1,0 +1,33 @@
+// Stand-in for Android.OS.Parcel, IParcelable and ParcelableWriteFlags: values written in order and read back in the same order.
+using Android.Runtime;
+
+namespace Android.OS
+{
+	public interface IParcelable : IJavaObject
+	{
+		void WriteToParcel (Parcel dest, [GeneratedEnum] ParcelableWriteFlags flags);
+	}
+
+	[Flags]
+	public enum ParcelableWriteFlags
+	{
+		None = 0,
+		ReturnValue = 1
+	}
+
+	public sealed class Parcel : Java.Lang.Object
+	{
+		readonly Queue<object?> written = new Queue<object?> ();
+
+		Parcel () { }
+
+		public static Parcel Obtain () => new Parcel ();
+
+		public void WriteBundle (Bundle? val) => Write (val);
+
+		/// <summary>Where a parcelable writes itself.</summary>
+		internal void Write (object? value) => written.Enqueue (value);
+
+		public Bundle? ReadBundle () => (Bundle?) written.Dequeue ();
+	}
+}
