@@ -1,6 +1,7 @@
 // Stand-in for Android.Widget.TextView: keeps its text, colour and typeface and calls its text watchers when the text is set; nothing is drawn.
 using Android.Content;
 using Android.Graphics;
+using Android.OS;
 using Android.Runtime;
 using Android.Text;
 using Android.Text.Method;
@@ -76,5 +77,10 @@ namespace Android.Widget
 		public Typeface? Typeface { get; set; } = Typeface.Default;
 
 		public IMovementMethod? MovementMethod { get; set; }
+
+		/// <summary>Public on TextView, as Java widens it there; the text itself is not frozen.</summary>
+		public new virtual IParcelable? OnSaveInstanceState () => base.OnSaveInstanceState ();
+
+		public new virtual void OnRestoreInstanceState (IParcelable? state) => base.OnRestoreInstanceState (state);
 	}
 }
