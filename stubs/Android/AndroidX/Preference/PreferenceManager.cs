@@ -1,14 +1,11 @@
-// Stand-in for AndroidX.Preference.PreferenceManager: the app's default shared preferences, where settings screens keep their values.
+// Stand-in for AndroidX.Preference.PreferenceManager: the app's default settings file.
 using Android.Content;
-using Android.Runtime;
 
 namespace AndroidX.Preference
 {
-	[Register ("androidx/preference/PreferenceManager", DoNotGenerateAcw = true)]
 	public partial class PreferenceManager : Java.Lang.Object
 	{
-		PreferenceManager () { }
-
+		/// <summary>The file Android names &lt;package&gt;_preferences.</summary>
 		public static ISharedPreferences? GetDefaultSharedPreferences (Context context)
 			=> context.GetSharedPreferences (context.PackageName + "_preferences", FileCreationMode.Private);
 	}
