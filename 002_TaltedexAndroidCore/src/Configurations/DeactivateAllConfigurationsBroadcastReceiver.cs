@@ -1,7 +1,7 @@
 using Android.Content;
 using Android.Widget;
 using Taltedex.Android.Core.Storage;
-using static Taltedex.Android.Core.Resource;
+using static _Microsoft.Android.Resource.Designer.Resource;
 
 namespace Taltedex.Android.Core.Configurations {
     [BroadcastReceiver]
@@ -23,7 +23,7 @@ namespace Taltedex.Android.Core.Configurations {
                 }
             }
 
-            // With nothing active the count is 0 and the plural's zero quantity form is shown.
+            // With nothing active the count is 0, which English words with the plural's "other" form.
             string message = context.Resources.GetQuantityString(Plurals.ToggleFromActiveMessageFormat, numberOfDeactivatedConfigurations,
                 numberOfDeactivatedConfigurations);
             Toast.MakeText(context, message, ToastLength.Long).Show();

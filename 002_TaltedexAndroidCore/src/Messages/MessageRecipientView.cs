@@ -4,9 +4,9 @@ using Android.Widget;
 using Taltedex.Android.Core.Contacts;
 using Taltedex.Android.Core.Recycling;
 using Taltedex.Android.Core.Messages;
-using static Taltedex.Android.Resource.Drawable;
-using static Taltedex.Android.Resource.Id;
-using static Taltedex.Android.Resource.Layout;
+using static Taltedex.Android.Core.Resource.Drawable;
+using static Taltedex.Android.Core.Resource.Id;
+using static Taltedex.Android.Core.Resource.Layout;
 
 namespace Taltedex.Android.Core.Messages
 {

@@ -1,6 +1,6 @@
 using Taltedex.Android.Core.ActionMode;
-using static Taltedex.Android.Resource.Id;
-using static Taltedex.Android.Resource.Menu;
+using static Taltedex.Android.Core.Resource.Id;
+using static Taltedex.Android.Core.Resource.Menu;
 
 namespace Taltedex.Android.Core.Messages
 {
