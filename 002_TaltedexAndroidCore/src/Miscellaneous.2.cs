@@ -12,7 +12,7 @@ using Xamarin.Auth;
 using static Android.Provider.Telephony;
 using static Taltedex.Android.Core.Storage.Message;
 
-namespace Taltedex.Android.Core
+namespace Taltedex.Android.Core.Messaging
 {
   internal static class Miscellaneous
   {

@@ -114,7 +114,7 @@ internal class IncomingCallProcessor : IncomingSmsLikeProcessor
         try
         {
             LogsContentProvider.InsertLog(Context, LogsContentProvider.LogType.Information, $"Retrieving contact ID for caller.");
-            sender.ContactId = Miscellaneous.GetContactId(Context.ContentResolver!, caller);
+            sender.ContactId = Contacts.Miscellaneous.GetContactId(Context.ContentResolver!, caller);
         }
         catch (ReadContactsUnauthorizedException)
         {

@@ -140,7 +140,7 @@ class NotificationsManager
         var intent = new Intent(context, typeof(Preferences.GlobalPreferencesActivity));
         // GlobalPreferencesActivity reads this int extra to start email account setup at once. The
         // key is spelled as that activity expects it.
-        intent.PutExtra("preemtiveAction", (int) Preferences.PreemtiveActions.SetUpEmailAccount);
+        intent.PutExtra("preemtiveAction", (int) Preferences.GlobalPreferencesActivity.PreemtiveAction.ProxyEmailAccount);
 
         var pendingIntent = PendingIntent.GetActivity(context, NoProxyEmailAccountNotificationId, intent, PendingIntentFlags.Immutable);
         builder.SetContentIntent(pendingIntent);
@@ -617,7 +617,7 @@ class NotificationsManager
         builder.SetStyle(style);
 
         var intent = new Intent(context, typeof(Sideload.SideloadManagementActivity));
-        intent.PutExtra("action", (int) Sideload.SideloadActions.NotifyAvailableUpdate);
+        intent.PutExtra("action", (int) Sideload.SideloadManagementActivity.Action.Download);
 
         // The manifest goes into the intent as JSON text, so SideloadManagementActivity has to
         // parse the "sideloadManifest" extra back into a manifest.
@@ -671,7 +671,7 @@ class NotificationsManager
         builder.SetProgress(100, progress, false);
 
         var intent = new Intent(context, typeof(Sideload.SideloadManagementActivity));
-        intent.PutExtra("action", (int) Sideload.SideloadActions.DisplayDownloadProgress);
+        intent.PutExtra("action", (int) Sideload.SideloadManagementActivity.Action.Downloading);
 
         if (manifest != null)
         {
@@ -733,7 +733,7 @@ class NotificationsManager
 
         var intent = new Intent(context, typeof(Sideload.SideloadManagementActivity));
         // No manifest is put here, unlike the available and install-ready intents.
-        intent.PutExtra("action", (int) Sideload.SideloadActions.NotifyAvailableUpdate);
+        intent.PutExtra("action", (int) Sideload.SideloadManagementActivity.Action.Download);
 
         // Error and install-ready share SideloadDownloadStatusNotificationId, so only the latest
         // status stays on screen and one dismiss clears either. UpdateCurrent makes a tap open the
@@ -765,7 +765,7 @@ class NotificationsManager
         builder.SetStyle(style);
 
         var intent = new Intent(context, typeof(Sideload.SideloadManagementActivity));
-        intent.PutExtra("action", (int) Sideload.SideloadActions.NotifyInstallationReady);
+        intent.PutExtra("action", (int) Sideload.SideloadManagementActivity.Action.Install);
 
         var manifestJson = manifest.ToJson();
         intent.PutExtra("sideloadManifest", manifestJson.ToString());
