@@ -14,8 +14,9 @@ namespace Android.Content
 		/// <summary>The system service of that name, or null for a name the phone has no service for.</summary>
 		public virtual Java.Lang.Object? GetSystemService (string name)
 		{
-			Java.Lang.Object? service = name switch {
+			return name switch {
 				ClipboardService => new ClipboardManager (),
+				LayoutInflaterService => global::Android.Views.LayoutInflater.From (this),
 				NotificationService => new global::Android.App.NotificationManager (),
 				PowerService => new global::Android.OS.PowerManager (),
 				ShortcutService => new ShortcutManager (),
@@ -23,12 +24,7 @@ namespace Android.Content
 				TelephonySubscriptionService => new global::Android.Telephony.SubscriptionManager (),
 				_ => null,
 			};
-			GetViewSystemService (name, ref service);
-			return service;
 		}
-
-		/// <summary>The views' part (the layout inflater) fills in the services it stands in for.</summary>
-		partial void GetViewSystemService (string name, ref Java.Lang.Object? service);
 
 		public virtual Permission CheckSelfPermission (string permission) => global::Android.Host.Device.CheckPermission (permission);
 

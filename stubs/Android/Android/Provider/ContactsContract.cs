@@ -5,7 +5,7 @@ namespace Android.Provider
 	{
 		ContactsContract () { }
 
-		internal const string Authority = "com.android.contacts";
+		const string Authority = global::Android.Host.ContactsProvider.Authority;
 
 		public sealed class Contacts
 		{
