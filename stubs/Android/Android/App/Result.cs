@@ -1,4 +1,4 @@
-// Stand-in for Android.App.Result: the result code an activity hands back to the one that started it.
+// Stand-in for Android.App.Result: the result code of an activity or of a broadcast such as an SMS sent status.
 namespace Android.App
 {
 	public enum Result
