@@ -85,7 +85,7 @@ namespace Android.App
 
 		void CreateOptionsMenu ()
 		{
-			var menu = new Menu (this);
+			var menu = new Menu (this, PerformOptionsItemSelected);
 			optionsMenu = CreatePanelMenu (menu) && PreparePanel (menu) ? menu : null;
 		}
 

@@ -29,7 +29,7 @@ namespace Android.App
 
 		internal override void OnCreateContent ()
 		{
-			var content = new LinearLayout (Context) { Orientation = Orientation.Vertical };
+			var content = new LinearLayout (Context);
 			if (Title != null)
 				content.AddView (new TextView (Context) { Text = Title });
 			if (Message != null)

@@ -31,7 +31,8 @@ namespace Android.Host
 
 		/// <summary>
 		/// Runs a step on the app's main thread (a tap, a launch, back), then each step it posted, in
-		/// order; a step posted while one runs waits for it to end, as Android's message queue does.
+		/// order, then lays out what shows; a step posted while one runs waits for it to end, as
+		/// Android's message queue does.
 		/// </summary>
 		public static void RunOnMainThread (Action step)
 		{
@@ -40,8 +41,16 @@ namespace Android.Host
 				return;
 			onMainThread = true;
 			try {
-				while (mainThreadSteps.Count > 0)
-					mainThreadSteps.Dequeue () ();
+				while (mainThreadSteps.Count > 0) {
+					while (mainThreadSteps.Count > 0)
+						mainThreadSteps.Dequeue () ();
+					// A frame: the windows on show are laid out.
+					if (TopActivity?.ContentView is View content)
+						LayOut (content);
+					foreach (var dialog in dialogs.ToArray ())
+						if (dialog.ContentView is View view)
+							LayOut (view);
+				}
 			} catch {
 				// The app crashed: what it had posted never runs.
 				mainThreadSteps.Clear ();
@@ -51,8 +60,11 @@ namespace Android.Host
 			}
 		}
 
-		/// <summary>Starts an activity as the launcher or a notification does: no activity waits for its result.</summary>
-		public static void StartActivity (Intent intent) => RunOnMainThread (() => Launch (intent, null));
+		/// <summary>Starts an activity as the launcher, a notification or a shortcut does: no activity waits for its result.</summary>
+		public static void LaunchActivity (Intent intent) => RunOnMainThread (() => Launch (intent, null));
+
+		/// <summary>Notification and shortcut taps (the system part of the device) start their activities here.</summary>
+		static readonly Action<Intent> systemStartsActivities = StartActivityHook = LaunchActivity;
 
 		/// <summary>Starts the activity an intent names; onResult gets its result when it finishes.</summary>
 		internal static void StartActivity (Intent intent, Action<Result, Intent?>? onResult) => RunOnMainThread (() => Launch (intent, onResult));
@@ -138,24 +150,8 @@ namespace Android.Host
 			TopActivity?.OnBackPressed ();
 		});
 
-		/// <summary>The menu on show: the top activity's action mode menu while one is on, else its options menu.</summary>
+		/// <summary>The menu on show: the top activity's action mode menu while one is on, else its options menu; PerformIdentifierAction taps an item.</summary>
 		public static IMenu? Menu => TopActivity is AndroidX.AppCompat.App.AppCompatActivity { SupportActionMode: AndroidX.AppCompat.View.ActionMode mode } ? mode.Menu : TopActivity?.OptionsMenu;
-
-		/// <summary>Taps an item of the menu on show; false when it has no such item on show or nothing handled it.</summary>
-		public static bool SelectMenuItem (int itemId)
-		{
-			var handled = false;
-			RunOnMainThread (() => {
-				var item = Menu?.FindItem (itemId);
-				if (item == null || !item.IsVisible || !item.IsEnabled)
-					return;
-				if (TopActivity is AndroidX.AppCompat.App.AppCompatActivity { SupportActionMode: AndroidX.AppCompat.View.ActionMode mode })
-					handled = mode.ItemClicked (item);
-				else
-					handled = TopActivity!.PerformOptionsItemSelected (item);
-			});
-			return handled;
-		}
 
 		/// <summary>The view tree an activity shows (what it set with SetContentView).</summary>
 		public static View? ContentView (Activity activity) => activity.ContentView;

@@ -38,7 +38,7 @@ namespace AndroidX.Preference
 
 		internal override void AddWidget (ViewGroup row)
 		{
-			checkBox = new CheckBox (Context) { Checked = isChecked, Clickable = false };
+			checkBox = new CheckBox (Context) { Checked = isChecked };
 			row.AddView (checkBox);
 		}
 

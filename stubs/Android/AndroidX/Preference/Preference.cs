@@ -71,7 +71,7 @@ namespace AndroidX.Preference
 		/// <summary>The row the settings list shows: the title, the summary and what a subclass adds.</summary>
 		internal virtual void AddViews (ViewGroup list)
 		{
-			row = new LinearLayout (Context) { Orientation = Orientation.Vertical, Clickable = true, Enabled = enabled };
+			row = new LinearLayout (Context) { Enabled = enabled };
 			row.Visibility = visible ? ViewStates.Visible : ViewStates.Gone;
 			row.AddView (new TextView (Context) { Text = Title });
 			summaryView = new TextView (Context) { Text = summary };

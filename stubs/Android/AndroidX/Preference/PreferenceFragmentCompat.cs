@@ -22,7 +22,7 @@ namespace AndroidX.Preference
 
 		public override View? OnCreateView (LayoutInflater inflater, ViewGroup? container, Bundle? savedInstanceState)
 		{
-			var list = new LinearLayout (RequireContext ()) { Orientation = Orientation.Vertical };
+			var list = new LinearLayout (RequireContext ());
 			preferenceScreen?.AddPreferenceViews (list);
 			return list;
 		}

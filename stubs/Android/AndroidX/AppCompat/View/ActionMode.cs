@@ -16,7 +16,7 @@ namespace AndroidX.AppCompat.View
 		{
 			this.activity = activity;
 			this.callback = callback;
-			Menu = new Menu (activity);
+			Menu = new global::Android.Views.Menu (activity, item => callback.OnActionItemClicked (this, item));
 		}
 
 		public IMenu Menu { get; }
@@ -31,8 +31,6 @@ namespace AndroidX.AppCompat.View
 			callback.OnDestroyActionMode (this);
 			activity.OnSupportActionModeFinished (this);
 		}
-
-		internal bool ItemClicked (IMenuItem item) => callback.OnActionItemClicked (this, item);
 
 		[Register ("androidx/appcompat/view/ActionMode$Callback", DoNotGenerateAcw = true)]
 		public interface ICallback : IJavaObject

@@ -12,6 +12,13 @@ namespace AndroidX.Fragment.App
 	{
 		FragmentManager? supportFragmentManager;
 
+		/// <summary>A layout's &lt;fragment&gt; tags make fragments of the activity inflating it.</summary>
+		static FragmentActivity ()
+		{
+			LayoutInflater.FragmentTagHandler = (context, parent, attrs) => CreateFragmentFromTag (
+				context as FragmentActivity ?? throw new InvalidOperationException ("A <fragment> tag needs a FragmentActivity to inflate it"), attrs);
+		}
+
 		public FragmentManager SupportFragmentManager => supportFragmentManager ??= new FragmentManager (this, null);
 
 		protected override void OnCreate (Bundle? savedInstanceState)
@@ -69,15 +76,15 @@ namespace AndroidX.Fragment.App
 		/// Makes the fragment a layout's &lt;fragment android:name android:id android:tag&gt; names: it is added
 		/// to the activity (or to the fragment whose view is being made) and its view stands in the layout.
 		/// </summary>
-		internal static View CreateFragmentFromTag (FragmentActivity activity, IAttributeSet attrs)
+		static View CreateFragmentFromTag (FragmentActivity activity, IAttributeSet attrs)
 		{
-			const string AndroidNamespace = "http://schemas.android.com/apk/res/android";
+			const string AndroidNamespace = XmlAttributeSet.AndroidNamespace;
 			var name = attrs.GetAttributeValue (AndroidNamespace, "name") ?? attrs.GetAttributeValue (null, "class")
-				?? throw new InflateException ("A <fragment> tag names no class");
+				?? throw new InvalidOperationException ("A <fragment> tag names no class");
 			var type = AppDomain.CurrentDomain.GetAssemblies ()
 				.Select (assembly => assembly.GetType (name, false, true))
 				.FirstOrDefault (found => found != null && typeof (Fragment).IsAssignableFrom (found))
-				?? throw new InflateException ($"No fragment class {name}");
+				?? throw new InvalidOperationException ($"No fragment class {name}");
 			var manager = Fragment.CreatingView?.ChildFragmentManager ?? activity.SupportFragmentManager;
 			var fragment = (Fragment) Activator.CreateInstance (type, nonPublic: true)!;
 			fragment.InLayout = true;
@@ -87,7 +94,7 @@ namespace AndroidX.Fragment.App
 			fragment.MoveToState (Math.Max (manager.State, Fragment.Created));
 			if (fragment.View == null)
 				fragment.CreateView ();
-			var view = fragment.View ?? throw new InflateException ($"Fragment {name} did not create a view.");
+			var view = fragment.View ?? throw new InvalidOperationException ($"Fragment {name} did not create a view.");
 			if (fragment.Id != 0)
 				view.Id = fragment.Id;
 			return view;
