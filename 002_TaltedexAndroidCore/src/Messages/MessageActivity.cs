@@ -38,7 +38,7 @@ internal class MessageActivity : Ads.AdActivity
         base.OnCreate(savedInstanceState);
         SetContentView(Resource.Layout.MessageActivity);
         repository = Repository.GetInstance();
-        messageFragment = Miscellaneous.FindFragmentById<MessageFragment>(SupportFragmentManager, Resource.Id.MessageActivityMessageFragment);
+        messageFragment = Core.Miscellaneous.FindFragmentById<MessageFragment>(SupportFragmentManager, Resource.Id.MessageActivityMessageFragment);
         repository.OnMessageSaved += OnMessageSaved;
     }
     /// <inheritdoc/>
@@ -65,7 +65,7 @@ internal class MessageActivity : Ads.AdActivity
         var extras = Intent.Extras;
         // A missing extra reads as zero.
         var messageId = extras.GetLong(MessageIdExtra);
-        var configurationId = Miscellaneous.GetNullableLong(extras, ConfigurationIdExtra);
+        var configurationId = Core.Miscellaneous.GetNullableLong(extras, ConfigurationIdExtra);
         // The configuration id is assigned before the message id, so it is already in place when
         // setting the message id raises a target change.
         messageFragment.ConfigurationId = configurationId;

@@ -10,7 +10,7 @@ using Android.Views;
 namespace AndroidX.Fragment.App
 {
 	[Register ("androidx/fragment/app/Fragment", DoNotGenerateAcw = true)]
-	public partial class Fragment : Java.Lang.Object
+	public partial class Fragment : Java.Lang.Object, AndroidX.Lifecycle.ILifecycleOwner
 	{
 		internal const int Initializing = 0, Created = 1, ViewCreated = 2, Started = 3, Resumed = 4;
 

@@ -8,7 +8,7 @@ using Android.Views;
 namespace AndroidX.Fragment.App
 {
 	[Register ("androidx/fragment/app/FragmentActivity", DoNotGenerateAcw = true)]
-	public partial class FragmentActivity : Activity
+	public partial class FragmentActivity : Activity, AndroidX.Lifecycle.ILifecycleOwner
 	{
 		FragmentManager? supportFragmentManager;
 
