@@ -1,4 +1,4 @@
-// Stand-in for Android.Database.Sqlite.SQLiteDatabase: a real SQLite database file, through Microsoft.Data.Sqlite; '?' arguments are bound as text, as Android binds them.
+// Stand-in for Android.Database.Sqlite.SQLiteDatabase: a real SQLite database file, through Microsoft.Data.Sqlite; as on Android, foreign keys are off and arguments are bound as text.
 using System.Text;
 using Android.Content;
 using Microsoft.Data.Sqlite;
@@ -14,7 +14,7 @@ namespace Android.Database.Sqlite
 
 		internal SQLiteDatabase (string? path)
 		{
-			connection = new SqliteConnection (new SqliteConnectionStringBuilder { DataSource = path ?? ":memory:", Pooling = false }.ToString ());
+			connection = new SqliteConnection (new SqliteConnectionStringBuilder { DataSource = path ?? ":memory:", Pooling = false, ForeignKeys = false }.ToString ());
 			connection.Open ();
 		}
 
