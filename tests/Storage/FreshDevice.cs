@@ -25,7 +25,7 @@ static class FreshDevice
 
     internal static void Start()
     {
-        Device.DataDirectory = Path.Combine(TestsFolder, Guid.NewGuid().ToString("N"));
+        Device.DataDirectory = Directory.CreateDirectory(Path.Combine(TestsFolder, Guid.NewGuid().ToString("N"))).FullName;
         Device.Application = new global::Android.App.Application();
         RestartApp();
     }
