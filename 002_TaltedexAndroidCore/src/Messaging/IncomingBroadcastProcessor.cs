@@ -3,6 +3,7 @@ using Android.Telephony;
 using Taltedex.Android.Core.Contacts;
 using Taltedex.Android.Core.Notifications;
 using Taltedex.Android.Core.Storage;
+using Contact = Taltedex.Android.Core.Storage.Contact;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
