@@ -1,5 +1,6 @@
 // Stand-in for the phone's system services: the app's manifest facts, permission grants, broadcasts, activity starts, notifications, shortcuts and battery optimisation.
 using System.IO;
+using System.Reflection;
 using System.Xml.Linq;
 using Android.App;
 using Android.Content;
@@ -68,8 +69,13 @@ namespace Android.Host
 
 		static readonly List<(Type Receiver, IntentFilter Filter)> manifestReceivers = new List<(Type, IntentFilter)> ();
 
-		/// <summary>Registers a receiver the manifest declares ([BroadcastReceiver]) with one of its [IntentFilter]s.</summary>
-		public static void RegisterManifestReceiver (Type receiverType, IntentFilter filter) => manifestReceivers.Add ((receiverType, filter));
+		/// <summary>Registers the receivers an app assembly declares for its manifest ([BroadcastReceiver]) with their [IntentFilter]s, as installing the app does.</summary>
+		public static void RegisterManifestReceivers (Assembly assembly)
+		{
+			foreach (var type in assembly.GetTypes ().Where (t => t.GetCustomAttribute<BroadcastReceiverAttribute> () != null))
+				foreach (var filter in type.GetCustomAttributes<IntentFilterAttribute> ())
+					manifestReceivers.Add ((type, new IntentFilter (filter)));
+		}
 
 		/// <summary>
 		/// Delivers a broadcast at once: an explicit intent to its receiver class, any other to every
