@@ -71,72 +71,35 @@ namespace Android.Telephony
 		}
 
 		/// <summary>All of a up to length is '+', "00" or "011" amid separators.</summary>
-		static bool MatchIntlPrefix (string a, int length)
-		{
-			var state = 0;
-			for (int i = 0; i < length; i++) {
-				var c = a [i];
-				switch (state) {
-				case 0:
-					if (c == '+') state = 1;
-					else if (c == '0') state = 2;
-					else if (IsNonSeparator (c)) return false;
-					break;
-				case 2:
-					if (c == '0') state = 3;
-					else if (c == '1') state = 4;
-					else if (IsNonSeparator (c)) return false;
-					break;
-				case 4:
-					if (c == '1') state = 5;
-					else if (IsNonSeparator (c)) return false;
-					break;
-				default:
-					if (IsNonSeparator (c)) return false;
-					break;
-				}
-			}
-			return state == 1 || state == 3 || state == 5;
-		}
+		static bool MatchIntlPrefix (string a, int length) => IntlPrefixState (a, length, false) is 1 or 3 or 5;
 
 		/// <summary>All of a up to length is an international prefix and a 1 to 3 digit country code.</summary>
-		static bool MatchIntlPrefixAndCountryCode (string a, int length)
+		static bool MatchIntlPrefixAndCountryCode (string a, int length) => IntlPrefixState (a, length, true) is 6 or 7 or 8;
+
+		/// <summary>
+		/// Reads a up to length, skipping separators: '+', "00" or "011" end in states 1, 3 or 5;
+		/// with a country code its 1 to 3 digits then lead to states 6 to 8. Any other digit or
+		/// dialing character gives -1.
+		/// </summary>
+		static int IntlPrefixState (string a, int length, bool countryCode)
 		{
 			var state = 0;
 			for (int i = 0; i < length; i++) {
 				var c = a [i];
-				switch (state) {
-				case 0:
-					if (c == '+') state = 1;
-					else if (c == '0') state = 2;
-					else if (IsNonSeparator (c)) return false;
-					break;
-				case 2:
-					if (c == '0') state = 3;
-					else if (c == '1') state = 4;
-					else if (IsNonSeparator (c)) return false;
-					break;
-				case 4:
-					if (c == '1') state = 5;
-					else if (IsNonSeparator (c)) return false;
-					break;
-				case 1:
-				case 3:
-				case 5:
-					if (IsIsoDigit (c)) state = 6;
-					else if (IsNonSeparator (c)) return false;
-					break;
-				case 6:
-				case 7:
-					if (IsIsoDigit (c)) state++;
-					else if (IsNonSeparator (c)) return false;
-					break;
-				default:
-					if (IsNonSeparator (c)) return false;
-					break;
-				}
+				var next = state switch {
+					0 => c == '+' ? 1 : c == '0' ? 2 : -1,
+					2 => c == '0' ? 3 : c == '1' ? 4 : -1,
+					4 => c == '1' ? 5 : -1,
+					1 or 3 or 5 when countryCode => IsIsoDigit (c) ? 6 : -1,
+					6 or 7 when countryCode => IsIsoDigit (c) ? state + 1 : -1,
+					_ => -1,
+				};
+				if (next >= 0)
+					state = next;
+				else if (IsNonSeparator (c))
+					return -1;
 			}
-			return state == 6 || state == 7 || state == 8;
+			return state;
 		}
 
 		/// <summary>All of a up to length is one trunk prefix '0' amid separators.</summary>
