@@ -367,6 +367,8 @@ namespace Com.Google.Mms.JavaSide.Pdu
 
 		static byte[] ReadOctets (MemoryStream stream, int count)
 		{
+			if (count > stream.Length - stream.Position)
+				throw new EndOfStreamException ();
 			var octets = new byte [count];
 			stream.ReadExactly (octets);
 			return octets;
