@@ -16,6 +16,7 @@ namespace Android.App
 		Result resultCode = Result.Canceled;
 		Intent? resultData;
 		IMenu? optionsMenu;
+		bool optionsMenuStale = true;
 
 		public Activity () { }
 		protected Activity (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
@@ -76,15 +77,19 @@ namespace Android.App
 
 		public virtual bool OnOptionsItemSelected (IMenuItem item) => false;
 
-		/// <summary>Builds the options menu again, as Android does before it next shows it.</summary>
+		/// <summary>Has the options menu built again after the current step, as Android does before it next shows it.</summary>
 		public virtual void InvalidateOptionsMenu ()
 		{
+			optionsMenuStale = true;
 			if (state == State.Resumed)
-				CreateOptionsMenu ();
+				global::Android.Host.Device.RunOnMainThread (CreateOptionsMenu);
 		}
 
 		void CreateOptionsMenu ()
 		{
+			if (!optionsMenuStale || state != State.Resumed)
+				return;
+			optionsMenuStale = false;
 			var menu = new Menu (this, PerformOptionsItemSelected);
 			optionsMenu = CreatePanelMenu (menu) && PreparePanel (menu) ? menu : null;
 		}
@@ -164,7 +169,7 @@ namespace Android.App
 				return;
 			OnResume ();
 			state = State.Resumed;
-			CreateOptionsMenu ();
+			global::Android.Host.Device.RunOnMainThread (CreateOptionsMenu);
 		}
 
 		internal void PerformNewIntent (Intent intent) => OnNewIntent (intent);
@@ -186,6 +191,15 @@ namespace Android.App
 				OnSaveInstanceState (new Bundle ());
 			OnStop ();
 			state = State.Created;
+		}
+
+		/// <summary>Finishes the activity at once (its task is cleared): no result goes back.</summary>
+		internal void FinishNow ()
+		{
+			IsFinishing = true;
+			PerformPause ();
+			PerformStop ();
+			PerformDestroy ();
 		}
 
 		internal void PerformDestroy ()

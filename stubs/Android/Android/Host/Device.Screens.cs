@@ -90,8 +90,13 @@ namespace Android.Host
 				return;
 			}
 			if ((intent.Flags & ActivityFlags.ClearTask) != 0) {
-				foreach (var old in activities.ToArray ())
-					Remove (old);
+				// The task is cleared: its activities go, top first, and none hands back a result.
+				for (var i = activities.Count - 1; i >= 0; i--) {
+					var old = activities [i];
+					activities.RemoveAt (i);
+					old.FinishNow ();
+					Print ($"finished {old.GetType ().Name}");
+				}
 				top = null;
 			}
 			var activity = (Activity) Activator.CreateInstance (type, nonPublic: true)!;
