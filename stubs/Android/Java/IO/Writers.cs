@@ -60,9 +60,4 @@ namespace Java.IO
 			@out.Close ();
 		}
 	}
-
-	public class FileNotFoundException : Java.Lang.Exception
-	{
-		public FileNotFoundException (string? message) : base (message) { }
-	}
 }
