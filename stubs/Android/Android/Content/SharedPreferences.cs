@@ -29,17 +29,15 @@ namespace Android.Content
 		static readonly Dictionary<string, SharedPreferences> opened = new Dictionary<string, SharedPreferences> ();
 
 		readonly string path;
-		readonly Dictionary<string, object> values = new Dictionary<string, object> ();
+		readonly Dictionary<string, bool> values = new Dictionary<string, bool> ();
 
 		SharedPreferences (string path)
 		{
 			this.path = path;
 			if (!System.IO.File.Exists (path))
 				return;
-			foreach (var element in XDocument.Load (path).Root!.Elements ()) {
-				var value = (string) element.Attribute ("value")!;
-				values [(string) element.Attribute ("name")!] = element.Name.LocalName == "boolean" ? bool.Parse (value) : value;
-			}
+			foreach (var element in XDocument.Load (path).Root!.Elements ("boolean"))
+				values [(string) element.Attribute ("name")!] = (bool) element.Attribute ("value")!;
 		}
 
 		/// <summary>One object per file for the whole process, as Android keeps them.</summary>
@@ -55,18 +53,18 @@ namespace Android.Content
 		public bool GetBoolean (string? key, bool defValue)
 		{
 			lock (values)
-				return key != null && values.TryGetValue (key, out var value) && value is bool b ? b : defValue;
+				return key != null && values.TryGetValue (key, out var value) ? value : defValue;
 		}
 
 		public ISharedPreferencesEditor Edit () => new Editor (this);
 
-		void Save (Dictionary<string, object> changes)
+		void Save (Dictionary<string, bool> changes)
 		{
 			lock (values) {
 				foreach (var change in changes)
 					values [change.Key] = change.Value;
-				var map = new XElement ("map", values.Select (pair => new XElement (pair.Value is bool ? "boolean" : "string",
-					new XAttribute ("name", pair.Key), new XAttribute ("value", pair.Value is bool b ? (b ? "true" : "false") : pair.Value))));
+				var map = new XElement ("map", values.Select (pair => new XElement ("boolean",
+					new XAttribute ("name", pair.Key), new XAttribute ("value", pair.Value ? "true" : "false"))));
 				System.IO.Directory.CreateDirectory (System.IO.Path.GetDirectoryName (path)!);
 				new XDocument (map).Save (path);
 			}
@@ -75,7 +73,7 @@ namespace Android.Content
 		sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
 		{
 			readonly SharedPreferences preferences;
-			readonly Dictionary<string, object> changes = new Dictionary<string, object> ();
+			readonly Dictionary<string, bool> changes = new Dictionary<string, bool> ();
 
 			public Editor (SharedPreferences preferences)
 			{
