@@ -42,7 +42,7 @@ namespace Android.Widget
 			set => SetTextAndNotify (value?.ToString () ?? "", value);
 		}
 
-		public void SetText (int resid) => Text = ResourceText.Of (resid);
+		public void SetText (int resid) => Text = Context.GetString (resid);
 
 		void SetTextAndNotify (string value, ICharSequence? formatted)
 		{

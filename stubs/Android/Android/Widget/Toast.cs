@@ -1,7 +1,6 @@
 // Stand-in for Android.Widget.Toast: showing a toast records its text on the device and prints it.
 using Android.Content;
 using Android.Runtime;
-using Android.Views;
 
 namespace Android.Widget
 {
@@ -20,7 +19,7 @@ namespace Android.Widget
 
 		public static Toast MakeText (Context? context, string? text, ToastLength duration) => new Toast (text ?? "", duration);
 
-		public static Toast MakeText (Context? context, int resId, ToastLength duration) => new Toast (ResourceText.Of (resId), duration);
+		public static Toast MakeText (Context? context, int resId, ToastLength duration) => new Toast (context!.GetString (resId), duration);
 
 		public virtual void Show () => global::Android.Host.Device.ShowToast (Text);
 	}
