@@ -1,5 +1,6 @@
 // Stand-in for Android.Views.View: keeps its state (id, visibility, enabled, selection, background, listeners); nothing is drawn, a click runs its listeners.
 using Android.Content;
+using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
@@ -37,6 +38,8 @@ namespace Android.Views
 		protected View (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { Context = global::Android.Host.Device.Application!; }
 
 		public Context Context { get; }
+
+		public Resources Resources => Context.Resources;
 
 		public virtual int Id { get; set; } = NoId;
 
