@@ -3,6 +3,7 @@ using AndroidX.Core.Content;
 using Taltedex.Android.Core.Contacts;
 using Taltedex.Android.Core.Notifications;
 using Taltedex.Android.Core.Storage;
+using Contact = Taltedex.Android.Core.Storage.Contact;
 using Taltedex.Android.Core.Support;
 using System.Linq;
 using System.Text;

@@ -4,6 +4,7 @@ using Android.Telephony;
 using Taltedex.Android.Core.Contacts;
 using Taltedex.Android.Core.Notifications;
 using Taltedex.Android.Core.Storage;
+using Contact = Taltedex.Android.Core.Storage.Contact;
 using System.Text;
 using Xamarin.Auth;
 

@@ -580,7 +580,7 @@ class NotificationsManager
     /// The ID is fixed, unlike background processing, so only one update check can own this
     /// notification at a time. Posting again under it replaces the earlier one.
     /// </summary>
-    internal (int SynchronizationId, Notification Notification) CreateSideloadCheckingNotification()
+    internal (int Id, Notification Notification) CreateSideloadCheckingNotification()
     {
         var builder = new NotificationCompat.Builder(context, "backgroundWork");
         builder.SetSmallIcon(Resource.Drawable.Download);
@@ -645,7 +645,7 @@ class NotificationsManager
     /// every call replaces the shown notification, and SetOnlyAlertOnce keeps the repeated updates
     /// from making sound again. A null manifest falls back to the text without a version name.
     /// </summary>
-    internal (int SynchronizationId, Notification Notification) CreateSideloadDownloadProgressNotification(Sideload.SideloadManifest? manifest = null, int progress = 0)
+    internal (int Id, Notification Notification) CreateSideloadDownloadProgressNotification(Sideload.SideloadManifest? manifest = null, int progress = 0)
     {
         var builder = new NotificationCompat.Builder(context, "sideload");
         builder.SetOnlyAlertOnce(true);

@@ -76,7 +76,7 @@ namespace Taltedex.Android.Core.Shortcuts
         internal void DismissActivateAllConfigurationsShortcut()
         {
             // Removing an ID that is not shown does nothing.
-            _ = shortcutManager.RemoveDynamicShortcuts(new[] { ActivateAllConfigurationsShortcutId });
+            shortcutManager.RemoveDynamicShortcuts(new[] { ActivateAllConfigurationsShortcutId });
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Taltedex.Android.Core.Shortcuts
 
         internal void DismissDeactivateAllConfigurationsShortcut()
         {
-            _ = shortcutManager.RemoveDynamicShortcuts(new[] { DeactivateAllConfigurationsShortcutId });
+            shortcutManager.RemoveDynamicShortcuts(new[] { DeactivateAllConfigurationsShortcutId });
         }
 
         /// <summary>

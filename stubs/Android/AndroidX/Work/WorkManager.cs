@@ -144,12 +144,13 @@ namespace AndroidX.Work
 
 		void Run (Work work)
 		{
-			var name = work.Request.WorkerType.FullName;
+			var type = work.Request.WorkerType;
+			var name = type.DeclaringType == null ? type.Name : $"{type.DeclaringType.Name}.{type.Name}";
 			var parameters = new WorkerParameters (work.Request.InputData, progress => {
 				work.Progress = progress;
 				Publish (work.UniqueName);
 			});
-			var worker = (ListenableWorker) Activator.CreateInstance (work.Request.WorkerType, context, parameters)!;
+			var worker = (ListenableWorker) Activator.CreateInstance (type, context, parameters)!;
 			work.Worker = worker;
 			work.State = WorkInfo.State.Running;
 			Publish (work.UniqueName);
@@ -157,7 +158,7 @@ namespace AndroidX.Work
 			try {
 				result = worker.Run ();
 			} catch (Exception e) {
-				global::Android.Host.Device.Print ($"work {name}: threw {e}");
+				global::Android.Host.Device.Print ($"work {name}: threw {e.GetType ().Name}: {e.Message}");
 				result = ListenableWorker.Result.InvokeFailure ();
 			}
 			work.Worker = null;
