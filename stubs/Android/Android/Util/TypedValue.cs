@@ -1,4 +1,4 @@
-// Stand-in for Android.Util.TypedValue, ComplexUnitType and DisplayMetrics: converting dimensions by the screen's density.
+// Stand-in for Android.Util.TypedValue and ComplexUnitType: converting dimensions by the screen's density.
 using Android.Runtime;
 
 namespace Android.Util
@@ -17,12 +17,5 @@ namespace Android.Util
 	{
 		Px = 0,
 		Dip = 1,
-	}
-
-	[Register ("android/util/DisplayMetrics", DoNotGenerateAcw = true)]
-	public class DisplayMetrics : Java.Lang.Object
-	{
-		/// <summary>Pixels per dp (1 on a 160 dpi screen).</summary>
-		public float Density { get; set; } = 1f;
 	}
 }
