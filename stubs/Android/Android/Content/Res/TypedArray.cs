@@ -1,18 +1,16 @@
-// Stand-in for Android.Content.Res.TypedArray: theme attribute values looked up for a view; the stand-in has no theme, so each lookup gives its default.
-using Android.Runtime;
-
+// Stand-in for Android.Content.Res.TypedArray: the resources the app's theme gives the attributes asked for.
 namespace Android.Content.Res
 {
-	[Register ("android/content/res/TypedArray", DoNotGenerateAcw = true)]
 	public class TypedArray : Java.Lang.Object
 	{
-		internal TypedArray (int [] attrs) { Attributes = attrs; }
+		readonly int [] resourceIds;
 
-		/// <summary>The attribute ids asked for.</summary>
-		public int [] Attributes { get; }
+		internal TypedArray (int [] resourceIds)
+		{
+			this.resourceIds = resourceIds;
+		}
 
-		public int GetResourceId (int index, int defValue) => defValue;
-
-		public void Recycle () { }
+		/// <summary>The resource the theme gives the attribute at the index; the default when it gives none.</summary>
+		public int GetResourceId (int index, int defValue) => resourceIds [index] != 0 ? resourceIds [index] : defValue;
 	}
 }
