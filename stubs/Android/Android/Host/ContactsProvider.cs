@@ -26,7 +26,7 @@ namespace Android.Host
 			var segments = (uri.Path ?? "").Split ('/', StringSplitOptions.RemoveEmptyEntries);
 			IEnumerable<Device.Contact> entries = segments.FirstOrDefault () switch {
 				"contacts" => Device.Contacts.DistinctBy (c => c.Id),
-				"phone_lookup" => Device.Contacts.Where (c => !c.Address.Contains ('@') && PhoneNumberUtils.Compare (c.Address, uri.LastPathSegment)).DistinctBy (c => c.Id),
+				"phone_lookup" => Device.Contacts.Where (c => !c.Address.Contains ('@') && PhoneNumberUtils.Compare (Context!, c.Address, uri.LastPathSegment)).DistinctBy (c => c.Id),
 				"data" => Device.Contacts.Where (c => c.DataId.ToString () == segments.ElementAtOrDefault (1)),
 				_ => throw new NotSupportedException ("Unknown contacts URI " + uri),
 			};

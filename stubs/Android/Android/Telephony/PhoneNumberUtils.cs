@@ -1,5 +1,6 @@
 // Stand-in for Android.Telephony.PhoneNumberUtils: Android's loose number comparison and SMS address check, written after AOSP's.
 using System.Text;
+using Android.Content;
 
 namespace Android.Telephony
 {
@@ -19,11 +20,12 @@ namespace Android.Telephony
 		static bool IsIsoDigit (char c) => c >= '0' && c <= '9';
 
 		/// <summary>
-		/// Whether two numbers are the same, loosely: their last digits match from the end (at least
-		/// 7, or all of both), separators ignored, and what is left is at most an international or
-		/// trunk prefix with a country code.
+		/// Whether two numbers are the same. The phone compares loosely, as Android's default
+		/// configuration does: their last digits match from the end (at least 7, or all of both),
+		/// separators ignored, and what is left is at most an international or trunk prefix with a
+		/// country code.
 		/// </summary>
-		public static bool Compare (string? a, string? b)
+		public static bool Compare (Context context, string? a, string? b)
 		{
 			if (a == null || b == null)
 				return a == b;
