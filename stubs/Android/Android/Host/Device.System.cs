@@ -78,8 +78,8 @@ namespace Android.Host
 		}
 
 		/// <summary>
-		/// Delivers a broadcast at once: an explicit intent to its receiver class, any other to every
-		/// manifest receiver whose filter matches it. With a receiver permission, only an app that
+		/// Delivers a broadcast on the main thread: an explicit intent to its receiver class, any other
+		/// to every manifest receiver whose filter matches it. With a receiver permission, only an app that
 		/// holds it receives the broadcast. Each delivery gets a new receiver, as Android makes one.
 		/// Returns how many receivers got it.
 		/// </summary>
@@ -89,11 +89,12 @@ namespace Android.Host
 				return 0;
 			var receivers = intent.ComponentType != null ? new [] { intent.ComponentType }
 				: manifestReceivers.Where (r => r.Filter.Matches (intent)).Select (r => r.Receiver).Distinct ().ToArray ();
-			foreach (var type in receivers) {
-				var receiver = (BroadcastReceiver) Activator.CreateInstance (type, true)!;
-				receiver.ResultCode = resultCode;
-				receiver.OnReceive (Application, intent);
-			}
+			foreach (var type in receivers)
+				RunOnMainThread (() => {
+					var receiver = (BroadcastReceiver) Activator.CreateInstance (type, true)!;
+					receiver.ResultCode = resultCode;
+					receiver.OnReceive (Application, intent);
+				});
 			return receivers.Length;
 		}
 

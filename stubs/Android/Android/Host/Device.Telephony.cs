@@ -71,7 +71,7 @@ namespace Android.Host
 		{
 			lock (outbox)
 				outbox.Add (message);
-			Print ($"{message.Kind} to {message.To} via sim {message.SubscriptionId}: {message.Content}");
+			Print ($"{message.Kind} to {message.To} via sim {message.SubscriptionId}: {message.Content.Replace ("\n", "\\n")}");
 		}
 
 		/// <summary>
