@@ -40,7 +40,7 @@ namespace Android.App
 				line += indeterminate ? " (in progress)" : $" ({progress}/{max})";
 			if (Actions.Count != 0)
 				line += " | actions: " + string.Join (", ", Actions.Select (a => a.Title));
-			return line;
+			return line.Replace ("\n", "\\n");
 		}
 	}
 }
