@@ -18,13 +18,13 @@ namespace Android.App
 			Importance = importance;
 		}
 
-		public string Id { get; }
-		public string? Name { get; }
-		public NotificationImportance Importance { get; }
+		internal string Id { get; }
+		internal string? Name { get; }
+		internal NotificationImportance Importance { get; }
 		public string? Description { get; set; }
 		public int LightColor { get; set; }
-		public bool ShouldShowLights { get; private set; }
-		public bool ShouldVibrate { get; private set; }
+		internal bool ShouldShowLights { get; private set; }
+		internal bool ShouldVibrate { get; private set; }
 
 		public void EnableLights (bool lights) => ShouldShowLights = lights;
 		public void EnableVibration (bool vibration) => ShouldVibrate = vibration;

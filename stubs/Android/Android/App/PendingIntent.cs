@@ -23,7 +23,7 @@ namespace Android.App
 		}
 
 		/// <summary>The intent that sending delivers.</summary>
-		public Intent Intent { get; }
+		internal Intent Intent { get; }
 
 		public static PendingIntent GetActivity (Context context, int requestCode, Intent intent, PendingIntentFlags flags)
 			=> new PendingIntent (intent, false, flags);

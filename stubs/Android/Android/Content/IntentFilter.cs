@@ -10,7 +10,7 @@ namespace Android.Content
 		readonly List<string> dataPaths = new List<string> ();
 
 		/// <summary>The filter an [IntentFilter] attribute declares.</summary>
-		public IntentFilter (global::Android.App.IntentFilterAttribute attribute)
+		internal IntentFilter (global::Android.App.IntentFilterAttribute attribute)
 		{
 			actions.AddRange (attribute.Actions);
 			categories.AddRange (attribute.Categories ?? Array.Empty<string> ());
@@ -25,7 +25,7 @@ namespace Android.Content
 		/// the filter's, each of its categories is one of the filter's, and its type and data fit the
 		/// filter's types, schemes and paths.
 		/// </summary>
-		public bool Matches (Intent intent)
+		internal bool Matches (Intent intent)
 		{
 			if (actions.Count == 0 || intent.Action != null && !actions.Contains (intent.Action))
 				return false;

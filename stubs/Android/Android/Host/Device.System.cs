@@ -51,7 +51,7 @@ namespace Android.Host
 			return results;
 		}
 
-		public static Permission CheckPermission (string permission)
+		internal static Permission CheckPermission (string permission)
 		{
 			var granted = runtimePermissions.Contains (permission) ? GrantedPermissions.Contains (permission) : RequestedPermissions.Contains (permission);
 			return granted ? Permission.Granted : Permission.Denied;
@@ -109,7 +109,7 @@ namespace Android.Host
 		}
 
 		/// <summary>The notification channels the app created, by id.</summary>
-		public static Dictionary<string, NotificationChannel> NotificationChannels { get; } = new Dictionary<string, NotificationChannel> ();
+		internal static Dictionary<string, NotificationChannel> NotificationChannels { get; } = new Dictionary<string, NotificationChannel> ();
 
 		/// <summary>A notification the app shows, under its id.</summary>
 		public sealed class PostedNotification

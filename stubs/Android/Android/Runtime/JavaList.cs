@@ -7,7 +7,7 @@ namespace Android.Runtime
 	{
 		readonly ArrayList items;
 
-		public JavaList (IEnumerable items) { this.items = new ArrayList (items.Cast<object?> ().ToArray ()); }
+		internal JavaList (IEnumerable items) { this.items = new ArrayList (items.Cast<object?> ().ToArray ()); }
 
 		public object? this [int index] { get => items [index]; set => items [index] = value; }
 		public int Count => items.Count;

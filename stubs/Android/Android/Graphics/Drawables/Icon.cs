@@ -7,7 +7,7 @@ namespace Android.Graphics.Drawables
 	{
 		Icon (int resourceId) { ResourceId = resourceId; }
 
-		public int ResourceId { get; }
+		internal int ResourceId { get; }
 
 		public static Icon CreateWithResource (Context context, int resourceId) => new Icon (resourceId);
 	}
