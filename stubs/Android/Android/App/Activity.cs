@@ -23,7 +23,7 @@ namespace Android.App
 
 		public virtual Intent? Intent { get; set; }
 
-		public bool IsFinishing { get; private set; }
+		internal bool IsFinishing { get; private set; }
 
 		public bool IsDestroyed => state == State.Destroyed;
 
@@ -38,9 +38,7 @@ namespace Android.App
 
 		public virtual MenuInflater MenuInflater => new MenuInflater (this);
 
-		public virtual void SetContentView (int layoutResID) => SetContentView (LayoutInflater.Inflate (layoutResID, null));
-
-		public virtual void SetContentView (View? view) => ContentView = view;
+		public virtual void SetContentView (int layoutResID) => ContentView = LayoutInflater.Inflate (layoutResID, null);
 
 		public View? FindViewById (int id) => ContentView?.FindViewById (id);
 

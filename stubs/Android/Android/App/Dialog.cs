@@ -15,7 +15,7 @@ namespace Android.App
 
 		public Context Context { get; }
 
-		public bool IsShowing { get; private set; }
+		internal bool IsShowing { get; private set; }
 
 		internal View? ContentView { get; set; }
 
@@ -67,7 +67,7 @@ namespace Android.App
 			Dismissed?.Invoke ();
 		}
 
-		public virtual void Cancel () => Dismiss ();
+		internal void Cancel () => Dismiss ();
 
 		public virtual void OnBackPressed ()
 		{

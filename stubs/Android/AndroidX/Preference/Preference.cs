@@ -16,11 +16,11 @@ namespace AndroidX.Preference
 
 		public Preference (Context context) { Context = context; }
 
-		public Context Context { get; }
+		internal Context Context { get; }
 
-		public string? Key { get; set; }
+		public string? Key { get; internal set; }
 
-		public string? Title { get; set; }
+		public string? Title { get; internal set; }
 
 		public string? Summary {
 			get => summary;

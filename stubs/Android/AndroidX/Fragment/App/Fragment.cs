@@ -35,11 +35,11 @@ namespace AndroidX.Fragment.App
 		internal bool IsHidden { get; set; }
 
 		/// <summary>The container view id (or the &lt;fragment&gt; tag's id); 0 for none.</summary>
-		public int Id { get; internal set; }
+		internal int Id { get; set; }
 
-		public string? Tag { get; internal set; }
+		internal string? Tag { get; set; }
 
-		public View? View { get; private set; }
+		internal View? View { get; private set; }
 
 		public FragmentActivity? Activity => Manager?.Host;
 
@@ -63,9 +63,9 @@ namespace AndroidX.Fragment.App
 			}
 		}
 
-		public FragmentActivity RequireActivity () => Activity ?? throw new InvalidOperationException ($"Fragment {this} not attached to an activity.");
+		internal FragmentActivity RequireActivity () => Activity ?? throw new InvalidOperationException ($"Fragment {this} not attached to an activity.");
 
-		public Context RequireContext () => Context ?? throw new InvalidOperationException ($"Fragment {this} not attached to a context.");
+		internal Context RequireContext () => Context ?? throw new InvalidOperationException ($"Fragment {this} not attached to a context.");
 
 		public string GetString (int resId) => RequireContext ().GetString (resId);
 
