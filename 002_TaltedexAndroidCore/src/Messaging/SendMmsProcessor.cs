@@ -286,7 +286,7 @@ namespace Taltedex.Android.Core.Messaging
             Bitmap bitmap = BitmapFactory.DecodeByteArray(data, 0, data.Length)!;
             using (var stream = new MemoryStream())
             {
-                if (!bitmap.Compress(Bitmap.CompressFormat!.Jpeg!, toQuality, stream))
+                if (!bitmap.Compress(Bitmap.CompressFormat.Jpeg!, toQuality, stream))
                 {
                     return null;
                 }
@@ -302,7 +302,7 @@ namespace Taltedex.Android.Core.Messaging
             {
                 // PNG is lossless and the platform ignores the quality value for it, so this may
                 // return the same size on every pass.
-                if (!bitmap.Compress(Bitmap.CompressFormat!.Png!, toQuality, stream))
+                if (!bitmap.Compress(Bitmap.CompressFormat.Png!, toQuality, stream))
                 {
                     return null;
                 }

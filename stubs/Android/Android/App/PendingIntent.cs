@@ -6,6 +6,7 @@ namespace Android.App
 	[Flags]
 	public enum PendingIntentFlags
 	{
+		Mutable = 33554432,
 		Immutable = 67108864,
 		UpdateCurrent = 134217728,
 	}
