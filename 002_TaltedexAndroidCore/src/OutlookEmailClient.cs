@@ -1,3 +1,7 @@
+using System.Net.Http;
+using System.Text;
+using System.Text.Json.Nodes;
+
 using Android.Content;
 
 using Taltedex.Android.Core.Storage;
@@ -33,9 +37,9 @@ namespace Taltedex.Android.Core
         ClientId,
         null,
         JoinedAuthorizeScope,
-        new Uri(AuthorizeUri),
+        ServiceUri(AuthorizeUri),
         new Uri(AuthRedirectUri),
-        new Uri(AccessTokenUri)
+        ServiceUri(AccessTokenUri)
       )
       {
       }
@@ -54,6 +58,8 @@ namespace Taltedex.Android.Core
 
     private const string RefreshTokenUri = "https://login.microsoftonline.com/common/oauth2/v2.0/token";
 
+    private const string SendMailUri = "https://graph.microsoft.com/v1.0/me/sendMail";
+
     internal OutlookEmailClient(
       Context context,
       Repository repository,
@@ -63,7 +69,7 @@ namespace Taltedex.Android.Core
         repository,
         account,
         ClientId,
-        new Uri(RefreshTokenUri)
+        ServiceUri(RefreshTokenUri)
       )
     {
     }
@@ -95,6 +101,35 @@ namespace Taltedex.Android.Core
         default:
           throw new System.Net.Http.HttpRequestException($"Unexpected status code received: {response.StatusCode}");
       }
+    }
+
+    /// <summary>
+    /// Graph sendMail with the body as text and each attachment as a fileAttachment.
+    /// </summary>
+    protected override HttpRequestMessage CreateSendEmailRequest(string email, string subject, string body, Message.Attachment[] attachments)
+    {
+      JsonArray attachmentsJson = new();
+      foreach (Message.Attachment attachment in attachments)
+      {
+        attachmentsJson.Add(new JsonObject
+        {
+          ["@odata.type"] = "#microsoft.graph.fileAttachment",
+          ["name"] = attachment.FileName,
+          ["contentType"] = attachment.ContentType,
+          ["contentBytes"] = Convert.ToBase64String(ReadAttachment(attachment)),
+        });
+      }
+      JsonObject message = new()
+      {
+        ["subject"] = subject,
+        ["body"] = new JsonObject { ["contentType"] = "Text", ["content"] = body },
+        ["toRecipients"] = new JsonArray(new JsonObject { ["emailAddress"] = new JsonObject { ["address"] = email } }),
+        ["attachments"] = attachmentsJson,
+      };
+      return new HttpRequestMessage(HttpMethod.Post, ServiceUri(SendMailUri))
+      {
+        Content = new StringContent(new JsonObject { ["message"] = message }.ToJsonString(), Encoding.UTF8, "application/json"),
+      };
     }
 
     internal static HttpOauth2Authenticator CreateAuthenticator()

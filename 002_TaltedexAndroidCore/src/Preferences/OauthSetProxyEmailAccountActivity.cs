@@ -8,7 +8,6 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using Taltedex.Android.Core.Storage;
 using Taltedex.Android.Core.Messaging;
-using Taltedex.Android.Core.Messaging.EmailClient;
 using Xamarin.Auth;
 using Xamarin.Auth.Presenters;
 using Uri = Android.Net.Uri;
