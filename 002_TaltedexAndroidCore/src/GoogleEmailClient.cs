@@ -19,13 +19,16 @@ namespace Taltedex.Android.Core
     private const string AccessTokenUri = "https://oauth2.googleapis.com/token";
     private const string SendMessageUri = "https://gmail.googleapis.com/gmail/v1/users/me/messages/send";
 
-    private const string ClientId = "YOUR_GOOGLE_CLIENT_ID.apps.googleusercontent.com";
+    internal const string OauthRedirectUriPath = "/oauth2redirect";
+
+    private const string ClientId = "000000000000-00000000000000000000000000000000.apps.googleusercontent.com";
 
     /// <summary>
-    /// Google's redirect for an installed app is the client ID reversed as the scheme, which
-    /// OauthSetProxyEmailAccountActivity declares.
+    /// Google's redirect for an installed app has the client ID reversed as its scheme.
     /// </summary>
-    private const string AuthRedirectUri = "com.googleusercontent.apps.YOUR_GOOGLE_CLIENT_ID:/oauth2redirect";
+    internal const string AuthRedirectScheme = "com.googleusercontent.apps.000000000000-00000000000000000000000000000000";
+
+    private const string AuthRedirectUri = AuthRedirectScheme + ":" + OauthRedirectUriPath;
 
     private const string MimeBoundary = "taltedex-forwarded-message";
 

@@ -30,12 +30,12 @@ namespace Taltedex.Android.Core.Preferences
             Intent.CategoryBrowsable
         },
         DataSchemes = new[]{
-            "com.googleusercontent.apps.YOUR_GOOGLE_CLIENT_ID", // Google
-            "msalYOUR_OUTLOOK_CLIENT_ID" // Outlook
+            GoogleEmailClient.AuthRedirectScheme, // Google
+            OutlookEmailClient.AuthRedirectScheme // Outlook
         },
         DataPaths = new[]{
-            "/oauth2redirect", // Google
-            "//auth" // Outlook
+            GoogleEmailClient.OauthRedirectUriPath, // Google
+            OutlookEmailClient.OauthRedirectUriPath // Outlook
         }
     )]
     class OauthSetProxyEmailAccountActivity : AppCompatActivity
