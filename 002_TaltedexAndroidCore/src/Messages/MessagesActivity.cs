@@ -17,7 +17,6 @@ using static Taltedex.Android.Core.Resource.Id;
 using static Taltedex.Android.Core.Resource.Layout;
 using static Taltedex.Android.Core.Resource.Menu;
 using static Taltedex.Android.Core.Resource.String;
-using Taltedex.Android.Core.Routing;
 using AndroidX.RecyclerView.Widget;
 using Android.Runtime;
 using AndroidX.Fragment.App;

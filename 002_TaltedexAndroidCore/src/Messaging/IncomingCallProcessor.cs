@@ -3,6 +3,7 @@ using AndroidX.Core.Content;
 using Taltedex.Android.Core.Contacts;
 using Taltedex.Android.Core.Notifications;
 using Taltedex.Android.Core.Storage;
+using Contact = Taltedex.Android.Core.Storage.Contact;
 using Taltedex.Android.Core.Support;
 using System.Linq;
 using System.Text;
@@ -114,7 +115,7 @@ internal class IncomingCallProcessor : IncomingSmsLikeProcessor
         try
         {
             LogsContentProvider.InsertLog(Context, LogsContentProvider.LogType.Information, $"Retrieving contact ID for caller.");
-            sender.ContactId = Miscellaneous.GetContactId(Context.ContentResolver!, caller);
+            sender.ContactId = Contacts.Miscellaneous.GetContactId(Context.ContentResolver!, caller);
         }
         catch (ReadContactsUnauthorizedException)
         {

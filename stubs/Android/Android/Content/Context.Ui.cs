@@ -1,6 +1,4 @@
-// Stand-in for the view-related members of Android.Content.Context: the view services' names and theme attributes for views.
-using Android.Content.Res;
-
+// Stand-in for the view-related members of Android.Content.Context: the names of the view services.
 namespace Android.Content
 {
 	public abstract partial class Context
@@ -8,8 +6,5 @@ namespace Android.Content
 		public const string LayoutInflaterService = "layout_inflater";
 
 		public const string ClipboardService = "clipboard";
-
-		/// <summary>The theme's values of these attributes; the stand-in has no theme, so none is set.</summary>
-		public TypedArray ObtainStyledAttributes (int [] attrs) => new TypedArray (attrs);
 	}
 }
