@@ -88,7 +88,7 @@ namespace Taltedex.Device
 		}
 
 		/// <summary>The name Android knows a class by: its namespace lower-cased, then its name.</summary>
-		static string JavaName (Type type) => type.Namespace!.ToLowerInvariant () + "." + type.Name;
+		static string JavaName (Type type) => type.Namespace?.ToLowerInvariant () + "." + type.Name;
 
 		static bool IsSim (string word) => int.TryParse (word, out var id) && AndroidDevice.Sims.Any (s => s.Id == id);
 
