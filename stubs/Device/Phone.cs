@@ -10,9 +10,9 @@ using Android.Views;
 using Android.Widget;
 using AndroidDevice = Android.Host.Device;
 
-namespace Taltedex.Device
+namespace Taltedex.DeviceProgram
 {
-	public sealed class Phone
+	public sealed partial class Phone
 	{
 		static readonly XNamespace AndroidNamespace = "http://schemas.android.com/apk/res/android";
 		readonly Action<string> output;
@@ -46,7 +46,19 @@ namespace Taltedex.Device
 				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts [int.Parse (a [1])].Intent),
 				["outbox"] = _ => AndroidDevice.Outbox.ToList ().ForEach (m => output ($"outbox: {m.Kind} sim {m.SubscriptionId} to {m.To}: {m.Content}")),
 			};
+			AddMmsCommands ();
+			AddMailCommands ();
+			AddUpdateCommands ();
 		}
+
+		// Each part of the phone (the carrier's MMS, the mail service, the update server) adds its
+		// commands and starts its side in a file of its own.
+		partial void AddMmsCommands ();
+		partial void AddMailCommands ();
+		partial void AddUpdateCommands ();
+		partial void InstallMms ();
+		partial void InstallMail ();
+		partial void InstallUpdates ();
 
 		/// <summary>Installs the app (its manifest, providers and receivers), creates its application and launches its main activity.</summary>
 		public void Start ()
@@ -71,6 +83,9 @@ namespace Taltedex.Device
 			}
 			ContentResolver.RegisterProvider (ContactsProvider.Authority, new ContactsProvider ());
 			AndroidDevice.OtherApp = OtherApp;
+			InstallMms ();
+			InstallMail ();
+			InstallUpdates ();
 			AndroidDevice.RunOnMainThread (application.OnCreate);
 			AndroidDevice.LaunchActivity (new Intent ("android.intent.action.MAIN", null, application, launcher!));
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the phone's owner: starts the app on a data folder (the argument, or a new temporary one), then runs the commands read from standard input.
-using Taltedex.Device;
+using Taltedex.DeviceProgram;
 
 var dataDirectory = args.Length > 0 ? args [0] : Path.Combine (Path.GetTempPath (), "taltedex-" + Guid.NewGuid ().ToString ("N"));
 var phone = new Phone (dataDirectory, Console.WriteLine);

@@ -3,7 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 
-namespace Taltedex.Device.Servers
+namespace Taltedex.DeviceProgram.Servers
 {
 	public abstract class LocalHttpServer : IDisposable
 	{

@@ -6,7 +6,7 @@ using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using System.Web;
 
-namespace Taltedex.Device.Servers
+namespace Taltedex.DeviceProgram.Servers
 {
 	public class MailServer : LocalHttpServer
 	{

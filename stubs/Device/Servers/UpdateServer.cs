@@ -2,7 +2,7 @@
 using System.Net;
 using System.Xml.Linq;
 
-namespace Taltedex.Device.Servers
+namespace Taltedex.DeviceProgram.Servers
 {
 	public class UpdateServer : LocalHttpServer
 	{

@@ -75,7 +75,8 @@ namespace Java.Lang
 			lock (registered) {
 				if (registered.TryGetValue (javaName, out var found) && found != null)
 					return found;
-				found = AppDomain.CurrentDomain.GetAssemblies ()
+				// The bindings loaded beside this stand-in: a test may run the device in a load context of its own.
+				found = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext (typeof (Object).Assembly)!.Assemblies
 					.SelectMany (a => { try { return a.GetTypes (); } catch (ReflectionTypeLoadException e) { return e.Types.OfType<Type> ().ToArray (); } })
 					.FirstOrDefault (t => t.IsClass && t.GetCustomAttribute<RegisterAttribute> (false)?.Name == javaName);
 				registered [javaName] = found;

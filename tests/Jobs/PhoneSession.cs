@@ -1,0 +1,61 @@
+using System.Reflection;
+using System.Runtime.Loader;
+
+namespace Taltedex.Tests.Jobs;
+
+/// <summary>
+/// The device program on a fresh data folder, in a load context of its own, so each session has
+/// its own app, repository and phone state. Commands go in as the device reads them; the lines
+/// the device prints come back.
+/// </summary>
+public sealed class PhoneSession : IDisposable
+{
+    readonly AssemblyLoadContext context = new AssemblyLoadContext("phone", isCollectible: true);
+    readonly object phone;
+    readonly MethodInfo execute;
+    readonly List<string> output = new List<string>();
+
+    public PhoneSession(params string[] setup)
+    {
+        context.Resolving += (loadContext, name) =>
+        {
+            var path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+            return File.Exists(path) ? loadContext.LoadFromAssemblyPath(path) : null;
+        };
+        DataDirectory = Path.Combine(Path.GetTempPath(), "taltedex-test-" + Guid.NewGuid().ToString("N"));
+        var type = context.LoadFromAssemblyName(new AssemblyName("Device")).GetType("Taltedex.DeviceProgram.Phone")!;
+        phone = Activator.CreateInstance(type, DataDirectory, (Action<string>)(line => { lock (output) output.Add(line); }))!;
+        execute = type.GetMethod("Execute")!;
+        Run(setup);
+        type.GetMethod("Start")!.Invoke(phone, null);
+    }
+
+    public string DataDirectory { get; }
+
+    /// <summary>Everything the device printed since the session began.</summary>
+    public string[] Output { get { lock (output) return output.ToArray(); } }
+
+    /// <summary>Runs command lines; returns what the device printed while they ran.</summary>
+    public string[] Run(params string[] lines)
+    {
+        var start = Output.Length;
+        foreach (var line in lines)
+        {
+            try
+            {
+                execute.Invoke(phone, new object[] { line });
+            }
+            catch (TargetInvocationException e)
+            {
+                throw new InvalidOperationException($"'{line}' failed", e.InnerException);
+            }
+        }
+        return Output.Skip(start).ToArray();
+    }
+
+    public void Dispose()
+    {
+        context.Unload();
+        try { Directory.Delete(DataDirectory, true); } catch (IOException) { }
+    }
+}
