@@ -8,7 +8,6 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using Taltedex.Android.Core.Storage;
 using Taltedex.Android.Core.Messaging;
-using Taltedex.Android.Core.Messaging.EmailClient;
 using Xamarin.Auth;
 using Xamarin.Auth.Presenters;
 using Uri = Android.Net.Uri;
@@ -31,12 +30,12 @@ namespace Taltedex.Android.Core.Preferences
             Intent.CategoryBrowsable
         },
         DataSchemes = new[]{
-            "com.googleusercontent.apps.YOUR_GOOGLE_CLIENT_ID", // Google
-            "msalYOUR_OUTLOOK_CLIENT_ID" // Outlook
+            GoogleEmailClient.AuthRedirectScheme, // Google
+            OutlookEmailClient.AuthRedirectScheme // Outlook
         },
         DataPaths = new[]{
-            "/oauth2redirect", // Google
-            "//auth" // Outlook
+            GoogleEmailClient.OauthRedirectUriPath, // Google
+            OutlookEmailClient.OauthRedirectUriPath // Outlook
         }
     )]
     class OauthSetProxyEmailAccountActivity : AppCompatActivity
