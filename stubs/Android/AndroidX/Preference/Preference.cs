@@ -38,7 +38,7 @@ namespace AndroidX.Preference
 			set {
 				enabled = value;
 				if (row != null)
-					row.Enabled = value;
+					SetEnabledStateOnViews (row, value);
 			}
 		}
 
@@ -71,14 +71,29 @@ namespace AndroidX.Preference
 		/// <summary>The row the settings list shows: the title, the summary and what a subclass adds.</summary>
 		internal virtual void AddViews (ViewGroup list)
 		{
-			row = new LinearLayout (Context) { Enabled = enabled };
+			row = new LinearLayout (Context);
 			row.Visibility = visible ? ViewStates.Visible : ViewStates.Gone;
-			row.AddView (new TextView (Context) { Text = Title });
+			var titleView = new TextView (Context) { Text = Title };
+			row.AddView (titleView);
 			summaryView = new TextView (Context) { Text = summary };
 			row.AddView (summaryView);
 			AddWidget (row);
-			row.Click += (sender, e) => PerformClick ();
+			// A tap on the title or the summary lands on the row, as on Android's preference list.
+			EventHandler tap = (sender, e) => PerformClick ();
+			row.Click += tap;
+			titleView.Click += tap;
+			summaryView.Click += tap;
+			SetEnabledStateOnViews (row, enabled);
 			list.AddView (row);
+		}
+
+		/// <summary>The row and everything in it show the preference's enabled state.</summary>
+		static void SetEnabledStateOnViews (View view, bool enabled)
+		{
+			view.Enabled = enabled;
+			if (view is ViewGroup group)
+				for (var i = 0; i < group.ChildCount; i++)
+					SetEnabledStateOnViews (group.GetChildAt (i)!, enabled);
 		}
 
 		internal virtual void AddWidget (ViewGroup row) { }
