@@ -27,8 +27,8 @@ namespace Taltedex.DeviceProgram
 			AndroidDevice.Output += output;
 			commands = new Dictionary<string, Action<string []>> {
 				["screen"] = _ => PrintScreen (),
-				["tap"] = a => Tap (a [1], false),
-				["long"] = a => Tap (a [1], true),
+				["tap"] = a => Tap (string.Join (' ', a.Skip (1)), false),
+				["long"] = a => Tap (string.Join (' ', a.Skip (1)), true),
 				["type"] = a => Type (a [1], string.Join (' ', a.Skip (2))),
 				["menu"] = a => SelectMenuItem (a [1]),
 				["button"] = a => PressButton (a [1]),
@@ -36,15 +36,16 @@ namespace Taltedex.DeviceProgram
 				["notifications"] = _ => PrintNotifications (),
 				["notification"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.Notifications [int.Parse (a [1])].Tap (a.Length > 2 ? int.Parse (a [2]) : null)),
 				["toasts"] = _ => AndroidDevice.Toasts.ForEach (t => output ($"toast: {t}")),
-				["work"] = _ => AndroidDevice.RunOnMainThread (() => output ($"work run: {AndroidDevice.RunDueWork ()}")),
+				["work"] = _ => output ($"work run: {AndroidDevice.RunDueWork ()}"),
 				["sim"] = a => AndroidDevice.Sims.Add (new AndroidDevice.Sim (int.Parse (a [1]), a [2], a [3])),
+				["roaming"] = a => AndroidDevice.Sims.Single (s => s.Id == int.Parse (a [1])).Roaming = a [2] == "on",
 				["contact"] = a => AndroidDevice.AddContact (string.Join (' ', a.Skip (1).Take (a.Length - 2)), a [^1]),
 				["sms"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveSms (a [1], string.Join (' ', a.Skip (2).TakeWhile ((w, i) => !(i == a.Length - 3 && a.Length > 3 && IsSim (w)))), SimArgument (a, 3))),
 				["call"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveCall (a [1], a.Length > 2 ? int.Parse (a [2]) : null)),
 				["boot"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.Boot ()),
 				["locale"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.SendBroadcast (new Intent (Intent.ActionLocaleChanged))),
 				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts [int.Parse (a [1])].Intent),
-				["outbox"] = _ => AndroidDevice.Outbox.ToList ().ForEach (m => output ($"outbox: {m.Kind} sim {m.SubscriptionId} to {m.To}: {m.Content}")),
+				["outbox"] = _ => AndroidDevice.Outbox.ToList ().ForEach (m => output ($"outbox: {m.Kind} sim {m.SubscriptionId} to {m.To}: {m.Content.Replace ("\n", "\\n")}")),
 			};
 			AddMmsCommands ();
 			AddMailCommands ();
@@ -206,7 +207,8 @@ namespace Taltedex.DeviceProgram
 				if (longPress)
 					view.PerformLongClick ();
 				else
-					view.PerformClick ();
+					// A tap that no listener of the view takes goes to the views it lies in, as Android's touch dispatch does.
+					for (var target = view; target != null && !target.PerformClick (); target = target.Parent as View) { }
 			});
 		}
 

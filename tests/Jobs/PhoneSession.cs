@@ -10,18 +10,13 @@ namespace Taltedex.Tests.Jobs;
 /// </summary>
 public sealed class PhoneSession : IDisposable
 {
-    readonly AssemblyLoadContext context = new AssemblyLoadContext("phone", isCollectible: true);
+    readonly AssemblyLoadContext context = new SessionLoadContext();
     readonly object phone;
     readonly MethodInfo execute;
     readonly List<string> output = new List<string>();
 
     public PhoneSession(params string[] setup)
     {
-        context.Resolving += (loadContext, name) =>
-        {
-            var path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
-            return File.Exists(path) ? loadContext.LoadFromAssemblyPath(path) : null;
-        };
         DataDirectory = Path.Combine(Path.GetTempPath(), "taltedex-test-" + Guid.NewGuid().ToString("N"));
         var type = context.LoadFromAssemblyName(new AssemblyName("Device")).GetType("Taltedex.DeviceProgram.Phone")!;
         phone = Activator.CreateInstance(type, DataDirectory, (Action<string>)(line => { lock (output) output.Add(line); }))!;
@@ -51,6 +46,19 @@ public sealed class PhoneSession : IDisposable
             }
         }
         return Output.Skip(start).ToArray();
+    }
+
+    /// <summary>
+    /// Loads the app, the device and the stand-ins from the tests' folder into the session itself:
+    /// left to the default context, which the tests' own references fill, sessions would share them.
+    /// </summary>
+    sealed class SessionLoadContext() : AssemblyLoadContext("phone", isCollectible: true)
+    {
+        protected override Assembly Load(AssemblyName name)
+        {
+            var path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+            return File.Exists(path) ? LoadFromAssemblyPath(path) : null;
+        }
     }
 
     public void Dispose()

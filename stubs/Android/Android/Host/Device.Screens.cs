@@ -31,33 +31,47 @@ namespace Android.Host
 
 		/// <summary>
 		/// Runs a step on the app's main thread (a tap, a launch, back), then each step it posted, in
-		/// order, then lays out what shows; a step posted while one runs waits for it to end, as
-		/// Android's message queue does.
+		/// order, then lays out what shows; a step posted while one runs, from that step or from
+		/// another thread (a worker, the radio), waits for it to end, as Android's message queue does.
 		/// </summary>
 		public static void RunOnMainThread (Action step)
 		{
-			mainThreadSteps.Enqueue (step);
-			if (onMainThread)
-				return;
-			onMainThread = true;
+			lock (mainThreadSteps) {
+				mainThreadSteps.Enqueue (step);
+				if (onMainThread)
+					return;
+				onMainThread = true;
+			}
 			try {
-				while (mainThreadSteps.Count > 0) {
-					while (mainThreadSteps.Count > 0)
-						mainThreadSteps.Dequeue () ();
+				while (true) {
+					while (NextMainThreadStep () is Action next)
+						next ();
 					// A frame: the windows on show are laid out.
 					if (TopActivity?.ContentView is View content)
 						LayOut (content);
 					foreach (var dialog in dialogs.ToArray ())
 						if (dialog.ContentView is View view)
 							LayOut (view);
+					lock (mainThreadSteps)
+						if (mainThreadSteps.Count == 0) {
+							onMainThread = false;
+							return;
+						}
 				}
 			} catch {
 				// The app crashed: what it had posted never runs.
-				mainThreadSteps.Clear ();
+				lock (mainThreadSteps) {
+					mainThreadSteps.Clear ();
+					onMainThread = false;
+				}
 				throw;
-			} finally {
-				onMainThread = false;
 			}
+		}
+
+		static Action? NextMainThreadStep ()
+		{
+			lock (mainThreadSteps)
+				return mainThreadSteps.Count > 0 ? mainThreadSteps.Dequeue () : null;
 		}
 
 		/// <summary>Starts an activity as the launcher, a notification or a shortcut does: no activity waits for its result.</summary>

@@ -24,12 +24,17 @@ namespace Android.Host
 		public static string VersionName { get; set; } = (string?) manifest?.Attribute (androidNamespace + "versionName") ?? "1.0";
 		public static long VersionCode { get; set; } = (long?) manifest?.Attribute (androidNamespace + "versionCode") ?? 1;
 
-		/// <summary>The permissions a user must allow at run time; the others are granted when the manifest requests them.</summary>
-		static readonly string [] runtimePermissions = {
-			Manifest.Permission.PostNotifications, Manifest.Permission.ReadCallLog, Manifest.Permission.ReadContacts,
+		/// <summary>
+		/// The permissions a user must allow at run time; the others are granted when the manifest
+		/// requests them. POST_NOTIFICATIONS is one from Android 13 on, which the app learns from
+		/// OperatingSystem.IsAndroidVersionAtLeast(33): the .NET runtime the device runs on answers no,
+		/// so the app never asks for it, and the device grants it as Android 12 does.
+		/// </summary>
+		static readonly string [] runtimePermissions = new [] {
+			Manifest.Permission.ReadCallLog, Manifest.Permission.ReadContacts,
 			Manifest.Permission.ReadPhoneState, Manifest.Permission.ReadSms, Manifest.Permission.ReceiveMms,
 			Manifest.Permission.ReceiveSms, Manifest.Permission.SendSms,
-		};
+		}.Concat (OperatingSystem.IsAndroidVersionAtLeast (33) ? new [] { Manifest.Permission.PostNotifications } : Array.Empty<string> ()).ToArray ();
 
 		/// <summary>The runtime permissions the user has allowed.</summary>
 		public static HashSet<string> GrantedPermissions { get; } = new HashSet<string> ();

@@ -6,7 +6,7 @@ namespace Android.Host
 		/// <summary>The app's WorkManager, made on first use.</summary>
 		internal static AndroidX.Work.WorkManager? WorkManager { get; set; }
 
-		/// <summary>Runs the work that is due (see WorkManager); returns how many works ran.</summary>
+		/// <summary>Runs the work that is due (see WorkManager) on the calling thread, which, as Android's work threads, must not be the main thread; returns how many works ran.</summary>
 		public static int RunDueWork () => WorkManager?.RunDue () ?? 0;
 	}
 }
