@@ -24,9 +24,13 @@ namespace Android.Host
 		public static string VersionName { get; set; } = (string?) manifest?.Attribute (androidNamespace + "versionName") ?? "1.0";
 		public static long VersionCode { get; set; } = (long?) manifest?.Attribute (androidNamespace + "versionCode") ?? 1;
 
-		/// <summary>The permissions a user must allow at run time; the others are granted when the manifest requests them.</summary>
+		/// <summary>
+		/// The permissions a user must allow at run time; the others are granted when the manifest requests them.
+		/// POST_NOTIFICATIONS is granted so, as before Android 13: the app asks for it only where
+		/// OperatingSystem.IsAndroidVersionAtLeast(33) holds, which it never does off Android.
+		/// </summary>
 		static readonly string [] runtimePermissions = {
-			Manifest.Permission.PostNotifications, Manifest.Permission.ReadCallLog, Manifest.Permission.ReadContacts,
+			Manifest.Permission.ReadCallLog, Manifest.Permission.ReadContacts,
 			Manifest.Permission.ReadPhoneState, Manifest.Permission.ReadSms, Manifest.Permission.ReceiveMms,
 			Manifest.Permission.ReceiveSms, Manifest.Permission.SendSms,
 		};
@@ -152,18 +156,22 @@ namespace Android.Host
 				Print ($"notification {id} not shown: no channel {notification.ChannelId}");
 				return;
 			}
-			var index = notifications.FindIndex (n => n.Id == id);
-			if (index >= 0)
-				notifications [index] = new PostedNotification (id, notification);
-			else
-				notifications.Add (new PostedNotification (id, notification));
-			Print ($"notification {id} {notification}");
+			// The app posts from any thread, as Android's notification service takes calls from any.
+			lock (notifications) {
+				var index = notifications.FindIndex (n => n.Id == id);
+				if (index >= 0)
+					notifications [index] = new PostedNotification (id, notification);
+				else
+					notifications.Add (new PostedNotification (id, notification));
+				Print ($"notification {id} {notification}");
+			}
 		}
 
 		internal static void CancelNotification (int id)
 		{
-			if (notifications.RemoveAll (n => n.Id == id) != 0)
-				Print ($"notification {id} dismissed");
+			lock (notifications)
+				if (notifications.RemoveAll (n => n.Id == id) != 0)
+					Print ($"notification {id} dismissed");
 		}
 
 		static readonly List<ShortcutInfo> shortcuts = new List<ShortcutInfo> ();

@@ -40,6 +40,7 @@ namespace AndroidX.Work
 		readonly Context context;
 		readonly List<Work> works = new List<Work> ();
 		readonly Dictionary<string, WorkInfosLiveData> uniqueWorkLiveData = new Dictionary<string, WorkInfosLiveData> ();
+		readonly object publishing = new object ();
 
 		WorkManager (Context context) { this.context = context; }
 
@@ -111,16 +112,19 @@ namespace AndroidX.Work
 
 		JavaList WorkInfos (string name) => new JavaList (works.Where (w => w.UniqueName == name).Select (w => w.ToWorkInfo ()));
 
+		/// <summary>Observers hear the work's states in the order they happened, from whichever thread publishes.</summary>
 		void Publish (string? name)
 		{
-			WorkInfosLiveData? liveData;
-			JavaList infos;
-			lock (works) {
-				if (name == null || !uniqueWorkLiveData.TryGetValue (name, out liveData))
-					return;
-				infos = WorkInfos (name);
+			lock (publishing) {
+				WorkInfosLiveData? liveData;
+				JavaList infos;
+				lock (works) {
+					if (name == null || !uniqueWorkLiveData.TryGetValue (name, out liveData))
+						return;
+					infos = WorkInfos (name);
+				}
+				liveData.Set (infos);
 			}
-			liveData.Set (infos);
 		}
 
 		/// <summary>
@@ -146,9 +150,14 @@ namespace AndroidX.Work
 		{
 			var type = work.Request.WorkerType;
 			var name = type.DeclaringType == null ? type.Name : $"{type.DeclaringType.Name}.{type.Name}";
+			// Progress a worker reports from other threads counts only while it runs.
 			var parameters = new WorkerParameters (work.Request.InputData, progress => {
-				work.Progress = progress;
-				Publish (work.UniqueName);
+				lock (publishing) {
+					if (work.State != WorkInfo.State.Running)
+						return;
+					work.Progress = progress;
+					Publish (work.UniqueName);
+				}
 			});
 			var worker = (ListenableWorker) Activator.CreateInstance (type, context, parameters)!;
 			work.Worker = worker;
