@@ -121,6 +121,10 @@ namespace Taltedex.DeviceProgram
 				var documents = Path.Combine (AndroidDevice.DataDirectory, "Documents");
 				Directory.CreateDirectory (documents);
 				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ("file://" + Path.Combine (documents, "configurations.json"))));
+			case Intent.ActionChooser when intent.Extras?.Get<Intent?> (Intent.ExtraIntent, null) is Intent target:
+				// The share sheet: shows what is shared; the user goes back from it.
+				output ($"share sheet \"{intent.GetStringExtra (Intent.ExtraTitle)}\": {target.Action} {target.Type} {target.GetStringExtra (Intent.ExtraText)}");
+				return null;
 			case global::Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations:
 				AndroidDevice.IgnoringBatteryOptimizations = true;
 				return (Result.Ok, null);
