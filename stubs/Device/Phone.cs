@@ -202,11 +202,11 @@ namespace Taltedex.DeviceProgram
 			var view = Find (target);
 			if (!view.Enabled)
 				throw new InvalidOperationException ($"{target} is disabled");
+			// As a touch does, the tap goes to the view, else to the nearest ancestor that takes it.
 			AndroidDevice.RunOnMainThread (() => {
-				if (longPress)
-					view.PerformLongClick ();
-				else
-					view.PerformClick ();
+				for (var target = view; target != null; target = target.Parent as View)
+					if ((longPress ? target.PerformLongClick () : target.PerformClick ()) || target is CompoundButton)
+						break;
 			});
 		}
 
