@@ -73,6 +73,7 @@ namespace Taltedex.DeviceProgram
 			AndroidDevice.Application = application;
 			foreach (var assembly in assemblies) {
 				AndroidDevice.RegisterManifestReceivers (assembly);
+				AndroidDevice.RegisterManifestActivities (assembly);
 				foreach (var type in assembly.GetTypes ()) {
 					if (type.GetCustomAttribute<ContentProviderAttribute> () is ContentProviderAttribute provider)
 						foreach (var authority in provider.Authorities)

@@ -7,7 +7,6 @@ namespace Android.Content
 		readonly List<string> categories = new List<string> ();
 		readonly List<string> dataTypes = new List<string> ();
 		readonly List<string> dataSchemes = new List<string> ();
-		readonly List<string> dataPaths = new List<string> ();
 
 		/// <summary>The filter an [IntentFilter] attribute declares.</summary>
 		internal IntentFilter (global::Android.App.IntentFilterAttribute attribute)
@@ -17,13 +16,12 @@ namespace Android.Content
 			if (attribute.DataMimeType != null)
 				dataTypes.Add (attribute.DataMimeType);
 			dataSchemes.AddRange (attribute.DataSchemes ?? Array.Empty<string> ());
-			dataPaths.AddRange (attribute.DataPaths ?? Array.Empty<string> ());
 		}
 
 		/// <summary>
 		/// Whether the intent passes the filter, as IntentFilter.match decides: its action is one of
 		/// the filter's, each of its categories is one of the filter's, and its type and data fit the
-		/// filter's types, schemes and paths.
+		/// filter's types and schemes.
 		/// </summary>
 		internal bool Matches (Intent intent)
 		{
@@ -36,9 +34,8 @@ namespace Android.Content
 			if (dataTypes.Count == 0 && dataSchemes.Count == 0)
 				return type == null && intent.Data == null;
 			if (dataSchemes.Count != 0) {
+				// The filter names no host, so the scheme alone decides: Android reads paths only under a host.
 				if (scheme == null || !dataSchemes.Contains (scheme))
-					return false;
-				if (dataPaths.Count != 0 && !dataPaths.Contains (intent.Data!.Path ?? ""))
 					return false;
 			} else if (scheme != null && scheme != "content" && scheme != "file") {
 				return false;
@@ -47,6 +44,8 @@ namespace Android.Content
 				return type == null;
 			return type != null && dataTypes.Any (t => TypeMatches (t, type));
 		}
+
+		internal bool HasCategory (string category) => categories.Contains (category);
 
 		static bool TypeMatches (string filterType, string type)
 		{

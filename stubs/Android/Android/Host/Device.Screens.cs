@@ -119,11 +119,26 @@ namespace Android.Host
 			}
 		}
 
-		/// <summary>The activity class an intent names, when it is one of the app's activities.</summary>
+		static readonly List<(Type Activity, IntentFilter Filter)> manifestActivities = new List<(Type, IntentFilter)> ();
+
+		/// <summary>Registers the [IntentFilter]s of the activities an app assembly declares for its manifest ([Activity]), as installing the app does.</summary>
+		public static void RegisterManifestActivities (Assembly assembly)
+		{
+			foreach (var type in assembly.GetTypes ().Where (t => t.GetCustomAttribute<ActivityAttribute> () != null))
+				foreach (var filter in type.GetCustomAttributes<IntentFilterAttribute> ())
+					manifestActivities.Add ((type, new IntentFilter (filter)));
+		}
+
+		/// <summary>
+		/// The app's activity for an intent: the class it names, else (an implicit intent) the first
+		/// activity whose filter matches it and takes the default category, as startActivity resolves.
+		/// </summary>
 		static Type? ActivityType (Intent intent)
 		{
 			var type = intent.ComponentType;
-			return type != null && typeof (Activity).IsAssignableFrom (type) ? type : null;
+			if (type != null)
+				return typeof (Activity).IsAssignableFrom (type) ? type : null;
+			return manifestActivities.FirstOrDefault (a => a.Filter.HasCategory (Intent.CategoryDefault) && a.Filter.Matches (intent)).Activity;
 		}
 
 		/// <summary>Takes a finishing activity off the stack; its result goes to whoever started it, before the activity under it shows again.</summary>
