@@ -27,8 +27,8 @@ namespace Taltedex.DeviceProgram
 			AndroidDevice.Output += output;
 			commands = new Dictionary<string, Action<string []>> {
 				["screen"] = _ => PrintScreen (),
-				["tap"] = a => Tap (a [1], false),
-				["long"] = a => Tap (a [1], true),
+				["tap"] = a => Tap (string.Join (' ', a.Skip (1)), false),
+				["long"] = a => Tap (string.Join (' ', a.Skip (1)), true),
 				["type"] = a => Type (a [1], string.Join (' ', a.Skip (2))),
 				["menu"] = a => SelectMenuItem (a [1]),
 				["button"] = a => PressButton (a [1]),
