@@ -32,9 +32,16 @@ namespace Android.Host
 		/// <summary>
 		/// Runs a step on the app's main thread (a tap, a launch, back), then each step it posted, in
 		/// order, then lays out what shows; a step posted while one runs waits for it to end, as
-		/// Android's message queue does.
+		/// Android's message queue does. One thread at a time is the main thread: another thread (a
+		/// system service reporting to the app while a worker waits for it) waits until it is free.
 		/// </summary>
 		public static void RunOnMainThread (Action step)
+		{
+			lock (mainThreadSteps)
+				RunSteps (step);
+		}
+
+		static void RunSteps (Action step)
 		{
 			mainThreadSteps.Enqueue (step);
 			if (onMainThread)
