@@ -110,7 +110,7 @@ namespace Taltedex.DeviceProgram
 
 		static int? SimArgument (string [] words, int minimumLength) => words.Length > minimumLength && IsSim (words [^1]) ? int.Parse (words [^1]) : null;
 
-		/// <summary>Another app answering an intent: the device's pickers give the newest contact and a document in the data folder; anything else is shown and left.</summary>
+		/// <summary>Another app answering an intent: the device's pickers give the newest contact and a document in the data folder, a viewer reads content it is given; anything else is shown and left.</summary>
 		(Result Code, Intent? Data)? OtherApp (Intent intent)
 		{
 			switch (intent.Action) {
@@ -122,6 +122,14 @@ namespace Taltedex.DeviceProgram
 				var documents = Path.Combine (AndroidDevice.DataDirectory, "Documents");
 				Directory.CreateDirectory (documents);
 				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ("file://" + Path.Combine (documents, "configurations.json"))));
+			case Intent.ActionView when intent.Data?.Scheme == "content":
+				// A viewer reads what it is given to show.
+				using (var content = AndroidDevice.Application.ContentResolver!.OpenInputStream (intent.Data)!) {
+					var shown = new MemoryStream ();
+					content.CopyTo (shown);
+					output ($"viewer: {intent.Type}, {shown.Length} bytes");
+				}
+				return null;
 			case global::Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations:
 				AndroidDevice.IgnoringBatteryOptimizations = true;
 				return (Result.Ok, null);
@@ -203,11 +211,10 @@ namespace Taltedex.DeviceProgram
 			var view = Find (target);
 			if (!view.Enabled)
 				throw new InvalidOperationException ($"{target} is disabled");
+			// A view with no listener for the tap leaves it to the nearest view around it that has one, as a touch goes.
 			AndroidDevice.RunOnMainThread (() => {
-				if (longPress)
-					view.PerformLongClick ();
-				else
-					view.PerformClick ();
+				for (var target = view; !(longPress ? target.PerformLongClick () : target.PerformClick ()) && target.Parent is View parent;)
+					target = parent;
 			});
 		}
 
