@@ -211,10 +211,11 @@ namespace Taltedex.DeviceProgram
 			var view = Find (target);
 			if (!view.Enabled)
 				throw new InvalidOperationException ($"{target} is disabled");
-			// A view with no listener for the tap leaves it to the nearest view around it that has one, as a touch goes.
+			// As a touch does, the tap goes to the view, else to the nearest ancestor that takes it.
 			AndroidDevice.RunOnMainThread (() => {
-				for (var target = view; !(longPress ? target.PerformLongClick () : target.PerformClick ()) && target.Parent is View parent;)
-					target = parent;
+				for (var target = view; target != null; target = target.Parent as View)
+					if ((longPress ? target.PerformLongClick () : target.PerformClick ()) || target is CompoundButton)
+						break;
 			});
 		}
 
