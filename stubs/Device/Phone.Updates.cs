@@ -1,8 +1,5 @@
 // Stand-in for the update server's side of the phone: the app's sideload manifest address points at a local UpdateServer, and a command publishes a version.
-using Android.App;
-using Android.Content;
 using Taltedex.DeviceProgram.Servers;
-using AndroidDevice = Android.Host.Device;
 
 namespace Taltedex.DeviceProgram
 {
@@ -22,21 +19,6 @@ namespace Taltedex.DeviceProgram
 			};
 		}
 
-		partial void InstallUpdates ()
-		{
-			Environment.SetEnvironmentVariable ("TALTEDEX_SIDELOAD_MANIFEST_URL", updateServer.ManifestUrl);
-			var otherApp = AndroidDevice.OtherApp;
-			AndroidDevice.OtherApp = intent => intent.Type == "application/vnd.android.package-archive" ? InstallPackage (intent) : otherApp?.Invoke (intent);
-		}
-
-		/// <summary>The package installer: reads the package through the address the app gave it, and says what it got.</summary>
-		(Result Code, Intent? Data)? InstallPackage (Intent intent)
-		{
-			using var package = AndroidDevice.Application.ContentResolver!.OpenInputStream (intent.Data!)!;
-			using var bytes = new MemoryStream ();
-			package.CopyTo (bytes);
-			output ($"package installer: {intent.Data} ({bytes.Length} bytes)");
-			return null;
-		}
+		partial void InstallUpdates () => Environment.SetEnvironmentVariable ("TALTEDEX_SIDELOAD_MANIFEST_URL", updateServer.ManifestUrl);
 	}
 }

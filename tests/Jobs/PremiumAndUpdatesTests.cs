@@ -89,7 +89,8 @@ public class PremiumAndUpdatesTests
         Assert.Contains(download, line => line.Contains("\"Version 2.0 is ready to install.\""));
 
         var install = phone.Run("tap SideloadManagementFragmentInstall");
-        Assert.Contains("package installer: content://net.ixledex.taltedex.sideload/Package.apk (3000 bytes)", install);
+        Assert.Contains("other app: android.intent.action.VIEW content://net.ixledex.taltedex.sideload/Package.apk", install);
+        Assert.Contains("viewer: application/vnd.android.package-archive, 3000 bytes", install);
     }
 
     [Fact]
