@@ -43,7 +43,7 @@ namespace Taltedex.DeviceProgram
 				["call"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveCall (a [1], a.Length > 2 ? int.Parse (a [2]) : null)),
 				["boot"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.Boot ()),
 				["locale"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.SendBroadcast (new Intent (Intent.ActionLocaleChanged))),
-				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts [int.Parse (a [1])].Intent),
+				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts.Where ((s, i) => a [1] == s.Id || a [1] == i.ToString ()).First ().Intent),
 				["outbox"] = _ => AndroidDevice.Outbox.ToList ().ForEach (m => output ($"outbox: {m.Kind} sim {m.SubscriptionId} to {m.To}: {m.Content}")),
 			};
 			AddMmsCommands ();
@@ -158,6 +158,8 @@ namespace Taltedex.DeviceProgram
 				line += " #" + IdName (view.Id);
 			if (view is CompoundButton compound)
 				line += compound.Checked ? " [x]" : " [ ]";
+			if (view is ImageView image && image.ImageResource != 0)
+				line += " <" + IdName (image.ImageResource) + ">";
 			if (view is TextView text && !string.IsNullOrEmpty (text.Text))
 				line += " \"" + text.Text.Replace ("\n", "\\n") + "\"";
 			if (!view.Enabled)

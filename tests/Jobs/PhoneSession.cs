@@ -10,18 +10,13 @@ namespace Taltedex.Tests.Jobs;
 /// </summary>
 public sealed class PhoneSession : IDisposable
 {
-    readonly AssemblyLoadContext context = new AssemblyLoadContext("phone", isCollectible: true);
+    readonly AssemblyLoadContext context = new PhoneLoadContext();
     readonly object phone;
     readonly MethodInfo execute;
     readonly List<string> output = new List<string>();
 
     public PhoneSession(params string[] setup)
     {
-        context.Resolving += (loadContext, name) =>
-        {
-            var path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
-            return File.Exists(path) ? loadContext.LoadFromAssemblyPath(path) : null;
-        };
         DataDirectory = Path.Combine(Path.GetTempPath(), "taltedex-test-" + Guid.NewGuid().ToString("N"));
         var type = context.LoadFromAssemblyName(new AssemblyName("Device")).GetType("Taltedex.DeviceProgram.Phone")!;
         phone = Activator.CreateInstance(type, DataDirectory, (Action<string>)(line => { lock (output) output.Add(line); }))!;
@@ -51,6 +46,21 @@ public sealed class PhoneSession : IDisposable
             }
         }
         return Output.Skip(start).ToArray();
+    }
+
+    /// <summary>
+    /// Loads the device, the app and their libraries from the test folder into the session's own
+    /// context; without this the default context would hand every session its one shared copy.
+    /// </summary>
+    sealed class PhoneLoadContext : AssemblyLoadContext
+    {
+        public PhoneLoadContext() : base("phone", isCollectible: true) { }
+
+        protected override Assembly Load(AssemblyName name)
+        {
+            var path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+            return File.Exists(path) ? LoadFromAssemblyPath(path) : null;
+        }
     }
 
     public void Dispose()

@@ -24,9 +24,13 @@ namespace Android.Host
 		public static string VersionName { get; set; } = (string?) manifest?.Attribute (androidNamespace + "versionName") ?? "1.0";
 		public static long VersionCode { get; set; } = (long?) manifest?.Attribute (androidNamespace + "versionCode") ?? 1;
 
-		/// <summary>The permissions a user must allow at run time; the others are granted when the manifest requests them.</summary>
+		/// <summary>
+		/// The permissions a user must allow at run time; the others are granted when the manifest requests them.
+		/// POST_NOTIFICATIONS is granted so, as before Android 13: the app asks for it only where
+		/// OperatingSystem.IsAndroidVersionAtLeast(33) holds, which it never does off Android.
+		/// </summary>
 		static readonly string [] runtimePermissions = {
-			Manifest.Permission.PostNotifications, Manifest.Permission.ReadCallLog, Manifest.Permission.ReadContacts,
+			Manifest.Permission.ReadCallLog, Manifest.Permission.ReadContacts,
 			Manifest.Permission.ReadPhoneState, Manifest.Permission.ReadSms, Manifest.Permission.ReceiveMms,
 			Manifest.Permission.ReceiveSms, Manifest.Permission.SendSms,
 		};
