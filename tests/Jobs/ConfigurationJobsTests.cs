@@ -3,20 +3,26 @@ namespace Taltedex.Tests.Jobs;
 /// <summary>The jobs on configurations (J1-J7), as the phone's user does them.</summary>
 public class ConfigurationJobsTests
 {
-    /// <summary>
-    /// A new configuration filled in the short way: SMS from everyone on SIM Work, forwarded as
-    /// received to one number. It ends on the Save section.
-    /// </summary>
-    static readonly string[] ShortConfiguration =
+    /// <summary>A new configuration named, forwarding SMS, received on SIM Work; it ends on the senders' section.</summary>
+    static string[] NewConfigurationForSmsOnWork(string name) =>
     [
         "tap ConfigurationsFragmentAdd",
-        "type EditConfigurationNameFragmentName Home",
+        "type EditConfigurationNameFragmentName " + name,
         "tap EditConfigurationNameFragmentNext",
         "tap EditConfigurationActionsFragmentSms",
         "tap EditConfigurationActionsFragmentNext",
         "tap EditConfigurationIncomingSubscriptionsFragmentPermissionsUnlock",
         "tap Work",
         "tap EditConfigurationIncomingSubscriptionsFragmentNext",
+    ];
+
+    /// <summary>
+    /// A new configuration filled in the short way: SMS from everyone on SIM Work, forwarded as
+    /// received to one number. It ends on the Save section.
+    /// </summary>
+    static readonly string[] ShortConfiguration =
+    [
+        .. NewConfigurationForSmsOnWork("Home"),
         "tap EditConfigurationScopeFragmentEveryone",
         "tap EditConfigurationDrawerItemViewTitle:9",
         "tap EditContactsFragmentAdd",
@@ -29,6 +35,17 @@ public class ConfigurationJobsTests
 
     /// <summary>Saves from the Save section: allows the battery exemption, then leaves the quota dialog the list opens.</summary>
     static readonly string[] SaveAndBackToTheList = ["tap EditConfigurationSaveFragmentDone", "button positive", "tap Cancel"];
+
+    /// <summary>On the text rules section: a rule that forwards only a text holding "code" anywhere.</summary>
+    static readonly string[] TextRuleRequiringCode =
+    [
+        "tap EditSubstringsFragmentAdd",
+        "type EditSubstringDialogFindText code",
+        "tap EditSubstringDialogMiddle",
+        "tap EditSubstringDialogRequireExist",
+        "tap EditSubstringDialogReplaceCheckbox",
+        "button positive",
+    ];
 
     static PhoneSession PhoneWithShortConfigurationSaved()
     {
@@ -44,17 +61,8 @@ public class ConfigurationJobsTests
     public void AConfigurationMadeThroughItsSectionsIsSavedWithThemAndListed()
     {
         using var phone = new PhoneSession("sim 1 Work +15550001", "sim 2 Home +15550009", "contact Ann +15550002");
-        // A break two days ahead, so today's simulations and forwards stay out of it.
-        var breakDay = DateTime.Today.AddDays(2).DayOfWeek;
-        phone.Run(
-            "tap ConfigurationsFragmentAdd",
-            "type EditConfigurationNameFragmentName Office",
-            "tap EditConfigurationNameFragmentNext",
-            "tap EditConfigurationActionsFragmentSms",
-            "tap EditConfigurationActionsFragmentNext",
-            "tap EditConfigurationIncomingSubscriptionsFragmentPermissionsUnlock",
-            "tap Work",
-            "tap EditConfigurationIncomingSubscriptionsFragmentNext",
+        phone.Run(NewConfigurationForSmsOnWork("Office"));
+        phone.Run([
             "tap EditConfigurationScopeFragmentSome",
             "tap EditConfigurationScopeFragmentNext",
             // From Ann, picked from the phone's contacts (by her phone number).
@@ -84,19 +92,14 @@ public class ConfigurationJobsTests
             "tap EditConfigurationOutgoingSubscriptionFragmentNext",
             "tap EditConfigurationStaticContentFragmentDynamic",
             "tap EditConfigurationStaticContentFragmentNext",
-            "tap EditSubstringsFragmentAdd",
-            "type EditSubstringDialogFindText code",
-            "tap EditSubstringDialogMiddle",
-            "tap EditSubstringDialogRequireExist",
-            "tap EditSubstringDialogReplaceCheckbox",
-            "button positive",
+            .. TextRuleRequiringCode,
             "tap EditConfigurationDynamicContentFragmentNext",
             "tap EditConfigurationAppendFragmentNext",
             "tap EditBreakSchedulesFragmentAdd",
-            "tap EditBreakScheduleDialog" + breakDay.ToString()[..3],
+            "tap EditBreakScheduleDialogTue",
             "button positive",
             "tap EditConfigurationBreaksFragmentNext",
-            "tap EditConfigurationSimulationFragmentNext");
+            "tap EditConfigurationSimulationFragmentNext"]);
 
         var saved = phone.Run("tap EditConfigurationSaveFragmentDone", "button positive", "back", "back", "button positive", "tap Cancel", "screen");
 
@@ -116,7 +119,7 @@ public class ConfigurationJobsTests
         Assert.Equal(["+15550002", "+15550003", "bob@example.com"],
             reopened.Where(l => l.Contains("#ContactViewPhoneNumber")).Select(l => l.Split('"')[1]));
         Assert.True(Shows(reopened, "TextView #SubstringViewRequiredLabel \"Forward only if code is found\""));
-        Assert.Contains(reopened, l => l.Contains("#BreakScheduleViewDescription \"" + breakDay + "s, from 00:00"));
+        Assert.Contains(reopened, l => l.Contains("#BreakScheduleViewDescription \"Tuesdays, from 00:00"));
     }
 
     [Fact]
@@ -124,9 +127,9 @@ public class ConfigurationJobsTests
     {
         using var phone = new PhoneSession("sim 1 Work +15550001", "contact Ann +15550002");
         phone.Run(ShortConfiguration);
-        phone.Run("tap EditConfigurationDrawerItemViewTitle:13", "tap EditSubstringsFragmentAdd", "type EditSubstringDialogFindText code", "tap EditSubstringDialogMiddle",
-            "tap EditSubstringDialogRequireExist", "tap EditSubstringDialogReplaceCheckbox", "button positive",
-            "tap Simulate", "tap EditConfigurationSimulationFragmentAddContact", "type EditContactDialogResource +15550002", "button positive");
+        phone.Run("tap EditConfigurationDrawerItemViewTitle:13");
+        phone.Run(TextRuleRequiringCode);
+        phone.Run("tap Simulate", "tap EditConfigurationSimulationFragmentAddContact", "type EditContactDialogResource +15550002", "button positive");
 
         var forwarded = phone.Run("type EditConfigurationSimulationFragmentMessageInput Your code is 1234", "tap EditConfigurationSimulationFragmentMessageButton", "screen");
         Assert.True(Shows(forwarded, "TextView \"Simulated forward\""));
