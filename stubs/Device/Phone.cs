@@ -36,7 +36,8 @@ namespace Taltedex.DeviceProgram
 				["notifications"] = _ => PrintNotifications (),
 				["notification"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.Notifications [int.Parse (a [1])].Tap (a.Length > 2 ? int.Parse (a [2]) : null)),
 				["toasts"] = _ => AndroidDevice.Toasts.ForEach (t => output ($"toast: {t}")),
-				["work"] = _ => AndroidDevice.RunOnMainThread (() => output ($"work run: {AndroidDevice.RunDueWork ()}")),
+				// Work runs off the main thread, as WorkManager's does, so what reports to a waiting worker gets through.
+				["work"] = _ => output ($"work run: {AndroidDevice.RunDueWork ()}"),
 				["sim"] = a => AndroidDevice.Sims.Add (new AndroidDevice.Sim (int.Parse (a [1]), a [2], a [3])),
 				["contact"] = a => AndroidDevice.AddContact (string.Join (' ', a.Skip (1).Take (a.Length - 2)), a [^1]),
 				["sms"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveSms (a [1], string.Join (' ', a.Skip (2).TakeWhile ((w, i) => !(i == a.Length - 3 && a.Length > 3 && IsSim (w)))), SimArgument (a, 3))),
@@ -109,7 +110,7 @@ namespace Taltedex.DeviceProgram
 
 		static int? SimArgument (string [] words, int minimumLength) => words.Length > minimumLength && IsSim (words [^1]) ? int.Parse (words [^1]) : null;
 
-		/// <summary>Another app answering an intent: the device's pickers give the newest contact and a document in the data folder; anything else is shown and left.</summary>
+		/// <summary>Another app answering an intent: the device's pickers give the newest contact and a document in the data folder, a viewer reads content it is given; anything else is shown and left.</summary>
 		(Result Code, Intent? Data)? OtherApp (Intent intent)
 		{
 			switch (intent.Action) {
@@ -121,6 +122,14 @@ namespace Taltedex.DeviceProgram
 				var documents = Path.Combine (AndroidDevice.DataDirectory, "Documents");
 				Directory.CreateDirectory (documents);
 				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ("file://" + Path.Combine (documents, "configurations.json"))));
+			case Intent.ActionView when intent.Data?.Scheme == "content":
+				// A viewer reads what it is given to show.
+				using (var content = AndroidDevice.Application.ContentResolver!.OpenInputStream (intent.Data)!) {
+					var shown = new MemoryStream ();
+					content.CopyTo (shown);
+					output ($"viewer: {intent.Type}, {shown.Length} bytes");
+				}
+				return null;
 			case global::Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations:
 				AndroidDevice.IgnoringBatteryOptimizations = true;
 				return (Result.Ok, null);
@@ -204,9 +213,11 @@ namespace Taltedex.DeviceProgram
 			var view = Find (target);
 			if (!view.Enabled)
 				throw new InvalidOperationException ($"{target} is disabled");
-			// A view that doesn't take the press hands it to its parent, as a touch goes to the nearest clickable view on Android.
+			// As a touch does, the tap goes to the view, else to the nearest ancestor that takes it.
 			AndroidDevice.RunOnMainThread (() => {
-				for (var target = view; target != null && !(longPress ? target.PerformLongClick () : target.PerformClick ()); target = target.Parent as View) { }
+				for (var target = view; target != null; target = target.Parent as View)
+					if ((longPress ? target.PerformLongClick () : target.PerformClick ()) || target is CompoundButton)
+						break;
 			});
 		}
 
