@@ -11,12 +11,8 @@ public class PremiumAndUpdatesTests
     {
         "tap ConfigurationsFragmentAdd", "type EditConfigurationNameFragmentName Work", "tap EditConfigurationNameFragmentNext",
         "tap EditConfigurationActionsFragmentSms", "tap EditConfigurationActionsFragmentNext", "tap EditConfigurationIncomingSubscriptionsFragmentNext",
-        "tap EditConfigurationScopeFragmentEveryone", "tap EditConfigurationScopeFragmentNext", "tap EditConfigurationFromContactsFragmentNext",
-        "tap EditConfigurationFromGroupsFragmentNext", "tap EditConfigurationContactMatchesFragmentNext", "tap EditConfigurationToSenderFragmentPositive",
-        "tap EditConfigurationToSenderFragmentNext", "tap EditConfigurationToContactsFragmentNext", "tap EditConfigurationToGroupsFragmentNext",
-        "tap EditConfigurationOutgoingSubscriptionFragmentNext", "tap EditConfigurationStaticContentFragmentDynamic", "tap EditConfigurationStaticContentFragmentNext",
-        "tap EditConfigurationDynamicContentFragmentNext", "tap EditConfigurationAppendFragmentNext", "tap EditConfigurationBreaksFragmentNext",
-        "tap EditConfigurationSimulationFragmentNext", "tap EditConfigurationSaveFragmentDone", "tap OK",
+        "tap EditConfigurationScopeFragmentEveryone", "tap Reply to sender", "tap EditConfigurationToSenderFragmentPositive",
+        "tap Message", "tap EditConfigurationStaticContentFragmentDynamic", "tap Save", "tap EditConfigurationSaveFragmentDone", "tap OK",
     };
 
     [Fact]
