@@ -81,12 +81,13 @@ public class PremiumAndUpdatesTests
         Assert.Contains(check, line => line.Contains("\"Version 2.0 is available.\""));
 
         var download = phone.Run("tap SideloadManagementFragmentDownload", "work", "screen");
-        Assert.Contains(download, line => line.Contains("Downloading update: Downloading version 2.0. (100/100) | actions: Cancel"));
         Assert.Contains(download, line => line.Contains("\"Version 2.0 is ready to install.\""));
 
         var install = phone.Run("tap SideloadManagementFragmentInstall");
         Assert.Contains("other app: android.intent.action.VIEW content://net.ixledex.taltedex.sideload/Package.apk", install);
         Assert.Contains("viewer: application/vnd.android.package-archive, 3000 bytes", install);
+        // The worker reports its progress from other threads; by now the progress notification was shown.
+        Assert.Contains(phone.Output, line => line.Contains("Downloading update: Downloading version 2.0.") && line.EndsWith("| actions: Cancel"));
     }
 
     [Fact]
