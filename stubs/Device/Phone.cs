@@ -36,6 +36,7 @@ namespace Taltedex.DeviceProgram
 				["notifications"] = _ => PrintNotifications (),
 				["notification"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.Notifications [int.Parse (a [1])].Tap (a.Length > 2 ? int.Parse (a [2]) : null)),
 				["toasts"] = _ => AndroidDevice.Toasts.ForEach (t => output ($"toast: {t}")),
+				// Work runs off the main thread, as WorkManager's does, so what reports to a waiting worker gets through.
 				["work"] = _ => output ($"work run: {AndroidDevice.RunDueWork ()}"),
 				["sim"] = a => AndroidDevice.Sims.Add (new AndroidDevice.Sim (int.Parse (a [1]), a [2], a [3])),
 				["roaming"] = a => AndroidDevice.Sims.Single (s => s.Id == int.Parse (a [1])).Roaming = a [2] == "on",
@@ -44,7 +45,7 @@ namespace Taltedex.DeviceProgram
 				["call"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveCall (a [1], a.Length > 2 ? int.Parse (a [2]) : null)),
 				["boot"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.Boot ()),
 				["locale"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.SendBroadcast (new Intent (Intent.ActionLocaleChanged))),
-				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts [int.Parse (a [1])].Intent),
+				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts.Where ((s, i) => a [1] == s.Id || a [1] == i.ToString ()).First ().Intent),
 				["outbox"] = _ => AndroidDevice.Outbox.ToList ().ForEach (m => output ($"outbox: {m.Kind} sim {m.SubscriptionId} to {m.To}: {m.Content.Replace ("\n", "\\n")}")),
 			};
 			AddMmsCommands ();
@@ -74,6 +75,7 @@ namespace Taltedex.DeviceProgram
 			AndroidDevice.Application = application;
 			foreach (var assembly in assemblies) {
 				AndroidDevice.RegisterManifestReceivers (assembly);
+				AndroidDevice.RegisterManifestActivities (assembly);
 				foreach (var type in assembly.GetTypes ()) {
 					if (type.GetCustomAttribute<ContentProviderAttribute> () is ContentProviderAttribute provider)
 						foreach (var authority in provider.Authorities)
@@ -110,18 +112,30 @@ namespace Taltedex.DeviceProgram
 
 		static int? SimArgument (string [] words, int minimumLength) => words.Length > minimumLength && IsSim (words [^1]) ? int.Parse (words [^1]) : null;
 
-		/// <summary>Another app answering an intent: the device's pickers give the newest contact and a document in the data folder; anything else is shown and left.</summary>
+		/// <summary>Another app answering an intent: the device's pickers give the newest contact and a document in the data folder, a viewer reads content it is given; anything else is shown and left.</summary>
 		(Result Code, Intent? Data)? OtherApp (Intent intent)
 		{
 			switch (intent.Action) {
 			case Intent.ActionPick when AndroidDevice.Contacts.Count > 0:
 				var contact = AndroidDevice.Contacts [^1];
-				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ($"content://{ContactsProvider.Authority}/data/{contact.DataId}")));
+				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ($"content://{ContactsProvider.Authority}/data/{contact.DataId}")).AddFlags (ActivityFlags.GrantReadUriPermission));
 			case Intent.ActionCreateDocument:
 			case Intent.ActionOpenDocument:
 				var documents = Path.Combine (AndroidDevice.DataDirectory, "Documents");
 				Directory.CreateDirectory (documents);
 				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ("file://" + Path.Combine (documents, "configurations.json"))));
+			case Intent.ActionChooser when intent.Extras?.Get<Intent?> (Intent.ExtraIntent, null) is Intent target:
+				// The share sheet: shows what is shared; the user goes back from it.
+				output ($"share sheet \"{intent.GetStringExtra (Intent.ExtraTitle)}\": {target.Action} {target.Type} {target.GetStringExtra (Intent.ExtraText)}");
+				return null;
+			case Intent.ActionView when intent.Data?.Scheme == "content":
+				// A viewer reads what it is given to show.
+				using (var content = AndroidDevice.Application.ContentResolver!.OpenInputStream (intent.Data)!) {
+					var shown = new MemoryStream ();
+					content.CopyTo (shown);
+					output ($"viewer: {intent.Type}, {shown.Length} bytes");
+				}
+				return null;
 			case global::Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations:
 				AndroidDevice.IgnoringBatteryOptimizations = true;
 				return (Result.Ok, null);
@@ -159,6 +173,8 @@ namespace Taltedex.DeviceProgram
 				line += " #" + IdName (view.Id);
 			if (view is CompoundButton compound)
 				line += compound.Checked ? " [x]" : " [ ]";
+			if (view is ImageView image && image.ImageResource != 0)
+				line += " <" + IdName (image.ImageResource) + ">";
 			if (view is TextView text && !string.IsNullOrEmpty (text.Text))
 				line += " \"" + text.Text.Replace ("\n", "\\n") + "\"";
 			if (!view.Enabled)
@@ -203,12 +219,11 @@ namespace Taltedex.DeviceProgram
 			var view = Find (target);
 			if (!view.Enabled)
 				throw new InvalidOperationException ($"{target} is disabled");
+			// As a touch does, the tap goes to the view, else to the nearest ancestor that takes it.
 			AndroidDevice.RunOnMainThread (() => {
-				if (longPress)
-					view.PerformLongClick ();
-				else
-					// A tap that no listener of the view takes goes to the views it lies in, as Android's touch dispatch does.
-					for (var target = view; target != null && !target.PerformClick (); target = target.Parent as View) { }
+				for (var target = view; target != null; target = target.Parent as View)
+					if ((longPress ? target.PerformLongClick () : target.PerformClick ()) || target is CompoundButton)
+						break;
 			});
 		}
 

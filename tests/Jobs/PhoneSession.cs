@@ -10,7 +10,7 @@ namespace Taltedex.Tests.Jobs;
 /// </summary>
 public sealed class PhoneSession : IDisposable
 {
-    readonly AssemblyLoadContext context = new SessionLoadContext();
+    readonly AssemblyLoadContext context = new PhoneLoadContext();
     readonly object phone;
     readonly MethodInfo execute;
     readonly List<string> output = new List<string>();
@@ -49,11 +49,13 @@ public sealed class PhoneSession : IDisposable
     }
 
     /// <summary>
-    /// Loads the app, the device and the stand-ins from the tests' folder into the session itself:
-    /// left to the default context, which the tests' own references fill, sessions would share them.
+    /// Loads the device, the app and their libraries from the test folder into the session's own
+    /// context; without this the default context would hand every session its one shared copy.
     /// </summary>
-    sealed class SessionLoadContext() : AssemblyLoadContext("phone", isCollectible: true)
+    sealed class PhoneLoadContext : AssemblyLoadContext
     {
+        public PhoneLoadContext() : base("phone", isCollectible: true) { }
+
         protected override Assembly Load(AssemblyName name)
         {
             var path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");

@@ -31,47 +31,40 @@ namespace Android.Host
 
 		/// <summary>
 		/// Runs a step on the app's main thread (a tap, a launch, back), then each step it posted, in
-		/// order, then lays out what shows; a step posted while one runs, from that step or from
-		/// another thread (a worker, the radio), waits for it to end, as Android's message queue does.
+		/// order, then lays out what shows; a step posted while one runs waits for it to end, as
+		/// Android's message queue does. One thread at a time is the main thread: another thread (a
+		/// system service reporting to the app while a worker waits for it) waits until it is free.
 		/// </summary>
 		public static void RunOnMainThread (Action step)
 		{
-			lock (mainThreadSteps) {
-				mainThreadSteps.Enqueue (step);
-				if (onMainThread)
-					return;
-				onMainThread = true;
-			}
+			lock (mainThreadSteps)
+				RunSteps (step);
+		}
+
+		static void RunSteps (Action step)
+		{
+			mainThreadSteps.Enqueue (step);
+			if (onMainThread)
+				return;
+			onMainThread = true;
 			try {
-				while (true) {
-					while (NextMainThreadStep () is Action next)
-						next ();
+				while (mainThreadSteps.Count > 0) {
+					while (mainThreadSteps.Count > 0)
+						mainThreadSteps.Dequeue () ();
 					// A frame: the windows on show are laid out.
 					if (TopActivity?.ContentView is View content)
 						LayOut (content);
 					foreach (var dialog in dialogs.ToArray ())
 						if (dialog.ContentView is View view)
 							LayOut (view);
-					lock (mainThreadSteps)
-						if (mainThreadSteps.Count == 0) {
-							onMainThread = false;
-							return;
-						}
 				}
 			} catch {
 				// The app crashed: what it had posted never runs.
-				lock (mainThreadSteps) {
-					mainThreadSteps.Clear ();
-					onMainThread = false;
-				}
+				mainThreadSteps.Clear ();
 				throw;
+			} finally {
+				onMainThread = false;
 			}
-		}
-
-		static Action? NextMainThreadStep ()
-		{
-			lock (mainThreadSteps)
-				return mainThreadSteps.Count > 0 ? mainThreadSteps.Dequeue () : null;
 		}
 
 		/// <summary>Starts an activity as the launcher, a notification or a shortcut does: no activity waits for its result.</summary>
@@ -91,6 +84,9 @@ namespace Android.Host
 				Print ($"other app: {intent.Action} {intent.Data}");
 				top?.PerformPause ();
 				var answer = OtherApp?.Invoke (intent);
+				// A read grant that comes with the answer lets the app read that one content URI.
+				if (answer?.Data is Intent { Data: global::Android.Net.Uri granted } data && (data.Flags & ActivityFlags.GrantReadUriPermission) != 0)
+					GrantedUris.Add (granted);
 				onResult?.Invoke (answer?.Code ?? Result.Canceled, answer?.Data);
 				top?.PerformResume ();
 				return;
@@ -133,11 +129,26 @@ namespace Android.Host
 			}
 		}
 
-		/// <summary>The activity class an intent names, when it is one of the app's activities.</summary>
+		static readonly List<(Type Activity, IntentFilter Filter)> manifestActivities = new List<(Type, IntentFilter)> ();
+
+		/// <summary>Registers the [IntentFilter]s of the activities an app assembly declares for its manifest ([Activity]), as installing the app does.</summary>
+		public static void RegisterManifestActivities (Assembly assembly)
+		{
+			foreach (var type in assembly.GetTypes ().Where (t => t.GetCustomAttribute<ActivityAttribute> () != null))
+				foreach (var filter in type.GetCustomAttributes<IntentFilterAttribute> ())
+					manifestActivities.Add ((type, new IntentFilter (filter)));
+		}
+
+		/// <summary>
+		/// The app's activity for an intent: the class it names, else (an implicit intent) the first
+		/// activity whose filter matches it and takes the default category, as startActivity resolves.
+		/// </summary>
 		static Type? ActivityType (Intent intent)
 		{
 			var type = intent.ComponentType;
-			return type != null && typeof (Activity).IsAssignableFrom (type) ? type : null;
+			if (type != null)
+				return typeof (Activity).IsAssignableFrom (type) ? type : null;
+			return manifestActivities.FirstOrDefault (a => a.Filter.HasCategory (Intent.CategoryDefault) && a.Filter.Matches (intent)).Activity;
 		}
 
 		/// <summary>Takes a finishing activity off the stack; its result goes to whoever started it, before the activity under it shows again.</summary>

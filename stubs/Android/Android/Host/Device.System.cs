@@ -25,16 +25,15 @@ namespace Android.Host
 		public static long VersionCode { get; set; } = (long?) manifest?.Attribute (androidNamespace + "versionCode") ?? 1;
 
 		/// <summary>
-		/// The permissions a user must allow at run time; the others are granted when the manifest
-		/// requests them. POST_NOTIFICATIONS is one from Android 13 on, which the app learns from
-		/// OperatingSystem.IsAndroidVersionAtLeast(33): the .NET runtime the device runs on answers no,
-		/// so the app never asks for it, and the device grants it as Android 12 does.
+		/// The permissions a user must allow at run time; the others are granted when the manifest requests them.
+		/// POST_NOTIFICATIONS is granted so, as before Android 13: the app asks for it only where
+		/// OperatingSystem.IsAndroidVersionAtLeast(33) holds, which it never does off Android.
 		/// </summary>
-		static readonly string [] runtimePermissions = new [] {
+		static readonly string [] runtimePermissions = {
 			Manifest.Permission.ReadCallLog, Manifest.Permission.ReadContacts,
 			Manifest.Permission.ReadPhoneState, Manifest.Permission.ReadSms, Manifest.Permission.ReceiveMms,
 			Manifest.Permission.ReceiveSms, Manifest.Permission.SendSms,
-		}.Concat (OperatingSystem.IsAndroidVersionAtLeast (33) ? new [] { Manifest.Permission.PostNotifications } : Array.Empty<string> ()).ToArray ();
+		};
 
 		/// <summary>The runtime permissions the user has allowed.</summary>
 		public static HashSet<string> GrantedPermissions { get; } = new HashSet<string> ();
@@ -61,6 +60,9 @@ namespace Android.Host
 			var granted = runtimePermissions.Contains (permission) ? GrantedPermissions.Contains (permission) : RequestedPermissions.Contains (permission);
 			return granted ? Permission.Granted : Permission.Denied;
 		}
+
+		/// <summary>The content URIs another app's answer granted the app to read (FLAG_GRANT_READ_URI_PERMISSION).</summary>
+		internal static HashSet<global::Android.Net.Uri> GrantedUris { get; } = new HashSet<global::Android.Net.Uri> ();
 
 		/// <summary>What a system service does when the app lacks a permission it needs.</summary>
 		internal static void EnforcePermission (string permission, string operation)
@@ -157,18 +159,22 @@ namespace Android.Host
 				Print ($"notification {id} not shown: no channel {notification.ChannelId}");
 				return;
 			}
-			var index = notifications.FindIndex (n => n.Id == id);
-			if (index >= 0)
-				notifications [index] = new PostedNotification (id, notification);
-			else
-				notifications.Add (new PostedNotification (id, notification));
-			Print ($"notification {id} {notification}");
+			// The app posts from any thread, as Android's notification service takes calls from any.
+			lock (notifications) {
+				var index = notifications.FindIndex (n => n.Id == id);
+				if (index >= 0)
+					notifications [index] = new PostedNotification (id, notification);
+				else
+					notifications.Add (new PostedNotification (id, notification));
+				Print ($"notification {id} {notification}");
+			}
 		}
 
 		internal static void CancelNotification (int id)
 		{
-			if (notifications.RemoveAll (n => n.Id == id) != 0)
-				Print ($"notification {id} dismissed");
+			lock (notifications)
+				if (notifications.RemoveAll (n => n.Id == id) != 0)
+					Print ($"notification {id} dismissed");
 		}
 
 		static readonly List<ShortcutInfo> shortcuts = new List<ShortcutInfo> ();
