@@ -129,7 +129,7 @@ public class ForwardingTests
     public void WithThePreferenceOnNothingIsSentWhileTheSimRoamsAndTheNotificationSaysWhy()
     {
         using var phone = ConfiguredPhone();
-        phone.Run("menu Settings", "tap Pause forwarding while roaming", "back", "roaming 1 on");
+        phone.Run("menu Settings", "tap Pause when roaming", "back", "roaming 1 on");
 
         var lines = phone.Run($"sms {Ann} hello 1", "work");
 
