@@ -115,7 +115,7 @@ namespace Taltedex.DeviceProgram
 			switch (intent.Action) {
 			case Intent.ActionPick when AndroidDevice.Contacts.Count > 0:
 				var contact = AndroidDevice.Contacts [^1];
-				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ($"content://{ContactsProvider.Authority}/data/{contact.DataId}")));
+				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ($"content://{ContactsProvider.Authority}/data/{contact.DataId}")).AddFlags (ActivityFlags.GrantReadUriPermission));
 			case Intent.ActionCreateDocument:
 			case Intent.ActionOpenDocument:
 				var documents = Path.Combine (AndroidDevice.DataDirectory, "Documents");
@@ -202,11 +202,9 @@ namespace Taltedex.DeviceProgram
 			var view = Find (target);
 			if (!view.Enabled)
 				throw new InvalidOperationException ($"{target} is disabled");
+			// A view that doesn't take the press hands it to its parent, as a touch goes to the nearest clickable view on Android.
 			AndroidDevice.RunOnMainThread (() => {
-				if (longPress)
-					view.PerformLongClick ();
-				else
-					view.PerformClick ();
+				for (var target = view; target != null && !(longPress ? target.PerformLongClick () : target.PerformClick ()); target = target.Parent as View) { }
 			});
 		}
 

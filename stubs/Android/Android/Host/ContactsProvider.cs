@@ -18,11 +18,12 @@ namespace Android.Host
 		/// Rows of "contacts" (one a contact: _id, display_name), "phone_lookup/&lt;number&gt;" (the
 		/// contacts with a number that compares equal) or "data/&lt;id&gt;" (one number or address:
 		/// _id, contact_id, display_name, data1), with the projection's columns, filtered by a
-		/// "column = ?" selection. Needs READ_CONTACTS, as on Android.
+		/// "column = ?" selection. Needs READ_CONTACTS, as on Android, or a picker's grant of the URI.
 		/// </summary>
 		public override ICursor? Query (global::Android.Net.Uri uri, string []? projection, string? selection, string []? selectionArgs, string? sortOrder)
 		{
-			Device.EnforcePermission (global::Android.Manifest.Permission.ReadContacts, "Reading contacts");
+			if (!Device.GrantedUris.Contains (uri))
+				Device.EnforcePermission (global::Android.Manifest.Permission.ReadContacts, "Reading contacts");
 			var segments = (uri.Path ?? "").Split ('/', StringSplitOptions.RemoveEmptyEntries);
 			IEnumerable<Device.Contact> entries = segments.FirstOrDefault () switch {
 				"contacts" => Device.Contacts.DistinctBy (c => c.Id),

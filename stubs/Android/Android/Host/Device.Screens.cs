@@ -77,6 +77,9 @@ namespace Android.Host
 				Print ($"other app: {intent.Action} {intent.Data}");
 				top?.PerformPause ();
 				var answer = OtherApp?.Invoke (intent);
+				// A read grant that comes with the answer lets the app read that one content URI.
+				if (answer?.Data is Intent { Data: global::Android.Net.Uri granted } data && (data.Flags & ActivityFlags.GrantReadUriPermission) != 0)
+					GrantedUris.Add (granted);
 				onResult?.Invoke (answer?.Code ?? Result.Canceled, answer?.Data);
 				top?.PerformResume ();
 				return;

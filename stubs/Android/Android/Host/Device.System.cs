@@ -57,6 +57,9 @@ namespace Android.Host
 			return granted ? Permission.Granted : Permission.Denied;
 		}
 
+		/// <summary>The content URIs another app's answer granted the app to read (FLAG_GRANT_READ_URI_PERMISSION).</summary>
+		internal static HashSet<global::Android.Net.Uri> GrantedUris { get; } = new HashSet<global::Android.Net.Uri> ();
+
 		/// <summary>What a system service does when the app lacks a permission it needs.</summary>
 		internal static void EnforcePermission (string permission, string operation)
 		{
