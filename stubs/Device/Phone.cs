@@ -156,6 +156,8 @@ namespace Taltedex.DeviceProgram
 			var line = new string (' ', depth * 2) + view.GetType ().Name;
 			if (view.Id != View.NoId)
 				line += " #" + IdName (view.Id);
+			if (view is ImageView image && image.ImageResource != 0)
+				line += " <" + IdName (image.ImageResource) + ">";
 			if (view is CompoundButton compound)
 				line += compound.Checked ? " [x]" : " [ ]";
 			if (view is TextView text && !string.IsNullOrEmpty (text.Text))

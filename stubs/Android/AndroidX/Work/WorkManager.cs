@@ -39,7 +39,7 @@ namespace AndroidX.Work
 
 		readonly Context context;
 		readonly List<Work> works = new List<Work> ();
-		readonly Dictionary<string, WorkInfosLiveData> uniqueWorkLiveData = new Dictionary<string, WorkInfosLiveData> ();
+		readonly Dictionary<string, List<WorkInfosLiveData>> uniqueWorkLiveData = new Dictionary<string, List<WorkInfosLiveData>> ();
 
 		WorkManager (Context context) { this.context = context; }
 
@@ -97,14 +97,15 @@ namespace AndroidX.Work
 				work.Worker.IsStopped = true;
 		}
 
-		/// <summary>A LiveData of the list of WorkInfo of the work with that unique name; it changes whenever that work does.</summary>
+		/// <summary>A new LiveData of the list of WorkInfo of the work with that unique name, as each call gives on Android; it changes whenever that work does.</summary>
 		public LiveData GetWorkInfosForUniqueWorkLiveData (string uniqueWorkName)
 		{
 			lock (works) {
-				if (!uniqueWorkLiveData.TryGetValue (uniqueWorkName, out var liveData)) {
-					uniqueWorkLiveData [uniqueWorkName] = liveData = new WorkInfosLiveData ();
-					liveData.Set (WorkInfos (uniqueWorkName));
-				}
+				if (!uniqueWorkLiveData.TryGetValue (uniqueWorkName, out var liveDatas))
+					uniqueWorkLiveData [uniqueWorkName] = liveDatas = new List<WorkInfosLiveData> ();
+				var liveData = new WorkInfosLiveData ();
+				liveData.Set (WorkInfos (uniqueWorkName));
+				liveDatas.Add (liveData);
 				return liveData;
 			}
 		}
@@ -113,14 +114,16 @@ namespace AndroidX.Work
 
 		void Publish (string? name)
 		{
-			WorkInfosLiveData? liveData;
+			WorkInfosLiveData [] liveDatas;
 			JavaList infos;
 			lock (works) {
-				if (name == null || !uniqueWorkLiveData.TryGetValue (name, out liveData))
+				if (name == null || !uniqueWorkLiveData.TryGetValue (name, out var all))
 					return;
+				liveDatas = all.ToArray ();
 				infos = WorkInfos (name);
 			}
-			liveData.Set (infos);
+			foreach (var liveData in liveDatas)
+				liveData.Set (infos);
 		}
 
 		/// <summary>
