@@ -121,6 +121,14 @@ namespace Taltedex.DeviceProgram
 				var documents = Path.Combine (AndroidDevice.DataDirectory, "Documents");
 				Directory.CreateDirectory (documents);
 				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ("file://" + Path.Combine (documents, "configurations.json"))));
+			case Intent.ActionChooser when intent.Extras?.Get<Intent?> (Intent.ExtraIntent, null)?.Extras?.Get<global::Android.Net.Uri?> (Intent.ExtraStream, null) is global::Android.Net.Uri stream:
+				// The app the user shares to reads the shared file through the app's provider.
+				using (var content = AndroidDevice.Application!.ContentResolver!.OpenInputStream (stream)!) {
+					var copy = new MemoryStream ();
+					content.CopyTo (copy);
+					output ($"other app read {stream}: {copy.Length} bytes");
+				}
+				return null;
 			case global::Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations:
 				AndroidDevice.IgnoringBatteryOptimizations = true;
 				return (Result.Ok, null);
@@ -156,6 +164,8 @@ namespace Taltedex.DeviceProgram
 			var line = new string (' ', depth * 2) + view.GetType ().Name;
 			if (view.Id != View.NoId)
 				line += " #" + IdName (view.Id);
+			if (AndroidX.Preference.Preference.OfRow (view)?.Key is string key)
+				line += " preference " + key;
 			if (view is ImageView image && image.ImageResource != 0)
 				line += " <" + IdName (image.ImageResource) + ">";
 			if (view is CompoundButton compound)
@@ -172,7 +182,7 @@ namespace Taltedex.DeviceProgram
 
 		static string IdName (int id) => ResourceTable.GetName (id)?.Name ?? id.ToString ();
 
-		/// <summary>The visible views of the windows on show, the top window first, whose id name or text is the target; "name:n" picks the n-th (from 1).</summary>
+		/// <summary>The visible views of the windows on show, the top window first, whose id name, text or preference key is the target; "name:n" picks the n-th (from 1).</summary>
 		View Find (string target)
 		{
 			var index = 1;
@@ -182,7 +192,7 @@ namespace Taltedex.DeviceProgram
 				target = target [..separator];
 			}
 			var found = Windows ().Reverse ().SelectMany (Visible)
-				.Where (v => v.Id != View.NoId && IdName (v.Id) == target || v is TextView t && t.Text == target).ToList ();
+				.Where (v => v.Id != View.NoId && IdName (v.Id) == target || v is TextView t && t.Text == target || AndroidX.Preference.Preference.OfRow (v)?.Key == target).ToList ();
 			if (found.Count < index)
 				throw new InvalidOperationException ($"no view {target} on screen");
 			return found [index - 1];

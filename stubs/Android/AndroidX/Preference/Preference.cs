@@ -14,6 +14,11 @@ namespace AndroidX.Preference
 		LinearLayout? row;
 		TextView? summaryView;
 
+		/// <summary>The preference each settings row on show stands for, so the device can name a row by its key.</summary>
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<View, Preference> rows = new System.Runtime.CompilerServices.ConditionalWeakTable<View, Preference> ();
+
+		internal static Preference? OfRow (View view) => rows.TryGetValue (view, out var preference) ? preference : null;
+
 		public Preference (Context context) { Context = context; }
 
 		internal Context Context { get; }
@@ -84,6 +89,7 @@ namespace AndroidX.Preference
 			titleView.Click += tap;
 			summaryView.Click += tap;
 			SetEnabledStateOnViews (row, enabled);
+			rows.AddOrUpdate (row, this);
 			list.AddView (row);
 		}
 
