@@ -27,8 +27,8 @@ namespace Taltedex.DeviceProgram
 			AndroidDevice.Output += output;
 			commands = new Dictionary<string, Action<string []>> {
 				["screen"] = _ => PrintScreen (),
-				["tap"] = a => Tap (a [1], false),
-				["long"] = a => Tap (a [1], true),
+				["tap"] = a => Tap (string.Join (' ', a.Skip (1)), false),
+				["long"] = a => Tap (string.Join (' ', a.Skip (1)), true),
 				["type"] = a => Type (a [1], string.Join (' ', a.Skip (2))),
 				["menu"] = a => SelectMenuItem (a [1]),
 				["button"] = a => PressButton (a [1]),
@@ -36,14 +36,15 @@ namespace Taltedex.DeviceProgram
 				["notifications"] = _ => PrintNotifications (),
 				["notification"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.Notifications [int.Parse (a [1])].Tap (a.Length > 2 ? int.Parse (a [2]) : null)),
 				["toasts"] = _ => AndroidDevice.Toasts.ForEach (t => output ($"toast: {t}")),
-				["work"] = _ => AndroidDevice.RunOnMainThread (() => output ($"work run: {AndroidDevice.RunDueWork ()}")),
+				// Work runs off the main thread, as WorkManager's does, so what reports to a waiting worker gets through.
+				["work"] = _ => output ($"work run: {AndroidDevice.RunDueWork ()}"),
 				["sim"] = a => AndroidDevice.Sims.Add (new AndroidDevice.Sim (int.Parse (a [1]), a [2], a [3])),
 				["contact"] = a => AndroidDevice.AddContact (string.Join (' ', a.Skip (1).Take (a.Length - 2)), a [^1]),
 				["sms"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveSms (a [1], string.Join (' ', a.Skip (2).TakeWhile ((w, i) => !(i == a.Length - 3 && a.Length > 3 && IsSim (w)))), SimArgument (a, 3))),
 				["call"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveCall (a [1], a.Length > 2 ? int.Parse (a [2]) : null)),
 				["boot"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.Boot ()),
 				["locale"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.SendBroadcast (new Intent (Intent.ActionLocaleChanged))),
-				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts [int.Parse (a [1])].Intent),
+				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts.Where ((s, i) => a [1] == s.Id || a [1] == i.ToString ()).First ().Intent),
 				["outbox"] = _ => AndroidDevice.Outbox.ToList ().ForEach (m => output ($"outbox: {m.Kind} sim {m.SubscriptionId} to {m.To}: {m.Content}")),
 			};
 			AddMmsCommands ();
@@ -73,6 +74,7 @@ namespace Taltedex.DeviceProgram
 			AndroidDevice.Application = application;
 			foreach (var assembly in assemblies) {
 				AndroidDevice.RegisterManifestReceivers (assembly);
+				AndroidDevice.RegisterManifestActivities (assembly);
 				foreach (var type in assembly.GetTypes ()) {
 					if (type.GetCustomAttribute<ContentProviderAttribute> () is ContentProviderAttribute provider)
 						foreach (var authority in provider.Authorities)
@@ -109,7 +111,7 @@ namespace Taltedex.DeviceProgram
 
 		static int? SimArgument (string [] words, int minimumLength) => words.Length > minimumLength && IsSim (words [^1]) ? int.Parse (words [^1]) : null;
 
-		/// <summary>Another app answering an intent: the device's pickers give the newest contact and a document in the data folder; anything else is shown and left.</summary>
+		/// <summary>Another app answering an intent: the device's pickers give the newest contact and a document in the data folder, a viewer reads content it is given; anything else is shown and left.</summary>
 		(Result Code, Intent? Data)? OtherApp (Intent intent)
 		{
 			switch (intent.Action) {
@@ -127,6 +129,14 @@ namespace Taltedex.DeviceProgram
 					var copy = new MemoryStream ();
 					content.CopyTo (copy);
 					output ($"other app read {stream}: {copy.Length} bytes");
+				}
+				return null;
+			case Intent.ActionView when intent.Data?.Scheme == "content":
+				// A viewer reads what it is given to show.
+				using (var content = AndroidDevice.Application.ContentResolver!.OpenInputStream (intent.Data)!) {
+					var shown = new MemoryStream ();
+					content.CopyTo (shown);
+					output ($"viewer: {intent.Type}, {shown.Length} bytes");
 				}
 				return null;
 			case global::Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations:
@@ -166,10 +176,10 @@ namespace Taltedex.DeviceProgram
 				line += " #" + IdName (view.Id);
 			if (AndroidX.Preference.Preference.OfRow (view)?.Key is string key)
 				line += " preference " + key;
-			if (view is ImageView image && image.ImageResource != 0)
-				line += " <" + IdName (image.ImageResource) + ">";
 			if (view is CompoundButton compound)
 				line += compound.Checked ? " [x]" : " [ ]";
+			if (view is ImageView image && image.ImageResource != 0)
+				line += " <" + IdName (image.ImageResource) + ">";
 			if (view is TextView text && !string.IsNullOrEmpty (text.Text))
 				line += " \"" + text.Text.Replace ("\n", "\\n") + "\"";
 			if (!view.Enabled)
@@ -214,9 +224,11 @@ namespace Taltedex.DeviceProgram
 			var view = Find (target);
 			if (!view.Enabled)
 				throw new InvalidOperationException ($"{target} is disabled");
-			// A view that doesn't take the press hands it to its parent, as a touch goes to the nearest clickable view on Android.
+			// As a touch does, the tap goes to the view, else to the nearest ancestor that takes it.
 			AndroidDevice.RunOnMainThread (() => {
-				for (var target = view; target != null && !(longPress ? target.PerformLongClick () : target.PerformClick ()); target = target.Parent as View) { }
+				for (var target = view; target != null; target = target.Parent as View)
+					if ((longPress ? target.PerformLongClick () : target.PerformClick ()) || target is CompoundButton)
+						break;
 			});
 		}
 

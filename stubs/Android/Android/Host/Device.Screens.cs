@@ -32,9 +32,16 @@ namespace Android.Host
 		/// <summary>
 		/// Runs a step on the app's main thread (a tap, a launch, back), then each step it posted, in
 		/// order, then lays out what shows; a step posted while one runs waits for it to end, as
-		/// Android's message queue does.
+		/// Android's message queue does. One thread at a time is the main thread: another thread (a
+		/// system service reporting to the app while a worker waits for it) waits until it is free.
 		/// </summary>
 		public static void RunOnMainThread (Action step)
+		{
+			lock (mainThreadSteps)
+				RunSteps (step);
+		}
+
+		static void RunSteps (Action step)
 		{
 			mainThreadSteps.Enqueue (step);
 			if (onMainThread)
@@ -140,11 +147,26 @@ namespace Android.Host
 			return string.Join (' ', parts);
 		}
 
-		/// <summary>The activity class an intent names, when it is one of the app's activities.</summary>
+		static readonly List<(Type Activity, IntentFilter Filter)> manifestActivities = new List<(Type, IntentFilter)> ();
+
+		/// <summary>Registers the [IntentFilter]s of the activities an app assembly declares for its manifest ([Activity]), as installing the app does.</summary>
+		public static void RegisterManifestActivities (Assembly assembly)
+		{
+			foreach (var type in assembly.GetTypes ().Where (t => t.GetCustomAttribute<ActivityAttribute> () != null))
+				foreach (var filter in type.GetCustomAttributes<IntentFilterAttribute> ())
+					manifestActivities.Add ((type, new IntentFilter (filter)));
+		}
+
+		/// <summary>
+		/// The app's activity for an intent: the class it names, else (an implicit intent) the first
+		/// activity whose filter matches it and takes the default category, as startActivity resolves.
+		/// </summary>
 		static Type? ActivityType (Intent intent)
 		{
 			var type = intent.ComponentType;
-			return type != null && typeof (Activity).IsAssignableFrom (type) ? type : null;
+			if (type != null)
+				return typeof (Activity).IsAssignableFrom (type) ? type : null;
+			return manifestActivities.FirstOrDefault (a => a.Filter.HasCategory (Intent.CategoryDefault) && a.Filter.Matches (intent)).Activity;
 		}
 
 		/// <summary>Takes a finishing activity off the stack; its result goes to whoever started it, before the activity under it shows again.</summary>
