@@ -124,13 +124,16 @@ namespace Taltedex.DeviceProgram
 				var documents = Path.Combine (AndroidDevice.DataDirectory, "Documents");
 				Directory.CreateDirectory (documents);
 				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ("file://" + Path.Combine (documents, "configurations.json"))));
-			case Intent.ActionChooser when intent.Extras?.Get<Intent?> (Intent.ExtraIntent, null)?.Extras?.Get<global::Android.Net.Uri?> (Intent.ExtraStream, null) is global::Android.Net.Uri stream:
-				// The app the user shares to reads the shared file through the app's provider.
-				using (var content = AndroidDevice.Application!.ContentResolver!.OpenInputStream (stream)!) {
-					var copy = new MemoryStream ();
-					content.CopyTo (copy);
-					output ($"other app read {stream}: {copy.Length} bytes");
-				}
+			case Intent.ActionChooser when intent.Extras?.Get<Intent?> (Intent.ExtraIntent, null) is Intent target:
+				// The share sheet: shows what is shared; the user goes back from it. A shared file is read
+				// through the app's provider, as the app shared to would.
+				output ($"share sheet \"{intent.GetStringExtra (Intent.ExtraTitle)}\": {target.Action} {target.Type} {target.GetStringExtra (Intent.ExtraText)}");
+				if (target.Extras?.Get<global::Android.Net.Uri?> (Intent.ExtraStream, null) is global::Android.Net.Uri stream)
+					using (var content = AndroidDevice.Application!.ContentResolver!.OpenInputStream (stream)!) {
+						var copy = new MemoryStream ();
+						content.CopyTo (copy);
+						output ($"other app read {stream}: {copy.Length} bytes");
+					}
 				return null;
 			case Intent.ActionView when intent.Data?.Scheme == "content":
 				// A viewer reads what it is given to show.

@@ -159,18 +159,22 @@ namespace Android.Host
 				Print ($"notification {id} not shown: no channel {notification.ChannelId}");
 				return;
 			}
-			var index = notifications.FindIndex (n => n.Id == id);
-			if (index >= 0)
-				notifications [index] = new PostedNotification (id, notification);
-			else
-				notifications.Add (new PostedNotification (id, notification));
-			Print ($"notification {id} {notification}");
+			// The app posts from any thread, as Android's notification service takes calls from any.
+			lock (notifications) {
+				var index = notifications.FindIndex (n => n.Id == id);
+				if (index >= 0)
+					notifications [index] = new PostedNotification (id, notification);
+				else
+					notifications.Add (new PostedNotification (id, notification));
+				Print ($"notification {id} {notification}");
+			}
 		}
 
 		internal static void CancelNotification (int id)
 		{
-			if (notifications.RemoveAll (n => n.Id == id) != 0)
-				Print ($"notification {id} dismissed");
+			lock (notifications)
+				if (notifications.RemoveAll (n => n.Id == id) != 0)
+					Print ($"notification {id} dismissed");
 		}
 
 		static readonly List<ShortcutInfo> shortcuts = new List<ShortcutInfo> ();

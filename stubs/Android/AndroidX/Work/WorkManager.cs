@@ -40,6 +40,7 @@ namespace AndroidX.Work
 		readonly Context context;
 		readonly List<Work> works = new List<Work> ();
 		readonly Dictionary<string, List<WorkInfosLiveData>> uniqueWorkLiveData = new Dictionary<string, List<WorkInfosLiveData>> ();
+		readonly object publishing = new object ();
 
 		WorkManager (Context context) { this.context = context; }
 
@@ -112,18 +113,21 @@ namespace AndroidX.Work
 
 		JavaList WorkInfos (string name) => new JavaList (works.Where (w => w.UniqueName == name).Select (w => w.ToWorkInfo ()));
 
+		/// <summary>Observers hear the work's states in the order they happened, from whichever thread publishes.</summary>
 		void Publish (string? name)
 		{
-			WorkInfosLiveData [] liveDatas;
-			JavaList infos;
-			lock (works) {
-				if (name == null || !uniqueWorkLiveData.TryGetValue (name, out var all))
-					return;
-				liveDatas = all.ToArray ();
-				infos = WorkInfos (name);
+			lock (publishing) {
+				WorkInfosLiveData [] liveDatas;
+				JavaList infos;
+				lock (works) {
+					if (name == null || !uniqueWorkLiveData.TryGetValue (name, out var all))
+						return;
+					liveDatas = all.ToArray ();
+					infos = WorkInfos (name);
+				}
+				foreach (var liveData in liveDatas)
+					liveData.Set (infos);
 			}
-			foreach (var liveData in liveDatas)
-				liveData.Set (infos);
 		}
 
 		/// <summary>
@@ -149,9 +153,14 @@ namespace AndroidX.Work
 		{
 			var type = work.Request.WorkerType;
 			var name = type.DeclaringType == null ? type.Name : $"{type.DeclaringType.Name}.{type.Name}";
+			// Progress a worker reports from other threads counts only while it runs.
 			var parameters = new WorkerParameters (work.Request.InputData, progress => {
-				work.Progress = progress;
-				Publish (work.UniqueName);
+				lock (publishing) {
+					if (work.State != WorkInfo.State.Running)
+						return;
+					work.Progress = progress;
+					Publish (work.UniqueName);
+				}
 			});
 			var worker = (ListenableWorker) Activator.CreateInstance (type, context, parameters)!;
 			work.Worker = worker;
