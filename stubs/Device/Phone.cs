@@ -128,6 +128,8 @@ namespace Taltedex.DeviceProgram
 				// The share sheet: shows what is shared; the user goes back from it. A shared file is read
 				// through the app's provider, as the app shared to would.
 				output ($"share sheet \"{intent.GetStringExtra (Intent.ExtraTitle)}\": {target.Action} {target.Type} {target.GetStringExtra (Intent.ExtraText)}");
+				if (target.Extras?.Get<string []?> (Intent.ExtraEmail, null) is string [] addresses)
+					output ($"share sheet addressed to {string.Join (", ", addresses)}");
 				if (target.Extras?.Get<global::Android.Net.Uri?> (Intent.ExtraStream, null) is global::Android.Net.Uri stream)
 					using (var content = AndroidDevice.Application!.ContentResolver!.OpenInputStream (stream)!) {
 						var copy = new MemoryStream ();

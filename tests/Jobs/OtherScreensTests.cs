@@ -173,7 +173,8 @@ public class OtherScreensTests
 
         var settings = phone.Run("menu Settings", "tap privacy_policy", "tap contact_developer");
         Assert.Contains("other app: android.intent.action.VIEW https://privacy-policy.example/privacy-policy", settings);
-        Assert.Contains("other app: android.intent.action.CHOOSER {android.intent.action.SEND type text/plain android.intent.extra.EMAIL=support@taltedex.example} android.intent.extra.TITLE=Contact the developer", settings);
+        Assert.Contains("share sheet \"Contact the developer\": android.intent.action.SEND text/plain ", settings);
+        Assert.Contains("share sheet addressed to support@taltedex.example", settings);
 
         var premium = phone.Run("tap premium_upgrade", "screen", "tap PremiumInstructionsFragmentSystemIdCopyButton", "clipboard", "tap PremiumInstructionsFragmentCashAppView");
         Assert.Equal("clipboard: " + Texts(premium, "PremiumInstructionsFragmentSystemIdView").Single(), premium.Single(l => l.StartsWith("clipboard: ")));

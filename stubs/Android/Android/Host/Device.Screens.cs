@@ -81,7 +81,7 @@ namespace Android.Host
 			var top = TopActivity;
 			var type = ActivityType (intent);
 			if (type == null) {
-				Print ($"other app: {Describe (intent)}");
+				Print ($"other app: {intent.Action} {intent.Data}");
 				top?.PerformPause ();
 				var answer = OtherApp?.Invoke (intent);
 				// A read grant that comes with the answer lets the app read that one content URI.
@@ -127,24 +127,6 @@ namespace Android.Host
 				if (top.GetType ().GetCustomAttribute<ActivityAttribute> ()?.NoHistory == true)
 					top.Finish ();
 			}
-		}
-
-		/// <summary>An intent as the device prints it: its action, data, type and extras, a chooser's target in braces.</summary>
-		static string Describe (Intent intent)
-		{
-			var parts = new List<string> { intent.Action ?? "" };
-			if (intent.Data != null)
-				parts.Add (intent.Data.ToString ());
-			if (intent.Type != null)
-				parts.Add ("type " + intent.Type);
-			if (intent.Extras is global::Android.OS.Bundle extras)
-				foreach (var key in extras.KeySet ())
-					parts.Add (extras.Get<object?> (key, null) switch {
-						Intent target => "{" + Describe (target) + "}",
-						string [] values => $"{key}={string.Join (',', values)}",
-						var value => $"{key}={value}",
-					});
-			return string.Join (' ', parts);
 		}
 
 		static readonly List<(Type Activity, IntentFilter Filter)> manifestActivities = new List<(Type, IntentFilter)> ();
