@@ -1,4 +1,5 @@
 // Stand-in for AndroidX.Preference.Preference: one item of a settings screen (key, title, summary, enabled, visible), shown as a row of views; tapping the row raises PreferenceClick.
+using System.Runtime.CompilerServices;
 using Android.Content;
 using Android.Runtime;
 using Android.Views;
@@ -15,7 +16,7 @@ namespace AndroidX.Preference
 		TextView? summaryView;
 
 		/// <summary>The preference each settings row on show stands for, so the device can name a row by its key.</summary>
-		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<View, Preference> rows = new System.Runtime.CompilerServices.ConditionalWeakTable<View, Preference> ();
+		static readonly ConditionalWeakTable<View, Preference> rows = new ConditionalWeakTable<View, Preference> ();
 
 		internal static Preference? OfRow (View view) => rows.TryGetValue (view, out var preference) ? preference : null;
 
