@@ -35,18 +35,18 @@ namespace Taltedex.DeviceProgram
 				["back"] = _ => AndroidDevice.Back (),
 				["notifications"] = _ => PrintNotifications (),
 				["notification"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.Notifications [int.Parse (a [1])].Tap (a.Length > 2 ? int.Parse (a [2]) : null)),
+				["clipboard"] = _ => output ($"clipboard: {AndroidDevice.Clipboard}"),
 				["toasts"] = _ => AndroidDevice.Toasts.ForEach (t => output ($"toast: {t}")),
 				// Work runs off the main thread, as WorkManager's does, so what reports to a waiting worker gets through.
 				["work"] = _ => output ($"work run: {AndroidDevice.RunDueWork ()}"),
-				["sim"] = a => AndroidDevice.Sims.Add (new AndroidDevice.Sim (int.Parse (a [1]), a [2], a [3])),
-				["roaming"] = a => AndroidDevice.Sims.Single (s => s.Id == int.Parse (a [1])).Roaming = a [2] == "on",
+				["sim"] = a => AndroidDevice.Sims.Add (new AndroidDevice.Sim (int.Parse (a [1]), a [2], a [3]) { Roaming = a.Length > 4 && a [4] == "roaming" }),
 				["contact"] = a => AndroidDevice.AddContact (string.Join (' ', a.Skip (1).Take (a.Length - 2)), a [^1]),
 				["sms"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveSms (a [1], string.Join (' ', a.Skip (2).TakeWhile ((w, i) => !(i == a.Length - 3 && a.Length > 3 && IsSim (w)))), SimArgument (a, 3))),
 				["call"] = a => AndroidDevice.RunOnMainThread (() => AndroidDevice.ReceiveCall (a [1], a.Length > 2 ? int.Parse (a [2]) : null)),
 				["boot"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.Boot ()),
 				["locale"] = _ => AndroidDevice.RunOnMainThread (() => AndroidDevice.SendBroadcast (new Intent (Intent.ActionLocaleChanged))),
 				["shortcut"] = a => AndroidDevice.LaunchActivity (AndroidDevice.Shortcuts.Where ((s, i) => a [1] == s.Id || a [1] == i.ToString ()).First ().Intent),
-				["outbox"] = _ => AndroidDevice.Outbox.ToList ().ForEach (m => output ($"outbox: {m.Kind} sim {m.SubscriptionId} to {m.To}: {m.Content.Replace ("\n", "\\n")}")),
+				["outbox"] = _ => AndroidDevice.Outbox.ToList ().ForEach (m => output ($"outbox: {m.Kind} sim {m.SubscriptionId} to {m.To}: {m.Content}")),
 			};
 			AddMmsCommands ();
 			AddMailCommands ();
@@ -125,8 +125,17 @@ namespace Taltedex.DeviceProgram
 				Directory.CreateDirectory (documents);
 				return (Result.Ok, new Intent ().SetData (global::Android.Net.Uri.Parse ("file://" + Path.Combine (documents, "configurations.json"))));
 			case Intent.ActionChooser when intent.Extras?.Get<Intent?> (Intent.ExtraIntent, null) is Intent target:
-				// The share sheet: shows what is shared; the user goes back from it.
+				// The share sheet: shows what is shared; the user goes back from it. A shared file is read
+				// through the app's provider, as the app shared to would.
 				output ($"share sheet \"{intent.GetStringExtra (Intent.ExtraTitle)}\": {target.Action} {target.Type} {target.GetStringExtra (Intent.ExtraText)}");
+				if (target.Extras?.Get<string []?> (Intent.ExtraEmail, null) is string [] addresses)
+					output ($"share sheet addressed to {string.Join (", ", addresses)}");
+				if (target.Extras?.Get<global::Android.Net.Uri?> (Intent.ExtraStream, null) is global::Android.Net.Uri stream)
+					using (var content = AndroidDevice.Application!.ContentResolver!.OpenInputStream (stream)!) {
+						var copy = new MemoryStream ();
+						content.CopyTo (copy);
+						output ($"other app read {stream}: {copy.Length} bytes");
+					}
 				return null;
 			case Intent.ActionView when intent.Data?.Scheme == "content":
 				// A viewer reads what it is given to show.
@@ -171,6 +180,8 @@ namespace Taltedex.DeviceProgram
 			var line = new string (' ', depth * 2) + view.GetType ().Name;
 			if (view.Id != View.NoId)
 				line += " #" + IdName (view.Id);
+			if (AndroidX.Preference.Preference.OfRow (view)?.Key is string key)
+				line += " preference " + key;
 			if (view is CompoundButton compound)
 				line += compound.Checked ? " [x]" : " [ ]";
 			if (view is ImageView image && image.ImageResource != 0)
@@ -187,7 +198,7 @@ namespace Taltedex.DeviceProgram
 
 		static string IdName (int id) => ResourceTable.GetName (id)?.Name ?? id.ToString ();
 
-		/// <summary>The visible views of the windows on show, the top window first, whose id name or text is the target; "name:n" picks the n-th (from 1).</summary>
+		/// <summary>The visible views of the windows on show, the top window first, whose id name, text or preference key is the target; "name:n" picks the n-th (from 1).</summary>
 		View Find (string target)
 		{
 			var index = 1;
@@ -197,7 +208,7 @@ namespace Taltedex.DeviceProgram
 				target = target [..separator];
 			}
 			var found = Windows ().Reverse ().SelectMany (Visible)
-				.Where (v => v.Id != View.NoId && IdName (v.Id) == target || v is TextView t && t.Text == target).ToList ();
+				.Where (v => v.Id != View.NoId && IdName (v.Id) == target || v is TextView t && t.Text == target || AndroidX.Preference.Preference.OfRow (v)?.Key == target).ToList ();
 			if (found.Count < index)
 				throw new InvalidOperationException ($"no view {target} on screen");
 			return found [index - 1];

@@ -10,9 +10,9 @@ public class ForwardingTests
     /// +15550003 with the sender's name and number, a call as "Missed call". The quota dialog that
     /// follows the save is answered by watching a video (no ad, so the app's gift) or cancelled.
     /// </summary>
-    static PhoneSession ConfiguredPhone(bool watchVideo = true, params string[] breaks)
+    static PhoneSession ConfiguredPhone(bool watchVideo = true, bool workRoams = false, params string[] breaks)
     {
-        var phone = new PhoneSession("sim 1 Work +15550001", "sim 2 Home +15550011", $"contact Ann {Ann}");
+        var phone = new PhoneSession("sim 1 Work +15550001" + (workRoams ? " roaming" : ""), "sim 2 Home +15550011", $"contact Ann {Ann}");
         phone.Run(
             "tap ConfigurationsFragmentAdd", "type EditConfigurationNameFragmentName Fwd", "tap EditConfigurationNameFragmentNext",
             "tap EditConfigurationActionsFragmentSms", "tap EditConfigurationActionsFragmentCalls", "tap EditConfigurationActionsFragmentNext",
@@ -88,7 +88,7 @@ public class ForwardingTests
     public void AnSmsInsideABreakScheduleIsNotForwarded()
     {
         // A break every day from 00:00 to 00:00: all day long.
-        using var phone = ConfiguredPhone(true, "tap EditBreakSchedulesFragmentAdd",
+        using var phone = ConfiguredPhone(true, false, "tap EditBreakSchedulesFragmentAdd",
             "tap EditBreakScheduleDialogSun", "tap EditBreakScheduleDialogMon", "tap EditBreakScheduleDialogTue", "tap EditBreakScheduleDialogWed",
             "tap EditBreakScheduleDialogThu", "tap EditBreakScheduleDialogFri", "tap EditBreakScheduleDialogSat", "button positive");
 
@@ -128,8 +128,8 @@ public class ForwardingTests
     [Fact]
     public void WithThePreferenceOnNothingIsSentWhileTheSimRoamsAndTheNotificationSaysWhy()
     {
-        using var phone = ConfiguredPhone();
-        phone.Run("menu Settings", "tap Pause when roaming", "back", "roaming 1 on");
+        using var phone = ConfiguredPhone(workRoams: true);
+        phone.Run("menu Settings", "tap Pause when roaming", "back");
 
         var lines = phone.Run($"sms {Ann} hello 1", "work");
 

@@ -1,4 +1,5 @@
 // Stand-in for AndroidX.Preference.Preference: one item of a settings screen (key, title, summary, enabled, visible), shown as a row of views; tapping the row raises PreferenceClick.
+using System.Runtime.CompilerServices;
 using Android.Content;
 using Android.Runtime;
 using Android.Views;
@@ -13,6 +14,11 @@ namespace AndroidX.Preference
 		bool enabled = true, visible = true;
 		LinearLayout? row;
 		TextView? summaryView;
+
+		/// <summary>The preference each settings row on show stands for, so the device can name a row by its key.</summary>
+		static readonly ConditionalWeakTable<View, Preference> rows = new ConditionalWeakTable<View, Preference> ();
+
+		internal static Preference? OfRow (View view) => rows.TryGetValue (view, out var preference) ? preference : null;
 
 		public Preference (Context context) { Context = context; }
 
@@ -84,6 +90,7 @@ namespace AndroidX.Preference
 			titleView.Click += tap;
 			summaryView.Click += tap;
 			SetEnabledStateOnViews (row, enabled);
+			rows.AddOrUpdate (row, this);
 			list.AddView (row);
 		}
 
