@@ -23,6 +23,7 @@ namespace Taltedex.DeviceProgram
 		{
 			Directory.CreateDirectory (dataDirectory);
 			AndroidDevice.DataDirectory = dataDirectory;
+			AndroidDevice.LoadGrants ();
 			this.output = output;
 			AndroidDevice.Output += output;
 			commands = new Dictionary<string, Action<string []>> {
@@ -170,7 +171,7 @@ namespace Taltedex.DeviceProgram
 			if (AndroidDevice.Menu is IMenu menu)
 				for (int i = 0; i < menu.Size (); i++)
 					if (menu.GetItem (i) is IMenuItem item && item.IsVisible)
-						output ($"  menu {IdName (item.ItemId)}{(item.IsEnabled ? "" : " disabled")}");
+						output ($"  menu {IdName (item.ItemId)} \"{item.TitleFormatted}\"{(item.IsEnabled ? "" : " disabled")}");
 		}
 
 		void PrintView (View view, int depth)

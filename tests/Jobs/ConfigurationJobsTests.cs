@@ -219,7 +219,7 @@ public class ConfigurationJobsTests
         var emptied = phone.Run("tap Name", "type EditConfigurationNameFragmentName", "screen", "tap Save", "screen");
         Assert.True(Shows(emptied, "TextView #EditConfigurationNameFragmentError \"Enter a name.\""));
         Assert.True(Shows(emptied, "ImageButton #EditConfigurationSaveFragmentDone disabled"));
-        Assert.DoesNotContain("  menu Save", emptied);
+        Assert.DoesNotContain("  menu Save \"Save\"", emptied);
         Assert.True(Shows(phone.Run("tap Name", "type EditConfigurationNameFragmentName Home", "tap Save", "screen"), "ImageButton #EditConfigurationSaveFragmentDone"));
     }
 }

@@ -9,6 +9,7 @@ public class ForwardingTests
     /// configuration screens: SMS and calls from Ann received on SIM Work are forwarded by SMS to
     /// +15550003 with the sender's name and number, a call as "Missed call". The quota dialog that
     /// follows the save is answered by watching a video (no ad, so the app's gift) or cancelled.
+    /// The steps given run on the Breaks section.
     /// </summary>
     static PhoneSession ConfiguredPhone(bool watchVideo = true, bool workRoams = false, params string[] breaks)
     {
@@ -135,6 +136,22 @@ public class ForwardingTests
 
         Assert.Contains("work SendSmsWorker: failed", lines);
         Assert.Contains(lines, l => l.Contains("[error] Forwarding paused: Forwarding is off while roaming."));
+        Assert.Empty(Sent(lines));
+    }
+
+    [Fact]
+    public void AfterARestartWithoutTheSendingSimTheAppSaysTheSimIsNotActiveAndDropsTheMessage()
+    {
+        // The configuration sends on SIM Home; the user allowed the app its permissions and the battery exemption.
+        var first = ConfiguredPhone(true, false, "tap Sending SIM", "tap EditConfigurationOutgoingSubscriptionFragmentIncomingSubscriptionCheck", "tap Home", "tap Breaks");
+        using var phone = first.Restart("sim 1 Work +15550001", $"contact Ann {Ann}");
+
+        var lines = phone.Run($"sms {Ann} hello 1", "work");
+
+        Assert.DoesNotContain(phone.Output, l => l.Contains("Battery optimization is on"));
+        Assert.Contains(lines, l => l.Contains("[error] SIM not active:"));
+        Assert.Contains("work IncomingSmsWorker: failed", lines);
+        Assert.DoesNotContain(lines, l => l.StartsWith("work SendSmsWorker"));
         Assert.Empty(Sent(lines));
     }
 

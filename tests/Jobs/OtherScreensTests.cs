@@ -100,7 +100,7 @@ public class OtherScreensTests
         var listed = phone.Run("menu Messages", "screen");
         Assert.Equal(["Ann", "Ann"], Texts(listed, "MessageViewReceivedFrom"));
         Assert.Equal(2, listed.Count(l => l.Trim() == "ImageView #MessageStatusViewIcon <ErrorRed>"));
-        Assert.Contains("  menu SendPending", listed);
+        Assert.Contains("  menu SendPending \"Send again\"", listed);
 
         var filtered = phone.Run("menu Filter", "tap Copy of Work", "button positive", "screen");
         Assert.Equal(["Hello"], Texts(filtered, "MessageViewMessageContent"));

@@ -15,9 +15,11 @@ public sealed class PhoneSession : IDisposable
     readonly MethodInfo execute;
     readonly List<string> output = new List<string>();
 
-    public PhoneSession(params string[] setup)
+    public PhoneSession(params string[] setup) : this(Path.Combine(Path.GetTempPath(), "taltedex-test-" + Guid.NewGuid().ToString("N")), setup) { }
+
+    PhoneSession(string dataDirectory, string[] setup)
     {
-        DataDirectory = Path.Combine(Path.GetTempPath(), "taltedex-test-" + Guid.NewGuid().ToString("N"));
+        DataDirectory = dataDirectory;
         var type = context.LoadFromAssemblyName(new AssemblyName("Device")).GetType("Taltedex.DeviceProgram.Phone")!;
         phone = Activator.CreateInstance(type, DataDirectory, (Action<string>)(line => { lock (output) output.Add(line); }))!;
         execute = type.GetMethod("Execute")!;
@@ -61,6 +63,16 @@ public sealed class PhoneSession : IDisposable
             var path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
             return File.Exists(path) ? LoadFromAssemblyPath(path) : null;
         }
+    }
+
+    /// <summary>
+    /// Turns the phone off and on again on the same data folder, the setup lines run before it
+    /// starts; this session ends, the returned one goes on.
+    /// </summary>
+    public PhoneSession Restart(params string[] setup)
+    {
+        context.Unload();
+        return new PhoneSession(DataDirectory, setup);
     }
 
     public void Dispose()

@@ -1,4 +1,4 @@
-// Stand-in for the phone's own storage state: its Android ID, kept in the data folder.
+// Stand-in for the phone's own storage state: its Android ID and what the user allowed the app (permissions, battery exemption), kept in the data folder.
 namespace Android.Host
 {
 	public static partial class Device
@@ -19,6 +19,29 @@ namespace Android.Host
 				System.IO.Directory.CreateDirectory (DataDirectory);
 				System.IO.File.WriteAllText (AndroidIdFile, value);
 			}
+		}
+
+		static string GrantsFile => System.IO.Path.Combine (DataDirectory, "grants");
+
+		/// <summary>The line of the grants file that stands for the battery exemption; every other line is a granted permission.</summary>
+		const string BatteryExemption = "ignore_battery_optimizations";
+
+		/// <summary>Reads back what the user allowed the app on this data folder, as a phone keeps it across restarts.</summary>
+		public static void LoadGrants ()
+		{
+			if (!System.IO.File.Exists (GrantsFile))
+				return;
+			foreach (var line in System.IO.File.ReadAllLines (GrantsFile))
+				if (line == BatteryExemption)
+					ignoringBatteryOptimizations = true;
+				else
+					GrantedPermissions.Add (line);
+		}
+
+		static void SaveGrants ()
+		{
+			System.IO.Directory.CreateDirectory (DataDirectory);
+			System.IO.File.WriteAllLines (GrantsFile, ignoringBatteryOptimizations ? GrantedPermissions.Append (BatteryExemption) : GrantedPermissions);
 		}
 	}
 }

@@ -47,8 +47,8 @@ namespace Android.Host
 			var results = new Permission [permissions.Length];
 			for (int i = 0; i < permissions.Length; i++) {
 				var granted = RequestedPermissions.Contains (permissions [i]);
-				if (granted)
-					GrantedPermissions.Add (permissions [i]);
+				if (granted && GrantedPermissions.Add (permissions [i]))
+					SaveGrants ();
 				results [i] = granted ? Permission.Granted : Permission.Denied;
 				Print ($"permission {permissions [i]}: {(granted ? "granted" : "denied")}");
 			}
@@ -71,8 +71,16 @@ namespace Android.Host
 				throw new Java.Lang.SecurityException ($"{operation}: {PackageName} does not have {permission}.");
 		}
 
-		/// <summary>Whether the user exempted the app from battery optimisations (Android's default: no).</summary>
-		public static bool IgnoringBatteryOptimizations { get; set; }
+		static bool ignoringBatteryOptimizations;
+
+		/// <summary>Whether the user exempted the app from battery optimisations (Android's default: no); the phone keeps it.</summary>
+		public static bool IgnoringBatteryOptimizations {
+			get => ignoringBatteryOptimizations;
+			set {
+				ignoringBatteryOptimizations = value;
+				SaveGrants ();
+			}
+		}
 
 		static readonly List<(Type Receiver, IntentFilter Filter)> manifestReceivers = new List<(Type, IntentFilter)> ();
 

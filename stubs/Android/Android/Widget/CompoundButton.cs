@@ -1,4 +1,4 @@
-// Stand-in for Android.Widget.CompoundButton, CheckBox, ToggleButton and RadioButton: a button with a checked state that a tap toggles and that tells its listeners.
+// Stand-in for Android.Widget.CompoundButton, CheckBox, ToggleButton and RadioButton: a button with a checked state that a tap toggles and that tells its listeners; a toggle button shows its textOn or textOff.
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
@@ -75,11 +75,30 @@ namespace Android.Widget
 	[Register ("android/widget/ToggleButton", DoNotGenerateAcw = true)]
 	public class ToggleButton : CompoundButton
 	{
+		readonly string? textOn;
+		readonly string? textOff;
+
 		public ToggleButton (Context context) : base (context) { }
-		public ToggleButton (Context context, IAttributeSet? attrs) : base (context, attrs) { }
-		public ToggleButton (Context context, IAttributeSet? attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { }
-		public ToggleButton (Context context, IAttributeSet? attrs, int defStyleAttr, int defStyleRes) : base (context, attrs, defStyleAttr, defStyleRes) { }
+
+		/// <summary>Shows its textOn or textOff, as its state is.</summary>
+		public ToggleButton (Context context, IAttributeSet? attrs) : base (context, attrs)
+		{
+			textOn = XmlAttributeSet.TextOf (attrs, "textOn");
+			textOff = XmlAttributeSet.TextOf (attrs, "textOff");
+			Text = Checked ? textOn : textOff;
+		}
+
+		public ToggleButton (Context context, IAttributeSet? attrs, int defStyleAttr) : this (context, attrs) { }
+		public ToggleButton (Context context, IAttributeSet? attrs, int defStyleAttr, int defStyleRes) : this (context, attrs) { }
 		protected ToggleButton (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
+
+		public override bool Checked {
+			get => base.Checked;
+			set {
+				base.Checked = value;
+				Text = value ? textOn : textOff;
+			}
+		}
 	}
 
 	[Register ("android/widget/RadioButton", DoNotGenerateAcw = true)]
