@@ -538,7 +538,7 @@ namespace Com.Google.Mms.Pdu
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.google.mms.pdu']/class[@name='PduHeaders']/field[@name='RESPONSE_STATUS_ERROR_PERMANENT_REPLY_CHARGING_REQUEST_NOT_ACCEPTED']"
 		[Register ("RESPONSE_STATUS_ERROR_PERMANENT_REPLY_CHARGING_REQUEST_NOT_ACCEPTED")]
-		public const int ResponseStatusErrorPermanentReplyChargingRequestNotAccepted = (int) 230;
+		public const int ResponseStatusErrorPermanentReplyChargingRequestNotAccepted = (int) 231;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.google.mms.pdu']/class[@name='PduHeaders']/field[@name='RESPONSE_STATUS_ERROR_PERMANENT_SENDING_ADDRESS_UNRESOLVED']"
 		[Register ("RESPONSE_STATUS_ERROR_PERMANENT_SENDING_ADDRESS_UNRESOLVED")]
