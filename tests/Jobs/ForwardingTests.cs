@@ -88,10 +88,13 @@ public class ForwardingTests
     [Fact]
     public void AnSmsInsideABreakScheduleIsNotForwarded()
     {
-        // A break every day from 00:00 to 00:00: all day long.
+        // A break every day from 00:00 to 00:00: all day long. Its dialog, opened again and left with
+        // back, leaves it as it is when a Monday break is added after it.
         using var phone = ConfiguredPhone(true, false, "tap EditBreakSchedulesFragmentAdd",
             "tap EditBreakScheduleDialogSun", "tap EditBreakScheduleDialogMon", "tap EditBreakScheduleDialogTue", "tap EditBreakScheduleDialogWed",
-            "tap EditBreakScheduleDialogThu", "tap EditBreakScheduleDialogFri", "tap EditBreakScheduleDialogSat", "button positive");
+            "tap EditBreakScheduleDialogThu", "tap EditBreakScheduleDialogFri", "tap EditBreakScheduleDialogSat", "button positive",
+            "tap BreakScheduleViewDescription", "back", "tap EditBreakSchedulesFragmentAdd", "tap EditBreakScheduleDialogMon", "button positive", "screen");
+        Assert.Equal(2, phone.Output.Count(l => l.Contains("#BreakScheduleViewDescription ")));
 
         var lines = phone.Run($"sms {Ann} hello 1", "work");
 

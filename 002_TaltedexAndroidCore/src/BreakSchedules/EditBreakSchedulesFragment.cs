@@ -98,6 +98,7 @@ namespace Taltedex.Android.Core.BreakSchedules
 
         internal void LaunchEditBreakScheduleDialog()
         {
+            editBreakScheduleIndex = null;
             var dialog = new EditBreakScheduleDialog();
             dialog.OnBreakScheduleEditComplete += OnEditScheduleComplete;
             dialog.OnBreakScheduleEditCancel += OnEditScheduleCancel;
