@@ -277,7 +277,7 @@ internal class EditConfigurationDynamicContentFragment : EditConfigurationEntiti
                 // Drops the positions shared with the rule just checked, keeping only this rule's
                 // own bits. For example, with positions 0b111 and other 0b010, the next comparison
                 // uses 0b101.
-                competingPositions &= otherPositions;
+                competingPositions = ~competingPositions | otherPositions;
                 competingPositions = ~competingPositions;
                 competingPositions &= positions;
             }
