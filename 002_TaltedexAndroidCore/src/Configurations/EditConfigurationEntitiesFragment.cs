@@ -69,6 +69,9 @@ internal abstract class EditConfigurationEntitiesFragment<F, E> : EditConfigurat
     public override void OnViewCreated(View view, Bundle savedInstanceState) {
         base.OnViewCreated(view, savedInstanceState);
 
+        EntitiesFragment.OnItemCountChange -= OnItemsCountChange;
+        EntitiesFragment.OnEntityChange -= OnEntityChanged;
+        EntitiesFragment.OnActionModeActiveChange -= OnEntitiesFragmentActionModeActiveChange;
         EntitiesFragment.OnItemCountChange += OnItemsCountChange;
         EntitiesFragment.OnEntityChange += OnEntityChanged;
         EntitiesFragment.OnActionModeActiveChange += OnEntitiesFragmentActionModeActiveChange;
