@@ -19,6 +19,7 @@ internal class EditConfigurationFromContactsFragment : EditConfigurationContacts
 
     private TextView instructionsView;
     private TextView errorView;
+    private bool _isStateInitialized;
     
     private bool _isEveryoneModeEnabled;
     /// <summary>
@@ -100,13 +101,14 @@ internal class EditConfigurationFromContactsFragment : EditConfigurationContacts
             FromGroupsCount = savedInstanceState.GetInt("FromGroupsCount");
             ContactMatchesCount = savedInstanceState.GetInt("ContactMatchesCount");
         }
-        else
+        else if (!_isStateInitialized)
         {
             IsEveryoneModeEnabled = false;
             ActionsMode = ConfigurationActionsMode.Messages | ConfigurationActionsMode.Calls;
             FromGroupsCount = 0;
             ContactMatchesCount = 0;
         }
+        _isStateInitialized = true;
         // Each setter has already refreshed. This call refreshes once more after all four values
         // are set, so the final state is built from the complete set.
         RefreshState();
