@@ -37,7 +37,7 @@ internal class EditConfigurationFromGroupsFragment : EditConfigurationGroupsFrag
         }
     }
 
-    private ConfigurationActionsMode _actionsMode;
+    private ConfigurationActionsMode _actionsMode = ConfigurationActionsMode.Messages | ConfigurationActionsMode.Calls;
     internal ConfigurationActionsMode ActionsMode
     {
         get => _actionsMode;
@@ -91,7 +91,8 @@ internal class EditConfigurationFromGroupsFragment : EditConfigurationGroupsFrag
     {
         base.OnViewCreated(view, savedInstanceState);
         // The values are restored from the bundle after a configuration change. Otherwise they
-        // start at defaults: everyone mode off, both messages and calls, and zero counts.
+        // keep what the host set, starting at defaults: everyone mode off, both messages and
+        // calls, and zero counts.
         if (savedInstanceState != null)
         {
             IsEveryoneModeEnabled = savedInstanceState.GetBoolean("IsEveryoneModeEnabled");
@@ -100,13 +101,6 @@ internal class EditConfigurationFromGroupsFragment : EditConfigurationGroupsFrag
             ActionsMode = (ConfigurationActionsMode)savedInstanceState.GetInt("ActionsMode");
             FromContactsCount = savedInstanceState.GetInt("FromContactsCount");
             ContactMatchesCount = savedInstanceState.GetInt("ContactMatchesCount");
-        }
-        else
-        {
-            IsEveryoneModeEnabled = false;
-            ActionsMode = ConfigurationActionsMode.Messages | ConfigurationActionsMode.Calls;
-            FromContactsCount = 0;
-            ContactMatchesCount = 0;
         }
         // This runs one final refresh once all four values are set, because each setter refreshed
         // while the others could still be stale.
@@ -129,8 +123,11 @@ internal class EditConfigurationFromGroupsFragment : EditConfigurationGroupsFrag
 
     private void RefreshState()
     {
-        RefreshInstructionsView();
-        RefreshErrorView();
+        if (instructionsView != null && errorView != null)
+        {
+            RefreshInstructionsView();
+            RefreshErrorView();
+        }
         // The step is complete if any one source is non-empty. Example: 0 groups picked but 3
         // contact matches still completes it.
         IsComplete = IsEveryoneModeEnabled || FromContactsCount != 0 || ContactMatchesCount != 0 || ItemCount != 0;
