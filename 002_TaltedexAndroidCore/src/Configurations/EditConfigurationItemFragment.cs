@@ -113,7 +113,7 @@ internal abstract class EditConfigurationItemFragment : Fragment
 
                 doneView!.Click += OnDoneViewClick;
 
-                if (savedInstanceState != null)
+                if (savedInstanceState != null && savedInstanceState.ContainsKey("IsNavigationEnabled"))
                 {
                         // Runs after the subclass views are bound by OnCreateView, because it
                         // writes to the buttons.
@@ -128,7 +128,10 @@ internal abstract class EditConfigurationItemFragment : Fragment
                 Core.Miscellaneous.PutNullableLong(outState, "ConfigurationId", ConfigurationId);
 
                 outState.PutBoolean("IsComplete", IsComplete);
-                outState.PutBoolean("IsNavigationEnabled", IsNavigationEnabled);
+                if (doneView != null)
+                {
+                        outState.PutBoolean("IsNavigationEnabled", IsNavigationEnabled);
+                }
         }
 
         private void OnDoneViewClick(object? sender, EventArgs e)
