@@ -386,9 +386,10 @@ namespace Taltedex.Android.Core.ImportExport
             byte[] newerJsonStringBytes;
             using (Stream inputStream = context.ContentResolver.OpenInputStream(uri))
             {
-                // The whole stream is read into one buffer sized from its Length.
-                newerJsonStringBytes = new byte[inputStream.Length];
-                _ = inputStream.Read(newerJsonStringBytes);
+                // The whole stream is copied into one buffer.
+                using var memoryStream = new MemoryStream();
+                inputStream.CopyTo(memoryStream);
+                newerJsonStringBytes = memoryStream.ToArray();
             }
 
             // The outer document must be a JSON object, or AsObject throws.
