@@ -405,7 +405,12 @@ namespace Taltedex.Android.Core.Messages
 			{
 				case PermissionsRequestCode:
 					// Any single denial counts as refusal, and the activity is then closed. An
-					// empty result array counts as granted.
+					// empty result array means the request was interrupted and counts as refusal.
+					if (grantResults.Length == 0)
+					{
+						OnPermissionsResult(false);
+						return;
+					}
 					foreach (global::Android.Content.PM.Permission result in grantResults)
 					{
 						if (result != global::Android.Content.PM.Permission.Granted)
