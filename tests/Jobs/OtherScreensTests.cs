@@ -124,6 +124,11 @@ public class OtherScreensTests
         Assert.Contains("toast: Sending again the messages that failed.", pending);
         Assert.True(Shows(pending, "ImageView #MessageStatusViewIcon <Waiting>"));
         Assert.Single(pending, l => l == "work SendSmsWorker: failed");
+
+        // A row deleted while a filter hides the other configuration's messages takes only itself.
+        phone.Run("sms +15550002 Again 1", "work", "menu Filter", "tap Copy of Work", "button positive");
+        var kept = phone.Run("long Again", "menu Delete", "button positive", "menu Filter", "tap MessagesFilterDialogItemViewNoFilterView", "button positive", "screen");
+        Assert.Equal(["Again", "Hello"], Texts(kept, "MessageViewMessageContent"));
     }
 
     [Fact]

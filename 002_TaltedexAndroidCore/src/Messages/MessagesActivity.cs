@@ -616,8 +616,8 @@ namespace Taltedex.Android.Core.Messages
 
         /// <summary>
         /// A drop in row count means the user deleted rows: every stored message without a row is
-        /// deleted together with its attachment files. This compares against all stored messages,
-        /// not only filtered ones, so it must never run while a filter hides rows.
+        /// deleted together with its attachment files. This compares against only the stored
+        /// messages that match the current filter, so messages hidden by the filter are kept.
         /// </summary>
         private void OnMessagesCountChange(int oldCount, int newCount)
         {
@@ -625,7 +625,7 @@ namespace Taltedex.Android.Core.Messages
             {
                 Repository repository = Repository.GetInstance();
                 List<Storage.Message> missingUiMessages = new List<Storage.Message>();
-                Storage.Message[] messages = repository.GetMessages();
+                Storage.Message[] messages = GetFilteredMessages(repository);
                 int uiMessageCount = messagesFragment.ItemCount;
                 foreach (Storage.Message message in messages)
                 {
