@@ -241,7 +241,7 @@ internal abstract class IncomingMessageProcessor : IncomingBroadcastProcessor
                 // finding "aa" in "aaaa" gives indices 0 and 2.
                 innerFindIndex += findLength;
                 innerFindIndex = innerContent.IndexOf(substring.Find!, innerFindIndex, StringComparison.InvariantCulture);
-            } while (innerFindIndex != -1);
+            } while (findLength > 0 && innerFindIndex != -1);
 
             return results.ToArray();
         }
