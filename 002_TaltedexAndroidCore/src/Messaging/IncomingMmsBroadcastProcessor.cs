@@ -9,7 +9,7 @@ namespace Taltedex.Android.Core.Messaging;
 /// Receives MMS WAP push broadcasts. The work is handed off to a worker so the receiver returns
 /// quickly.
 /// </summary>
-[BroadcastReceiver(Exported = true)]  // Broadcasts from system need this attribute for some reason - Exported is marked obsolete for AndroidManifest.xml entries, but required for now...
+[BroadcastReceiver(Exported = true, Permission = "android.permission.BROADCAST_WAP_PUSH")]  // Broadcasts from system need this attribute for some reason - Exported is marked obsolete for AndroidManifest.xml entries, but required for now...
 [IntentFilter(["android.provider.Telephony.WAP_PUSH_RECEIVED"], DataMimeType = "application/vnd.wap.mms-message")]
 internal class IncomingMmsBroadcastReceiver : IncomingBroadcastReceiver
 {

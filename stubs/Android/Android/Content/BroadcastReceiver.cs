@@ -18,5 +18,8 @@ namespace Android.Content
 	public sealed class BroadcastReceiverAttribute : Attribute
 	{
 		public bool Exported { get; set; }
+
+		/// <summary>The permission a sender must hold; the device's own broadcasts come from the system, which holds it.</summary>
+		public string? Permission { get; set; }
 	}
 }
