@@ -4,7 +4,7 @@ using static Taltedex.Android.Core.Support.LogsContentProvider;
 
 namespace Taltedex.Android.Core.Messaging;
 
-[BroadcastReceiver(Exported = true)]
+[BroadcastReceiver(Exported = true, Permission = "android.permission.BROADCAST_SMS")]
 [IntentFilter(["android.provider.Telephony.SMS_RECEIVED"])]
 sealed class IncomingSmsBroadcastReceiver : IncomingBroadcastReceiver
 {
