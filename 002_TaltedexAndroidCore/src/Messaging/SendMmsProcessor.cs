@@ -283,7 +283,7 @@ namespace Taltedex.Android.Core.Messaging
 #pragma warning disable CA1416 // This call site is reachable on all platforms. 'Bitmap.Compress(CompressFormat!, int, Stream!)' is unsupported on: 'android' 31.0 and later
         private byte[]? CompressJpg(byte[] data, int toQuality)
         {
-            Bitmap bitmap = BitmapFactory.DecodeByteArray(data, 0, data.Length)!;
+            using Bitmap bitmap = BitmapFactory.DecodeByteArray(data, 0, data.Length)!;
             using (var stream = new MemoryStream())
             {
                 if (!bitmap.Compress(Bitmap.CompressFormat.Jpeg!, toQuality, stream))
