@@ -938,9 +938,13 @@ class NotificationsManager
             {
                 ShowInactiveSubscriptionNotification();
             }
+            else if (notification >= BackgroundProcessingNotificationIdOffset && notification < BackgroundProcessingNotificationIdOffset + RandomNotificationIdOffsetMax)
+            {
+                // Ignore.
+            }
             else
             {
-                // Any active notification whose ID is not one of the constants above ends here and
+                // Any active notification whose ID matches none of the branches above ends here and
                 // stops the loop, so every new notification ID needs its own branch before this
                 // method runs.
                 throw new InvalidOperationException("Unexpected notification ID");
