@@ -84,6 +84,17 @@ namespace Taltedex.Android.Core.Recycling
             OnFragmentViewCreated?.Invoke();
         }
 
+        public override void OnDestroyView()
+        {
+            recyclerView.SetAdapter(null);
+            if (createItemView != null)
+                createItemView.Click -= OnCreateItemViewClick;
+            recyclerView = null;
+            noItemsView = null;
+            createItemView = null;
+            base.OnDestroyView();
+        }
+
         private void OnCreateItemViewClick(object sender, EventArgs e)
         {
             OnCreateItemViewClick();
@@ -98,6 +109,7 @@ namespace Taltedex.Android.Core.Recycling
         /// </summary>
         private void RefreshViewsVisibility()
         {
+            if (recyclerView == null) return;
             if (ItemCount > 0)
             {
                 recyclerView.Visibility = ViewStates.Visible;

@@ -81,6 +81,8 @@ namespace AndroidX.Fragment.App
 
 		public virtual void OnSaveInstanceState (Bundle outState) { }
 
+		public virtual void OnDestroyView () { }
+
 		public virtual void OnDestroy () { }
 
 		public virtual void OnCreateOptionsMenu (IMenu menu, MenuInflater inflater) { }
@@ -176,6 +178,7 @@ namespace AndroidX.Fragment.App
 
 		internal virtual void DestroyView ()
 		{
+			OnDestroyView ();
 			if (View?.Parent is ViewGroup parent && !InLayout)
 				parent.RemoveView (View);
 			View = null;
