@@ -103,10 +103,17 @@ internal class SideloadContentProvider : ContentProvider
             }
             else
             {
-                var data = args.Result;
-                var xml = XDocument.Parse(Encoding.UTF8.GetString(data));
+                try
+                {
+                    var data = args.Result;
+                    var xml = XDocument.Parse(Encoding.UTF8.GetString(data));
 
-                manifestXml = xml;
+                    manifestXml = xml;
+                }
+                catch (Exception parseException)
+                {
+                    error = parseException;
+                }
             }
 
             downloadCompleted.Set();
@@ -120,7 +127,10 @@ internal class SideloadContentProvider : ContentProvider
         if (error != null)
             throw error;
 
-        return manifestXml!;
+        if (manifestXml == null)
+            throw new OperationCanceledException(cancellationToken);
+
+        return manifestXml;
     }
 
     private static bool DownloadPackage(string fromLocation, AncFile intoFile, IProgress<int> progress, CancellationToken cancellationToken)
