@@ -255,7 +255,7 @@ internal class EditSubstringDialog : AppCompatDialogFragment
             EnablePositions(true);
             requireExistCheckbox!.Enabled = true;
             requireAbsentCheckbox!.Enabled = true;
-            replaceCheckbox!.Enabled = true;
+            replaceCheckbox!.Enabled = mode != Storage.Substring.Mode.RequireAbsent;
         }
 
         RefreshPositiveButtonEnabled();
