@@ -142,6 +142,13 @@ public class ConfigurationJobsTests
         var section = phone.Run("button positive", "screen");
         Assert.Contains(section, l => l.Contains("#EditConfigurationDynamicContentFragmentInstructions"));
         Assert.DoesNotContain(phone.Output, l => l.StartsWith("notification 5 [configurationsState]"));
+
+        // Two rules selected together move down together.
+        string[] RuleRequiring(string find) => ["tap EditSubstringsFragmentAdd", "type EditSubstringDialogFindText " + find, "tap EditSubstringDialogMiddle", "tap EditSubstringDialogRequireExist", "button positive"];
+        phone.Run([.. RuleRequiring("pin"), .. RuleRequiring("otp")]);
+        var moved = phone.Run("long Forward only if code is found", "tap Forward only if pin is found", "menu MoveDown", "screen");
+        Assert.Equal(["Forward only if otp is found", "Forward only if code is found", "Forward only if pin is found"],
+            moved.Where(l => l.Contains("#SubstringViewRequiredLabel")).Select(l => l.Split('"')[1]));
     }
 
     [Fact]

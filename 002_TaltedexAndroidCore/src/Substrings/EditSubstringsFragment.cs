@@ -183,7 +183,11 @@ public class EditSubstringsFragment : ActionModeFragment<Substring>
 
         Substring[] allSubstrings = ToArray();
 
-        foreach (Substring substring in substrings)
+        Substring[] ordered = orderIndexOffset < 0
+            ? substrings.OrderBy(s => s.OrderIndex).ToArray()
+            : substrings.OrderByDescending(s => s.OrderIndex).ToArray();
+
+        foreach (Substring substring in ordered)
         {
             substring.OrderIndex += orderIndexOffset;
 
