@@ -137,8 +137,8 @@ public class EditContactMatchesFragment : ActionModeFragment<ContactMatch>
     /// </summary>
     internal void LaunchEditContactMatchDialog()
     {
-        // editContactMatchIndex is not cleared here; it relies on edit dialogs clearing it on OK
-        // or Cancel.
+        // Cleared here, since an edit dialog closed with back or an outside touch never cancels.
+        editContactMatchIndex = null;
         EditContactMatchDialog dialog = new EditContactMatchDialog();
         dialog.OnEditContactMatchComplete += OnEditContactMatchComplete;
         dialog.OnEditContactMatchCancel += OnEditContactMatchCancel;

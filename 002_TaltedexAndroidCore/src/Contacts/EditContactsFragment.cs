@@ -100,6 +100,7 @@ namespace Taltedex.Android.Core.Contacts
 
         internal void LaunchEditContactDialog()
         {
+            editContactIndex = null;
             EditContactDialog editContactDialog = new EditContactDialog();
             editContactDialog.OnContactEditComplete += OnEditContactComplete;
             editContactDialog.OnContactEditCancel += OnEditContactCancel;

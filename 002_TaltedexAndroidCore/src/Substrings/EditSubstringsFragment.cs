@@ -102,6 +102,7 @@ public class EditSubstringsFragment : ActionModeFragment<Substring>
 
     internal void LaunchEditSubstringDialog()
     {
+        editSubstringIndex = null;
         var dialog = new EditSubstringDialog();
         dialog.OnEditSubstringComplete += OnEditSubstringComplete;
         dialog.OnEditSubstringCancel += OnEditSubstringCancel;
