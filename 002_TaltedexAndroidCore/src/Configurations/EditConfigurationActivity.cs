@@ -470,6 +470,11 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
     /// </summary>
     void OnEnterPermissionsResult(Permission[] grantResults)
     {
+        if (grantResults.Length == 0)
+        {
+            Finish();
+            return;
+        }
         foreach (Permission grantResult in grantResults)
         {
             if (grantResult != Permission.Granted)

@@ -420,9 +420,12 @@ internal class EditConfigurationIncomingSubscriptionsFragment : EditConfiguratio
         {
                 if (requestCode == PermissionsRequestCode)
                 {
-                        // An empty result, such as a cancelled request, loops zero times and is
-                        // treated as granted. Any single denial returns and leaves the view
-                        // unchanged.
+                        // An empty result, such as a cancelled request, or any single denial returns
+                        // and leaves the view unchanged.
+                        if (grantResults!.Length == 0)
+                        {
+                                return;
+                        }
                         foreach (Permission grantResult in grantResults!)
                         {
                                 if (grantResult != Permission.Granted)

@@ -474,8 +474,12 @@ namespace Taltedex.Android.Core.Configurations
 			// External processing complete
 			if (requestCode == PermissionsRequestCode)
 			{
-				// Any denied entry aborts with no refresh. An empty result array, as from a
-				// cancelled request, falls through as granted.
+				// Any denied entry aborts with no refresh, and so does an empty result array, as from
+				// a cancelled request.
+				if (grantResults.Length == 0)
+				{
+					return;
+				}
 				foreach (var grantResult in grantResults)
 				{
 					if (grantResult != Permission.Granted)

@@ -453,7 +453,8 @@ namespace Taltedex.Android.Core.Configurations
         /// </summary>
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
-            bool allGranted = true;
+            // An empty result means the request was interrupted, which counts as refusal.
+            bool allGranted = grantResults.Length != 0;
             foreach (Permission grantResult in grantResults)
             {
                 if (grantResult != Permission.Granted)

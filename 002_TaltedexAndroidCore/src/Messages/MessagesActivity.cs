@@ -193,7 +193,13 @@ namespace Taltedex.Android.Core.Messages
         {
             if (requestCode == PermissionsRequestCode)
             {
-                // Every requested permission must be granted; one denial counts as refusal.
+                // Every requested permission must be granted; one denial counts as refusal, and so
+                // does an empty result, which means the request was interrupted.
+                if (grantResults.Length == 0)
+                {
+                    OnPermissionsResult(false);
+                    return;
+                }
                 foreach (var grantResult in grantResults)
                 {
                     if (grantResult != Permission.Granted)
