@@ -297,7 +297,7 @@ namespace Taltedex.Android.Core.Messaging
 
         private byte[]? CompressPng(byte[] data, int toQuality)
         {
-            Bitmap bitmap = BitmapFactory.DecodeByteArray(data, 0, data.Length)!;
+            using Bitmap bitmap = BitmapFactory.DecodeByteArray(data, 0, data.Length)!;
             using (var stream = new MemoryStream())
             {
                 // PNG is lossless and the platform ignores the quality value for it, so this may
