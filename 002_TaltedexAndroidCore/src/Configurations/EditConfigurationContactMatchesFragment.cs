@@ -20,6 +20,8 @@ namespace Taltedex.Android.Core.Configurations
 
         private TextView errorView;
 
+        private bool _isStateInitialized;
+
         protected override int FragmentContainerId => Resource.Id.EditConfigurationContactMatchesFragmentContainer;
 
         protected override int ViewResourceLayout => Resource.Layout.EditConfigurationContactMatchesFragment;
@@ -104,13 +106,14 @@ namespace Taltedex.Android.Core.Configurations
                 FromContactsCount = savedInstanceState.GetInt("FromContactsCount");
                 FromGroupsCount = savedInstanceState.GetInt("FromGroupsCount");
             }
-            else
+            else if (!_isStateInitialized)
             {
                 IsEveryoneModeEnabled = false;
                 ActionsMode = ConfigurationActionsMode.Messages | ConfigurationActionsMode.Calls;
                 FromContactsCount = 0;
                 FromGroupsCount = 0;
             }
+            _isStateInitialized = true;
 
             // Refreshes once more after all values are set, since each setter ran with the others
             // still holding earlier values.
