@@ -1,6 +1,6 @@
 namespace Taltedex.Tests.Jobs;
 
-/// <summary>The jobs on configurations (J1-J7), as the phone's user does them.</summary>
+/// <summary>The jobs on configurations, as the phone's user does them.</summary>
 public class ConfigurationJobsTests
 {
     /// <summary>A new configuration named, forwarding SMS, received on SIM Work; it ends on the senders' section.</summary>

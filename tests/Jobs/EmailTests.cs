@@ -1,6 +1,6 @@
 namespace Taltedex.Tests.Jobs;
 
-/// <summary>Forwarding by e-mail (J14) and the sending account (J20), through the device's local mail service.</summary>
+/// <summary>Forwarding by e-mail and the sending account, through the device's local mail service.</summary>
 public class EmailTests
 {
     const string NoAccountNotification = "notification 1: [error] No e-mail account: A message couldn't be forwarded by e-mail. Tap to sign in.";

@@ -1,8 +1,8 @@
 namespace Taltedex.Tests.Jobs;
 
 /// <summary>
-/// The screens around the configurations: groups (J8), the message history and resends (J15, J16),
-/// settings (J20-J22) and developer support (J25), as the phone's user reaches them.
+/// The screens around the configurations: groups, the message history and resends,
+/// settings and developer support, as the phone's user reaches them.
 /// </summary>
 public class OtherScreensTests
 {
