@@ -7,14 +7,12 @@ namespace Taltedex.Android.Core.Configurations;
 
 using AndroidX.RecyclerView.Widget;
 
-using MyActivity = Activity;
-
 /// <summary>
 /// Drawer list with one row per configuration section, where a section's enum value doubles as its
 /// row position.
 /// </summary>
 internal class EditConfigurationDrawerAdapter : EntityViewsAdapter<EditConfigurationDrawerItem> {
-    internal EditConfigurationDrawerAdapter(MyActivity activity) : base(activity) { }
+    internal EditConfigurationDrawerAdapter(Activity activity) : base(activity) { }
 
     /// <summary>
     /// Rows are inserted in enum order, so each section must be assigned after every section with a

@@ -8,7 +8,7 @@ using Android.Net;
 using Android.OS;
 using Java.IO;
 
-using AncFile = Java.IO.File;
+using JavaFile = Java.IO.File;
 using Uri = Android.Net.Uri;
 
 namespace Taltedex.Android.Core.Sideload;
@@ -26,9 +26,9 @@ internal class SideloadContentProvider : ContentProvider
 
     public override bool OnCreate() => true;
 
-    private static AncFile GetSideloadDirectory(Context context) => new(context.FilesDir, SideloadFolder);
+    private static JavaFile GetSideloadDirectory(Context context) => new(context.FilesDir, SideloadFolder);
 
-    private static AncFile EnsureSideloadDirectory(Context context)
+    private static JavaFile EnsureSideloadDirectory(Context context)
     {
         var directory = GetSideloadDirectory(context);
         directory.Mkdir();
@@ -46,9 +46,9 @@ internal class SideloadContentProvider : ContentProvider
         return manifest;
     }
 
-    private static AncFile GetManifestFile(Context context) => new(EnsureSideloadDirectory(context), ManifestFileName);
+    private static JavaFile GetManifestFile(Context context) => new(EnsureSideloadDirectory(context), ManifestFileName);
 
-    private static AncFile GetPackageFile(Context context) => new(EnsureSideloadDirectory(context), PackageFileName);
+    private static JavaFile GetPackageFile(Context context) => new(EnsureSideloadDirectory(context), PackageFileName);
 
     internal static SideloadManifest? DownloadFiles(Context context,
                                                     IProgress<(SideloadManifest Manifest, int DownloadProgress)> progress,
@@ -133,7 +133,7 @@ internal class SideloadContentProvider : ContentProvider
         return manifestXml;
     }
 
-    private static bool DownloadPackage(string fromLocation, AncFile intoFile, IProgress<int> progress, CancellationToken cancellationToken)
+    private static bool DownloadPackage(string fromLocation, JavaFile intoFile, IProgress<int> progress, CancellationToken cancellationToken)
     {
         using var client = new WebClient();
         using var downloadCompleted = new AutoResetEvent(false);
@@ -201,7 +201,7 @@ internal class SideloadContentProvider : ContentProvider
     public override ParcelFileDescriptor? OpenFile(Uri uri, string mode)
     {
         var directory = GetSideloadDirectory(Context!)!;
-        var file = new AncFile(directory, uri.LastPathSegment!);
+        var file = new JavaFile(directory, uri.LastPathSegment!);
 
         var parcelPermissions = ParcelFileMode.ReadOnly;
         var descriptor = ParcelFileDescriptor.Open(file, parcelPermissions)!;

@@ -2,14 +2,13 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using System;
-using Sm = Android.Widget.CompoundButton;
 
 namespace Taltedex.Android.Core.Subscriptions
 {
     /// <summary>
     /// A SIM row with a checkbox; tapping anywhere on the details toggles the checkbox as well.
     /// </summary>
-    internal class CheckableSubscriptionView : FrameLayout, Sm.IOnCheckedChangeListener
+    internal class CheckableSubscriptionView : FrameLayout, CompoundButton.IOnCheckedChangeListener
     {
         /// <summary>
         /// Raised on every checked change, whether it comes from the user or from setting IsChecked
