@@ -168,8 +168,8 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         onExitChecklistItemsIndex = bundle.GetNullableInt(nameof(onExitChecklistItemsIndex));
         // The null-forgiving operator relies on OnSaveInstanceState always having stored this
         // bundle.
-        Bundle bundle1 = bundle.GetBundle(nameof(permissionRequestsHelper))!;
-        permissionRequestsHelper.RestoreInstanceState(bundle1);
+        Bundle permissionRequestsBundle = bundle.GetBundle(nameof(permissionRequestsHelper))!;
+        permissionRequestsHelper.RestoreInstanceState(permissionRequestsBundle);
         configurationId = bundle.GetNullableLong(ConfigurationIdExtra);
         // The section is stored as its integer value and cast back here. The enum values must stay
         // stable for saved state to map to the same section.
@@ -177,8 +177,8 @@ internal class EditConfigurationActivity : AdActivity, IPermissionRequestsAssist
         RestoreFragments(bundle);
         RestoreActionMode();
         SubscribeFragmentEvents();
-        Bundle bundle2 = bundle.GetBundle(nameof(drawerSectionsAdapter))!;
-        drawerSectionsAdapter.OnRestoreInstanceState(bundle2);
+        Bundle drawerSectionsBundle = bundle.GetBundle(nameof(drawerSectionsAdapter))!;
+        drawerSectionsAdapter.OnRestoreInstanceState(drawerSectionsBundle);
         isDirty = bundle.GetBoolean(nameof(isDirty));
         NavigateTo(showingSection);
         RestoreExitRationaleDialogs();

@@ -217,15 +217,15 @@ internal abstract class IncomingMessageProcessor : IncomingBroadcastProcessor
         }
 
         var innerFindIndex = innerContent.IndexOf(substring.Find!, StringComparison.InvariantCulture);
-        var releventFindIndex = innerFindIndex != -1;
+        var isFound = innerFindIndex != -1;
 
-        if (!releventFindIndex && substring.FindMode == Substring.Mode.RequireExist)
+        if (!isFound && substring.FindMode == Substring.Mode.RequireExist)
             return null;
 
-        if (releventFindIndex && substring.FindMode == Substring.Mode.RequireAbsent)
+        if (isFound && substring.FindMode == Substring.Mode.RequireAbsent)
             return null;
 
-        if (releventFindIndex && substring.Replace != null)
+        if (isFound && substring.Replace != null)
         {
             // Replaces _all_ found text
 

@@ -684,13 +684,13 @@ class NotificationsManager
         var pendingIntent = PendingIntent.GetActivity(context, SideloadDownloadProgressNotificationId, intent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
         builder.SetContentIntent(pendingIntent);
 
-        var title2 = context.GetString(Resource.String.CancelActionTitle)!;
-        var intent2 = new Intent(context, typeof(Sideload.CancelDownloadBroadcastReceiver));
+        var cancelTitle = context.GetString(Resource.String.CancelActionTitle)!;
+        var cancelIntent = new Intent(context, typeof(Sideload.CancelDownloadBroadcastReceiver));
         // The request code can match the content intent because one is an activity intent and the
         // other a broadcast intent, and the system keeps those apart.
-        var pendingIntent2 = PendingIntent.GetBroadcast(context, SideloadDownloadProgressNotificationId, intent2, PendingIntentFlags.Immutable);
+        var cancelPendingIntent = PendingIntent.GetBroadcast(context, SideloadDownloadProgressNotificationId, cancelIntent, PendingIntentFlags.Immutable);
 
-        builder.AddAction(Resource.Drawable.Cancel, title2, pendingIntent2);
+        builder.AddAction(Resource.Drawable.Cancel, cancelTitle, cancelPendingIntent);
 
         var notification = builder.Build();
 

@@ -80,7 +80,7 @@ internal class SideloadContentProvider : ContentProvider
         Exception? error = null;
         XDocument? manifestXml = null;
 
-        client.DownloadProgressChanged += (ender, eventArgs) =>
+        client.DownloadProgressChanged += (sender, eventArgs) =>
         {
             if (cancellationToken.IsCancellationRequested)
             {
@@ -141,7 +141,7 @@ internal class SideloadContentProvider : ContentProvider
         Exception? error = null;
         var downloaded = false;
 
-        client.DownloadProgressChanged += (ender, eventArgs) =>
+        client.DownloadProgressChanged += (sender, eventArgs) =>
         {
             if (cancellationToken.IsCancellationRequested)
             {
