@@ -91,7 +91,7 @@ class NotificationsManager
 
         // 1 is Notification.DEFAULT_SOUND, so the default sound plays when the notification is
         // first posted. SetOnlyAlertOnce keeps it silent when the same ID is posted again.
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         // The "package:" URI names this app, so the system dialog asks about exempting this app
         // from battery optimizations and no other.
@@ -135,7 +135,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         var intent = new Intent(context, typeof(Preferences.GlobalPreferencesActivity));
         // GlobalPreferencesActivity reads this int extra to start email account setup at once. The
@@ -173,7 +173,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         var intent = new Intent();
         // Opens this app's system details page, where the user can grant the missing permission.
@@ -214,7 +214,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         var intent = new Intent();
         intent.SetAction("android.settings.APPLICATION_DETAILS_SETTINGS");
@@ -253,7 +253,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         var intent = new Intent();
         intent.SetAction("android.settings.APPLICATION_DETAILS_SETTINGS");
@@ -366,7 +366,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         var intent = new Intent();
         intent.SetAction("android.settings.APPLICATION_DETAILS_SETTINGS");
@@ -405,7 +405,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         // The custom action tells ConfigurationsActivity to go to replenishing the quota rather
         // than its default screen. The low and depleted notifications use their own request codes
@@ -442,7 +442,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         var intent = new Intent("net.ixledex.taltedex.ReplenishForwardingQuota", global::Android.Net.Uri.Empty, context, typeof(Configurations.ConfigurationsActivity));
         var pendingIntent = PendingIntent.GetActivity(context, ForwardingQuotaLowNotificationId, intent, PendingIntentFlags.Immutable);
@@ -476,7 +476,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         var intent = new Intent();
         intent.SetAction("android.settings.APPLICATION_DETAILS_SETTINGS");
@@ -515,7 +515,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         var intent = new Intent();
         intent.SetAction("android.settings.APPLICATION_DETAILS_SETTINGS");
@@ -554,7 +554,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         // MAIN with the mms-sms type asks the system to open the default messaging app. Its
         // settings are where auto retrieve is turned off.
@@ -801,7 +801,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         // This opens the preferences with no preemptive action, so the user lands on the general
         // settings, where roaming behavior is set.
@@ -837,7 +837,7 @@ class NotificationsManager
         style.BigText(description);
         builder.SetStyle(style);
 
-        builder.SetDefaults(1);
+        builder.SetDefaults(NotificationCompat.DefaultSound);
 
         // Inactive subscription sends the user to MessagesActivity. That screen is where the
         // subscription state is handled.

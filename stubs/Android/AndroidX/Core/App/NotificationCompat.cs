@@ -8,6 +8,8 @@ namespace AndroidX.Core.App
 	{
 		NotificationCompat () { }
 
+		public const int DefaultSound = 1;
+
 		public abstract class Style : Java.Lang.Object
 		{
 			internal abstract void Apply (Notification notification);
