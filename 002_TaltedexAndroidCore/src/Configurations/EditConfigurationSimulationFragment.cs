@@ -365,7 +365,7 @@ namespace Taltedex.Android.Core.Configurations
             // Request code 1 is SubscriptionPermissionsRequestCode, 2 is the pre-simulation code
             // and 3 is the post-simulation code. OnRequestPermissionsResult and
             // GetRequestPermissionRationale switch on these same numbers.
-            permissionsHelper.RequestPermissions(1, new string[1] { "android.permission.READ_PHONE_STATE" });
+            permissionsHelper.RequestPermissions(1, new string[1] { global::Android.Manifest.Permission.ReadPhoneState });
         }
 
         /// <summary>
@@ -385,9 +385,9 @@ namespace Taltedex.Android.Core.Configurations
         private string[] GetNeededPreSimulationMessagePermissions()
         {
             List<string> list = new List<string>();
-            if (ContextCompat.CheckSelfPermission(Context, "android.permission.READ_PHONE_STATE") != Permission.Granted)
+            if (ContextCompat.CheckSelfPermission(Context, global::Android.Manifest.Permission.ReadPhoneState) != Permission.Granted)
             {
-                list.Add("android.permission.READ_PHONE_STATE");
+                list.Add(global::Android.Manifest.Permission.ReadPhoneState);
             }
             return list.ToArray();
         }
@@ -413,9 +413,9 @@ namespace Taltedex.Android.Core.Configurations
         private string[] GetNeededPostSimulationMessagePermissions(global::Taltedex.Android.Core.Simulation.SimulationMessage message)
         {
             List<string> list = new List<string>();
-            if (ContextCompat.CheckSelfPermission(Context, "android.permission.READ_CONTACTS") != Permission.Granted && message.Recipients.Any(r => r.ContactId.HasValue))
+            if (ContextCompat.CheckSelfPermission(Context, global::Android.Manifest.Permission.ReadContacts) != Permission.Granted && message.Recipients.Any(r => r.ContactId.HasValue))
             {
-                list.Add("android.permission.READ_CONTACTS");
+                list.Add(global::Android.Manifest.Permission.ReadContacts);
             }
             return list.ToArray();
         }
@@ -426,15 +426,15 @@ namespace Taltedex.Android.Core.Configurations
         /// </summary>
         public string GetRequestPermissionRationale(int requestCode, string permission)
         {
-            if (requestCode == 1 && permission == "android.permission.READ_PHONE_STATE")
+            if (requestCode == 1 && permission == global::Android.Manifest.Permission.ReadPhoneState)
             {
                 return GetString(Resource.String.ConfigurationSimulateReadPhoneStateRationale);
             }
-            if (requestCode == 2 && permission == "android.permission.READ_PHONE_STATE")
+            if (requestCode == 2 && permission == global::Android.Manifest.Permission.ReadPhoneState)
             {
                 return GetString(Resource.String.PreSimulationMessageReadPhoneStatePermissionRationale);
             }
-            if (requestCode == 3 && permission == "android.permission.READ_CONTACTS")
+            if (requestCode == 3 && permission == global::Android.Manifest.Permission.ReadContacts)
             {
                 return GetString(Resource.String.MessageReadContactsPermissionRationale);
             }
@@ -903,7 +903,7 @@ namespace Taltedex.Android.Core.Configurations
         /// </summary>
         private void RefreshSubscriptionViews()
         {
-            if (ContextCompat.CheckSelfPermission(Context, "android.permission.READ_PHONE_STATE") != Permission.Granted)
+            if (ContextCompat.CheckSelfPermission(Context, global::Android.Manifest.Permission.ReadPhoneState) != Permission.Granted)
             {
                 subscriptionControlsContainer.Visibility = ViewStates.Visible;
                 subscriptionPermissionsUnlockButton.Visibility = ViewStates.Visible;
