@@ -362,10 +362,7 @@ namespace Taltedex.Android.Core.Configurations
 
         private void SubscriptionPermissionsUnlockButtonClick(object sender, EventArgs e)
         {
-            // Request code 1 is SubscriptionPermissionsRequestCode, 2 is the pre-simulation code
-            // and 3 is the post-simulation code. OnRequestPermissionsResult and
-            // GetRequestPermissionRationale switch on these same numbers.
-            permissionsHelper.RequestPermissions(1, new string[1] { global::Android.Manifest.Permission.ReadPhoneState });
+            permissionsHelper.RequestPermissions(SubscriptionPermissionsRequestCode, new string[1] { global::Android.Manifest.Permission.ReadPhoneState });
         }
 
         /// <summary>
@@ -379,7 +376,7 @@ namespace Taltedex.Android.Core.Configurations
             {
                 return false;
             }
-            return permissionsHelper.RequestPermissions(2, neededPreSimulationMessagePermissions);
+            return permissionsHelper.RequestPermissions(PreSimulationMessagePermissionsRequestCode, neededPreSimulationMessagePermissions);
         }
 
         private string[] GetNeededPreSimulationMessagePermissions()
@@ -393,7 +390,7 @@ namespace Taltedex.Android.Core.Configurations
         }
 
         /// <summary>
-        /// When it returns true, the message is already stored for the request code 3 handler.
+        /// When it returns true, the message is already stored for the post-simulation request's handler.
         /// </summary>
         private bool CheckPostSimulationMessagePermissions(global::Taltedex.Android.Core.Simulation.SimulationMessage message)
         {
@@ -403,7 +400,7 @@ namespace Taltedex.Android.Core.Configurations
                 return false;
             }
             awaitingPermissionsSimulationMessage = message;
-            return permissionsHelper.RequestPermissions(3, neededPostSimulationMessagePermissions);
+            return permissionsHelper.RequestPermissions(PostSimulationMessagePermissionsRequestCode, neededPostSimulationMessagePermissions);
         }
 
         /// <summary>
@@ -426,15 +423,15 @@ namespace Taltedex.Android.Core.Configurations
         /// </summary>
         public string GetRequestPermissionRationale(int requestCode, string permission)
         {
-            if (requestCode == 1 && permission == global::Android.Manifest.Permission.ReadPhoneState)
+            if (requestCode == SubscriptionPermissionsRequestCode && permission == global::Android.Manifest.Permission.ReadPhoneState)
             {
                 return GetString(Resource.String.ConfigurationSimulateReadPhoneStateRationale);
             }
-            if (requestCode == 2 && permission == global::Android.Manifest.Permission.ReadPhoneState)
+            if (requestCode == PreSimulationMessagePermissionsRequestCode && permission == global::Android.Manifest.Permission.ReadPhoneState)
             {
                 return GetString(Resource.String.PreSimulationMessageReadPhoneStatePermissionRationale);
             }
-            if (requestCode == 3 && permission == global::Android.Manifest.Permission.ReadContacts)
+            if (requestCode == PostSimulationMessagePermissionsRequestCode && permission == global::Android.Manifest.Permission.ReadContacts)
             {
                 return GetString(Resource.String.MessageReadContactsPermissionRationale);
             }
@@ -465,7 +462,7 @@ namespace Taltedex.Android.Core.Configurations
             }
             switch (requestCode)
             {
-                case 1:
+                case SubscriptionPermissionsRequestCode:
                     if (allGranted)
                     {
                         // After the user explicitly unlocks SIM access, the selector stays visible
@@ -473,7 +470,7 @@ namespace Taltedex.Android.Core.Configurations
                         showSingleSubscriptionOption = true;
                     }
                     break;
-                case 2:
+                case PreSimulationMessagePermissionsRequestCode:
                     if (allGranted)
                     {
                         // Relies on awaitingPermissionsForCall having been set in the same flow
@@ -489,7 +486,7 @@ namespace Taltedex.Android.Core.Configurations
                     }
                     awaitingPermissionsForCall = null;
                     break;
-                case 3:
+                case PostSimulationMessagePermissionsRequestCode:
                     if (allGranted)
                     {
                         ShowSimulationMessageDialogFragment(awaitingPermissionsSimulationMessage);
