@@ -12,15 +12,13 @@ namespace Taltedex.Android.Core.Configurations
     internal class EditConfigurationContactMatchesFragment : EditConfigurationEntitiesFragment<EditContactMatchesFragment, ContactMatch>
     {
         private bool _isEveryoneModeEnabled;
-        private ConfigurationActionsMode _actionsMode;
+        private ConfigurationActionsMode _actionsMode = ConfigurationActionsMode.Messages | ConfigurationActionsMode.Calls;
         private int _fromContactsCount;
         private int _fromGroupsCount;
 
         private TextView instructionsView;
 
         private TextView errorView;
-
-        private bool _isStateInitialized;
 
         protected override int FragmentContainerId => Resource.Id.EditConfigurationContactMatchesFragmentContainer;
 
@@ -98,7 +96,8 @@ namespace Taltedex.Android.Core.Configurations
             base.OnViewCreated(view, savedInstanceState);
 
             // All four values come back from the saved state, so a rotation keeps the counts
-            // supplied by earlier steps.
+            // supplied by earlier steps. Otherwise they keep what the host set, starting at
+            // defaults.
             if (savedInstanceState != null)
             {
                 IsEveryoneModeEnabled = savedInstanceState.GetBoolean("IsEveryoneModeEnabled");
@@ -106,14 +105,6 @@ namespace Taltedex.Android.Core.Configurations
                 FromContactsCount = savedInstanceState.GetInt("FromContactsCount");
                 FromGroupsCount = savedInstanceState.GetInt("FromGroupsCount");
             }
-            else if (!_isStateInitialized)
-            {
-                IsEveryoneModeEnabled = false;
-                ActionsMode = ConfigurationActionsMode.Messages | ConfigurationActionsMode.Calls;
-                FromContactsCount = 0;
-                FromGroupsCount = 0;
-            }
-            _isStateInitialized = true;
 
             // Refreshes once more after all values are set, since each setter ran with the others
             // still holding earlier values.

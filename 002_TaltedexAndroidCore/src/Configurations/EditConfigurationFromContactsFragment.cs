@@ -19,7 +19,6 @@ internal class EditConfigurationFromContactsFragment : EditConfigurationContacts
 
     private TextView instructionsView;
     private TextView errorView;
-    private bool _isStateInitialized;
     
     private bool _isEveryoneModeEnabled;
     /// <summary>
@@ -36,7 +35,7 @@ internal class EditConfigurationFromContactsFragment : EditConfigurationContacts
         }
     }
     
-    private ConfigurationActionsMode _actionsMode;
+    private ConfigurationActionsMode _actionsMode = ConfigurationActionsMode.Messages | ConfigurationActionsMode.Calls;
     internal ConfigurationActionsMode ActionsMode
     {
         get => _actionsMode;
@@ -90,8 +89,9 @@ internal class EditConfigurationFromContactsFragment : EditConfigurationContacts
     public override void OnViewCreated(View view, Bundle savedInstanceState)
     {
         base.OnViewCreated(view, savedInstanceState);
-        // After a restore, the four values come back from the bundle. On a first creation they
-        // take defaults: everyone mode off, both messages and calls, and zero counts.
+        // After a restore, the four values come back from the bundle. Otherwise they keep what the
+        // host set, starting at defaults: everyone mode off, both messages and calls, and zero
+        // counts.
         if (savedInstanceState != null)
         {
             IsEveryoneModeEnabled = savedInstanceState.GetBoolean("IsEveryoneModeEnabled");
@@ -101,14 +101,6 @@ internal class EditConfigurationFromContactsFragment : EditConfigurationContacts
             FromGroupsCount = savedInstanceState.GetInt("FromGroupsCount");
             ContactMatchesCount = savedInstanceState.GetInt("ContactMatchesCount");
         }
-        else if (!_isStateInitialized)
-        {
-            IsEveryoneModeEnabled = false;
-            ActionsMode = ConfigurationActionsMode.Messages | ConfigurationActionsMode.Calls;
-            FromGroupsCount = 0;
-            ContactMatchesCount = 0;
-        }
-        _isStateInitialized = true;
         // Each setter has already refreshed. This call refreshes once more after all four values
         // are set, so the final state is built from the complete set.
         RefreshState();
