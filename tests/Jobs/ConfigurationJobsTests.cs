@@ -4,7 +4,7 @@ namespace Taltedex.Tests.Jobs;
 public class ConfigurationJobsTests
 {
     /// <summary>A new configuration named, forwarding SMS, received on SIM Work; it ends on the senders' section.</summary>
-    static string[] NewConfigurationForSmsOnWork(string name) =>
+    internal static string[] NewConfigurationForSmsOnWork(string name) =>
     [
         "tap ConfigurationsFragmentAdd",
         "type EditConfigurationNameFragmentName " + name,

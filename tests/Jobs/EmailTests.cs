@@ -14,15 +14,8 @@ public class EmailTests
     static PhoneSession PhoneWithEmailConfiguration(params string[] accountChoice)
     {
         var phone = new PhoneSession("sim 1 Work +15550001");
-        phone.Run(
-            "tap ConfigurationsFragmentAdd",
-            "type EditConfigurationNameFragmentName Home",
-            "tap EditConfigurationNameFragmentNext",
-            "tap EditConfigurationActionsFragmentSms",
-            "tap EditConfigurationActionsFragmentNext",
-            "tap EditConfigurationIncomingSubscriptionsFragmentPermissionsUnlock",
-            "tap Work",
-            "tap EditConfigurationIncomingSubscriptionsFragmentNext",
+        phone.Run([
+            .. ConfigurationJobsTests.NewConfigurationForSmsOnWork("Home"),
             "tap EditConfigurationScopeFragmentEveryone",
             "tap To contacts",
             "tap EditContactsFragmentAdd",
@@ -32,7 +25,8 @@ public class EmailTests
             "tap EditConfigurationStaticContentFragmentDynamic",
             "tap Save",
             "tap EditConfigurationSaveFragmentDone",
-            "button positive");
+            "button positive"
+        ]);
         phone.Run(accountChoice);
         phone.Run("button positive", "button positive", "button positive");
         return phone;
