@@ -103,6 +103,18 @@ public class ForwardingTests
     }
 
     [Fact]
+    public void AForwardOnlyIfNotFoundRuleDropsATextThatHasTheWordAtAnyOfItsPositions()
+    {
+        // The rule looks at the start and at the end, as the dialog offers it.
+        using var phone = ConfiguredPhone(true, false, "tap Text rules", "tap EditSubstringsFragmentAdd",
+            "type EditSubstringDialogFindText spam", "tap EditSubstringDialogRequireAbsent", "button positive", "tap Breaks");
+
+        var lines = phone.Run($"sms {Ann} offer spam 1", $"sms {Ann} clean text 1", "work");
+
+        Assert.Equal([$"sms to +15550003 via sim 1: From Ann ({Ann}):\\nclean text"], Sent(lines));
+    }
+
+    [Fact]
     public void ARingingCallIsForwardedAsTheCallNotificationText()
     {
         using var phone = ConfiguredPhone();

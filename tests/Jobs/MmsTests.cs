@@ -28,7 +28,7 @@ public class MmsTests
     /// Writes what the carrier has for an MMS from the sender: the m-notification-ind it pushes and
     /// the m-retrieve-conf (a text part and a 300-byte image) it serves; returns the mms command.
     /// </summary>
-    static string Mms(PhoneSession phone, string from, string contentLocation)
+    static string Mms(PhoneSession phone, string from, string contentLocation, string content = "Look at this")
     {
         Com.Google.Mms.JavaLibrary.Register();
         var notification = new NotificationInd();
@@ -39,7 +39,7 @@ public class MmsTests
         var text = new PduPart();
         text.SetContentType(Encoding.ASCII.GetBytes("text/plain"));
         text.SetCharset(106);
-        text.SetData(Encoding.UTF8.GetBytes("Look at this"));
+        text.SetData(Encoding.UTF8.GetBytes(content));
         body.AddPart(text);
         var image = new PduPart();
         image.SetContentType(Encoding.ASCII.GetBytes("image/png"));
@@ -74,5 +74,24 @@ public class MmsTests
         var opened = phone.Run("menu Messages", "tap +15550002", "tap photo.png");
         Assert.Contains(opened, line => line.StartsWith("other app: android.intent.action.VIEW content://net.ixledex.taltedex.messageAttachments/"));
         Assert.Contains("viewer: image/png, 300 bytes", opened);
+    }
+
+    [Fact]
+    public void AFixedMessageSentForAPictureWithNoTextKeepsTheSenderLinesBreak()
+    {
+        using var phone = new PhoneSession("sim 1 Work +15550001");
+        phone.Run(ForwardMmsFromAnn.SelectMany(step => step switch
+        {
+            "tap EditConfigurationStaticContentFragmentDynamic" =>
+                ["tap EditConfigurationStaticContentFragmentStatic", "type EditConfigurationStaticContentFragmentMessage New picture"],
+            // A fixed message has no text rules: their section is skipped.
+            "tap EditConfigurationDynamicContentFragmentNext" => [],
+            "tap EditConfigurationAppendFragmentNext" => ["tap EditConfigurationAppendFragmentPhone", step],
+            _ => new[] { step },
+        }).ToArray());
+
+        var sent = phone.Run(Mms(phone, "+15550002", "http://mmsc.example/m/2", ""), "work");
+
+        Assert.Contains("mms to +15550003 via sim 1: From +15550002:\\nNew picture\\n[photo.png image/png, 300 bytes]", sent);
     }
 }

@@ -52,10 +52,15 @@ internal abstract class IncomingMessageProcessor : IncomingBroadcastProcessor
 
 
             // A position returns null only when a RequireExist or RequireAbsent condition fails.
-            // When every flagged position fails, or no position flag is set, the whole
-            // configuration produces no content.
-            if (contentModification == null && contentModificationAppendChunks == null && contentModificationAppend == null)
-                return null;  // This "Substring" is first looking for existing text, but failed. Stop processing the rest of the configuration.
+            // RequireExist fails when every flagged position fails (the text is found at none of
+            // them), RequireAbsent when any flagged position fails (the text is found at one of
+            // them). With no position flag set, the whole configuration produces no content.
+            var isFoundWhereRequiredAbsent = substring.FindMode == Substring.Mode.RequireAbsent
+                && ((substring.FindPositions.HasFlag(Substring.Positions.Start) && contentModification == null)
+                    || (substring.FindPositions.HasFlag(Substring.Positions.Middle) && contentModificationAppendChunks == null)
+                    || (substring.FindPositions.HasFlag(Substring.Positions.End) && contentModificationAppend == null));
+            if (isFoundWhereRequiredAbsent || (contentModification == null && contentModificationAppendChunks == null && contentModificationAppend == null))
+                return null;  // This "Substring"'s condition failed. Stop processing the rest of the configuration.
 
 
             if (contentModification != null)

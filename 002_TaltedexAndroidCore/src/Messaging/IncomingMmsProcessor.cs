@@ -341,9 +341,9 @@ sealed class IncomingMmsProcessor(Context context) : IncomingMessageProcessor(co
         }
         var messageBuilder = new System.Text.StringBuilder(processedContent);
 
-        // The sender text is built from the raw content, not the processed content, and goes in
+        // The sender text is built from the processed content, which is what is sent, and goes in
         // front of the body.
-        var appendedSenderInfo = ProcessAppendSenderInfo(configuration, sender, content);
+        var appendedSenderInfo = ProcessAppendSenderInfo(configuration, sender, processedContent);
         if (appendedSenderInfo is not null)
         {
             messageBuilder.Insert(0, appendedSenderInfo);

@@ -246,9 +246,9 @@ namespace Taltedex.Android.Core.Messaging
         "Logs.txt");
 
       StringBuilder builder = new(processedContent);
-      // Sender info is built from the raw content, not the processed content, and goes in front of
-      // it.
-      string? appendedSenderInfo = ProcessAppendSenderInfo(configuration, sender, content);
+      // Sender info is built from the processed content, which is what is sent, and goes in front
+      // of it.
+      string? appendedSenderInfo = ProcessAppendSenderInfo(configuration, sender, processedContent);
       if (appendedSenderInfo != null)
       {
         builder.Insert(0, appendedSenderInfo);
