@@ -243,6 +243,8 @@ namespace Taltedex.DeviceProgram
 		{
 			if (Find (target) is not EditText edit)
 				throw new InvalidOperationException ($"{target} is not a text field");
+			if (!edit.Enabled)
+				throw new InvalidOperationException ($"{target} is disabled");
 			AndroidDevice.RunOnMainThread (() => edit.Text = text);
 		}
 

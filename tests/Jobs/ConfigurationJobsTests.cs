@@ -217,6 +217,34 @@ public class ConfigurationJobsTests
     }
 
     [Fact]
+    public void TheStartChecklistAsksToSendSmsForAConfigurationThatOnlyRepliesToTheSender()
+    {
+        var first = new PhoneSession("sim 1 Work +15550001");
+        first.Run(PremiumAndUpdatesTests.FirstConfiguration);
+        // SEND_SMS taken back, as after an import on another phone.
+        var grants = Path.Combine(first.DataDirectory, "grants");
+        File.WriteAllLines(grants, File.ReadAllLines(grants).Where(l => l != "android.permission.SEND_SMS"));
+
+        using var phone = first.Restart("sim 1 Work +15550001");
+
+        Assert.Contains("permission android.permission.SEND_SMS: granted", phone.Output);
+    }
+
+    [Fact]
+    public void TheFixedMessageBoxTakesTextOnlyWhileTheFixedMessageIsChosen()
+    {
+        using var phone = new PhoneSession("sim 1 Work +15550001");
+        phone.Run(ShortConfiguration.TakeWhile(step => step != "tap EditConfigurationStaticContentFragmentDynamic").ToArray());
+
+        Assert.Throws<InvalidOperationException>(() => phone.Run("type EditConfigurationStaticContentFragmentMessage Call me back"));
+        phone.Run("tap EditConfigurationStaticContentFragmentStatic", "type EditConfigurationStaticContentFragmentMessage Call me back", "tap Save");
+        phone.Run(SaveAndBackToTheList);
+        // Opened again, the fixed message is chosen and its box takes text.
+        var reopened = phone.Run("tap Home", "tap Message", "type EditConfigurationStaticContentFragmentMessage Call me later", "screen");
+        Assert.True(Shows(reopened, "RadioButton #EditConfigurationStaticContentFragmentStatic [x] \"Send this fixed message\""));
+    }
+
+    [Fact]
     public void AnEmptyNameShowsItsErrorAndKeepsTheConfigurationFromBeingSaved()
     {
         using var phone = new PhoneSession("sim 1 Work +15550001");

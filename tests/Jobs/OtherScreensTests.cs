@@ -129,6 +129,10 @@ public class OtherScreensTests
         phone.Run("sms +15550002 Again 1", "work", "menu Filter", "tap Copy of Work", "button positive");
         var kept = phone.Run("long Again", "menu Delete", "button positive", "menu Filter", "tap MessagesFilterDialogItemViewNoFilterView", "button positive", "screen");
         Assert.Equal(["Again", "Hello"], Texts(kept, "MessageViewMessageContent"));
+
+        // Deleted from their own screen, the last failed messages take "Send again" with them.
+        var emptied = phone.Run("tap Again", "menu Delete", "button positive", "tap Hello", "menu Delete", "button positive", "screen");
+        Assert.DoesNotContain("  menu SendPending \"Send again\"", emptied);
     }
 
     [Fact]

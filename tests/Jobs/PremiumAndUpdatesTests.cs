@@ -7,7 +7,7 @@ namespace Taltedex.Tests.Jobs;
 public class PremiumAndUpdatesTests
 {
     /// <summary>A first configuration (every sender's SMS, replied to the sender), made in the editor; the battery dialog that follows is confirmed.</summary>
-    static readonly string[] FirstConfiguration =
+    internal static readonly string[] FirstConfiguration =
     {
         "tap ConfigurationsFragmentAdd", "type EditConfigurationNameFragmentName Work", "tap EditConfigurationNameFragmentNext",
         "tap EditConfigurationActionsFragmentSms", "tap EditConfigurationActionsFragmentNext", "tap EditConfigurationIncomingSubscriptionsFragmentNext",

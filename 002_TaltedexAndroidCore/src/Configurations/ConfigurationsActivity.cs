@@ -403,8 +403,8 @@ namespace Taltedex.Android.Core.Configurations
 			{
 				foreach (var configuration in configurations)
 				{
-					//Configurations with phone numbers
-					if (configuration.ToContacts.Any(c => !c.Resource.IsEmail()))
+					//Configurations that reply to the sender or have phone numbers
+					if (configuration.BounceToSender || configuration.ToContacts.Any(c => !c.Resource.IsEmail()))
 					{
 						return true;
 					}

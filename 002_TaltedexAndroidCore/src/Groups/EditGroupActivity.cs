@@ -159,6 +159,12 @@ namespace Taltedex.Android.Core.Groups
 
 		public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
 		{
+			// An empty result means the request was interrupted, which counts as refusal.
+			if (grantResults.Length == 0)
+			{
+				OnReadContactsPermissionResult(false);
+				return;
+			}
 			var size = permissions.Length;
 			for (int i = 0; i < size; i++)
 			{

@@ -493,10 +493,12 @@ namespace Taltedex.Android.Core.Messages
                         }
 
                         // The count handler is detached because it would treat these removals as
-                        // user deletions and delete from storage again.
+                        // user deletions and delete from storage again, so the menu it would
+                        // refresh is refreshed here.
                         messagesFragment.OnItemCountChange -= OnMessagesCountChange;
                         messagesFragment.RemoveBulk(removeIndicesInOrder.ToArray());
                         messagesFragment.OnItemCountChange += OnMessagesCountChange;
+                        InvalidateOptionsMenu();
                     }
                 });
             }
