@@ -82,6 +82,8 @@ public class PremiumAndUpdatesTests
 
         var download = phone.Run("tap SideloadManagementFragmentDownload", "work", "screen");
         Assert.Contains(download, line => line.Contains("\"Version 2.0 is ready to install.\""));
+        // The progress notification went when the download ended.
+        Assert.Equal(["notification 0: [sideload] Update ready: Version 2.0 is downloaded. Tap to install it."], phone.Run("notifications"));
 
         var install = phone.Run("tap SideloadManagementFragmentInstall");
         Assert.Contains("other app: android.intent.action.VIEW content://net.ixledex.taltedex.sideload/Package.apk", install);

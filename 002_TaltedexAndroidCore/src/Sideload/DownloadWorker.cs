@@ -95,10 +95,11 @@ namespace Taltedex.Android.Core.Sideload
             var cancellationSource = new CancellationTokenSource();
 
             // Each progress report first checks IsStopped. A stop cancels the token, and that
-            // report is dropped without updating the notification.
+            // report is dropped without updating the notification, as is a report that trails
+            // behind the end of the download (the token is cancelled then too).
             var handler = new Progress<(SideloadManifest? manifest, int progress)>(progressTuple =>
             {
-                if (IsStopped)
+                if (IsStopped || cancellationSource.IsCancellationRequested)
                 {
                     cancellationSource.Cancel();
                     return;
@@ -114,9 +115,10 @@ namespace Taltedex.Android.Core.Sideload
                 SetProgressAsync(data);
             });
 
+            SideloadManifest? manifest = null;
             try
             {
-                SideloadManifest? manifest = SideloadContentProvider.DownloadFiles(ApplicationContext!, handler, cancellationSource.Token);
+                manifest = SideloadContentProvider.DownloadFiles(ApplicationContext!, handler, cancellationSource.Token);
                 if (manifest is null)
                     return Result.InvokeFailure();
 
@@ -128,6 +130,15 @@ namespace Taltedex.Android.Core.Sideload
             catch
             {
                 return Result.InvokeFailure();
+            }
+            finally
+            {
+                // Whatever the end, the progress notification goes. A failure that is not the
+                // user's own cancel (the worker is not stopped) shows the download error.
+                cancellationSource.Cancel();
+                notificationsManager.DismissSideloadDownloadProgressNotification();
+                if (manifest is null && !IsStopped)
+                    notificationsManager.ShowSideloadDownloadErrorNotification();
             }
         }
 
