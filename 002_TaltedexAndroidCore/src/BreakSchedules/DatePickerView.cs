@@ -4,6 +4,7 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
+using Java.Interop;
 
 namespace Taltedex.Android.Core.BreakSchedules
 {
@@ -80,6 +81,28 @@ namespace Taltedex.Android.Core.BreakSchedules
 
                 var bundle = Date.ToBundle();
                 dest.WriteBundle(bundle);
+            }
+
+            /// <summary>
+            /// Android reads the state back through this CREATOR when it restores a killed process.
+            /// </summary>
+            [ExportField("CREATOR")]
+            public static InstanceStateCreator InitializeCreator()
+            {
+                return new InstanceStateCreator();
+            }
+        }
+
+        private class InstanceStateCreator : Java.Lang.Object, IParcelableCreator
+        {
+            public Java.Lang.Object CreateFromParcel(Parcel source)
+            {
+                return new InstanceState(source);
+            }
+
+            public Java.Lang.Object[] NewArray(int size)
+            {
+                return new InstanceState[size];
             }
         }
     }

@@ -12,7 +12,7 @@ namespace Taltedex.Android.Core.BreakSchedules
     {
         internal delegate void TimeSet(Time time);
 
-        private Time time = null;
+        private Time time;
 
         internal event TimeSet OnTimeSet;
 

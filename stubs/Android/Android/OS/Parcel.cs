@@ -1,4 +1,4 @@
-// Stand-in for Android.OS.Parcel, IParcelable and ParcelableWriteFlags: values written in order and read back in the same order.
+// Stand-in for Android.OS.Parcel, IParcelable, IParcelableCreator and ParcelableWriteFlags: values written in order and read back in the same order.
 using Android.Runtime;
 
 namespace Android.OS
@@ -6,6 +6,13 @@ namespace Android.OS
 	public interface IParcelable : IJavaObject
 	{
 		void WriteToParcel (Parcel dest, [GeneratedEnum] ParcelableWriteFlags flags);
+	}
+
+	/// <summary>What Java looks up as a parcelable class's CREATOR to read it back from a parcel.</summary>
+	public interface IParcelableCreator : IJavaObject
+	{
+		Java.Lang.Object? CreateFromParcel (Parcel? source);
+		Java.Lang.Object[]? NewArray (int size);
 	}
 
 	[Flags]
